@@ -1,0 +1,12 @@
+namespace DALDETIA.Accessories.Qi
+{
+  public enum EQiAntennaMpzParameterType
+  {
+    PrimaryTool,
+    SecondaryTool,
+    Coil,
+    Wire,
+    Param,
+    Core
+  }
+}

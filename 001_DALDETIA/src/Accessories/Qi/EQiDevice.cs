@@ -1,0 +1,8 @@
+namespace DALDETIA.Accessories.Qi
+{
+  public enum EQiDevice
+  {
+    TprConnectionUnit,
+    TptConnectionUnit
+  }
+}

@@ -1,0 +1,10 @@
+namespace DALDETIA.HLSimulator.Tools
+{
+    /// <summary>
+    /// Empty; it has no members yet.
+    /// </summary>
+    public class CHLSimulatorLogger
+    {
+       
+    }
+}

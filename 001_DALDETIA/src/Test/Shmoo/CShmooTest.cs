@@ -1,0 +1,9 @@
+namespace DALDETIA.Test.Shmoo
+{
+	public class CShmooTest : IShmooTest
+	{
+		public CShmooTest()
+		{
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using MPModel.Tools.Enums;
+
+namespace DALDETIA.CyriRia.Enumeration.ContactLess
+{
+    /// <summary>
+    /// Cable compensation mode.
+    /// </summary>
+    public enum EClCableCompensationMethod
+    {
+        /// <summary>
+        /// Zero means the procedure is not available, so it is also the value of an uninitialised
+        /// field.
+        /// </summary>
+        [EnumDisplayName("The Cable compensation is not available")]
+        Unavailable = 0,
+        [EnumDisplayName("Normal method (Init, use Open, 50 Ohms, Short Circuit impedances, Save)")]
+        Normal = 1,
+        /// <summary>
+        /// The two loop methods connect only the cable itself, with no separate open, 50 ohm or
+        /// short measurements.
+        /// </summary>
+        [EnumDisplayName("Loop using the Cable which will be used for measurement between TX and RX entries")]
+        RxTxLoop = 2,
+        [EnumDisplayName("The cable is connected to the RX/TX SMB on one side, and nothing is connected on the other side")]
+        RxTxOpen = 3
+    }
+}

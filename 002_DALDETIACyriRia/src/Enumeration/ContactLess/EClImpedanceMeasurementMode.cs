@@ -1,0 +1,20 @@
+using MPModel.Tools.Enums;
+
+namespace DALDETIA.CyriRia.Enumeration.ContactLess
+{
+    /// <summary>
+    /// Measurement method for the RX impedance value.
+    /// </summary>
+    public enum EClImpedanceMeasurementMode
+    {
+        /// <summary>
+        /// Numbering starts at 1, so zero is not a defined mode and an unset field matches no
+        /// member.
+        /// </summary>
+        [EnumDisplayName("Impedance measurement at the end of the cable.")]
+        EndOfCable = 1,
+
+        [EnumDisplayName("Impedance measurement on the programming head.")]
+        ProgrammingHead
+    }
+}

@@ -1,0 +1,16 @@
+namespace DALDETIA.CyriRia.Enumeration
+{
+    /// <summary>
+    /// Spy Trigger Out frame delay type.
+    /// </summary>
+    public enum ESpyTriggerOutFrameDelayType
+    {
+        /// <summary>
+        /// Zero is the default value of a field of this type, so an unset field means a time-based
+        /// delay.
+        /// </summary>
+        DELAY_TIME = 0,
+        DELAY_CLOCK = 1,
+        NO_DELAY = 2
+    }
+}
