@@ -6,7 +6,6 @@ using System.Linq;
 using MPModel.Enums;
 using MPModel.Exceptions;
 using MPModel.Interfaces;
-using MPModel.Structure;
 using DALDETIA.Coupler;
 using DALDETIA.MB;
 using DALDETIA.CyriRia;

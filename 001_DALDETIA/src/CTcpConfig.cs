@@ -1,5 +1,3 @@
-using MPModel.Conversions;
-using MPModel.Exceptions;
 using MPModel.Interfaces;
 using DALDETIA.CyriRia;
 

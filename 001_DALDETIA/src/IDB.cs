@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using MPModel.Interfaces;
 using DALDETIA.DB;
 
 namespace DALDETIA

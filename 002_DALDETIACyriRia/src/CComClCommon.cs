@@ -1,11 +1,7 @@
 using System;
-using AlroLix.Enums;
-using AlroLix.Exceptions;
 using DALDETIA.CyriRia.Enumeration;
-using DALDETIA.CyriRia.Results;
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 using DALDETIA.CyriRia.Communicator;
-using AlroLix.Conversions;
 
 namespace DALDETIA.CyriRia
 {

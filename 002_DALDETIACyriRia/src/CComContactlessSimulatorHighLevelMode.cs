@@ -5,7 +5,6 @@ using DALDETIA.CyriRia.Communicator;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.CyriRia.Enumeration.ContactLess.NFC;
 using DALDETIA.CyriRia.Enumeration.Simulation;
-using DALDETIA.CyriRia.Interfaces;
 using MPModel.Interfaces;
 using MPModel.Conversions;
 

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using AlroLix.Enums;
-using AlroLix.Exceptions;
-using AlroLix.Interfaces;
-using AlroLix.Tools;
+using MPModel.Interfaces;
+using MPModel.Tools;
 using DALDETIA.CyriRia.Enumeration;
-using DALDETIA.CyriRia.Results;
 using DALDETIA.CyriRia.Communicator;
-using AlroLix.Conversions;
 
 
 namespace DALDETIA.CyriRia

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 using DALDETIA.CyriRia.Communicator;
 using DALDETIA.SmartCard.FeliCa;
 

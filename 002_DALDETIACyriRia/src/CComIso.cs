@@ -4,12 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using DALDETIA.CyriRia.Communicator;
-using AlroLix.Conversions;
-using AlroLix.Interfaces;
+using MPModel.Conversions;
+using MPModel.Interfaces;
 using DALDETIA.SmartCard;
 using DALDETIA.SmartCard.P7816_3;
-using AlroLix.Exceptions;
-using AlroLix.Enums;
+using MPModel.Exceptions;
+using MPModel.Enums;
 using DALDETIA.CyriRia.Enumeration;
 
 #endregion

@@ -1,7 +1,7 @@
-using AlroLix.Conversions;
+using MPModel.Conversions;
 using DALDETIA.CyriRia.Communicator;
 using DALDETIA.SmartCard;
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 
 namespace DALDETIA.CyriRia
 {

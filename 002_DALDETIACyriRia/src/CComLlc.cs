@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using AlroLix.Interfaces;
-using AlroLix.Exceptions;
-using AlroLix.Conversions;
-using AlroLix.Enums;
+using MPModel.Interfaces;
+using MPModel.Conversions;
 
 using DALDETIA.CyriRia.Communicator;
 

@@ -34,7 +34,7 @@ using MPSpy.Business;
 using MPSpy.Business.Enums;
 using MPSpy.Business.SpyObjects;
 using File = Alphaleonis.Win32.Filesystem.File;
-using SpyDataFactory = DALDETIA.Tools.SpyDataFactory;
+using SpyDataFactory = DALDETIA.CyriRia.SpyDataFactory;
 using MessageBoxTools = MPModel.Tools.Wpf.MessageBoxTools;
 
 namespace DALDETIA.CyriRia

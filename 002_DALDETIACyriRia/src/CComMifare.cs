@@ -1,13 +1,10 @@
 using System;
 using System.Globalization;
-using MPModel.Enums;
-using MPModel.Exceptions;
 using MPModel.Interfaces;
 using DALDETIA.CyriRia.Communicator;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.CyriRia.CyriRiaExceptions;
-using DALDETIA.SmartCard;
 
 namespace DALDETIA.CyriRia
 {

@@ -3,7 +3,6 @@ using System.Linq;
 
 using DALDETIA.CyriRia.Communicator;
 using MPModel.Exceptions;
-using DALDETIA.SmartCard;
 using MPModel.Conversions;
 using MPModel.Enums;
 using MPModel.Interfaces;

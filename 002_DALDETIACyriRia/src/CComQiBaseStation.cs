@@ -2,15 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using AlroLix.Exceptions;
-using AlroLix.Conversions;
+using MPModel.Exceptions;
 using DALDETIA.CyriRia.Enumeration.ContactLess.Qi;
 
 namespace DALDETIA.CyriRia
 {
     public sealed class CComQiBaseStation : ComQi
     {
-        public CComQiBaseStation(AlroLix.Interfaces.ISynchCommunicator connectedDevice, byte couplerNumber)
+        public CComQiBaseStation(MPModel.Interfaces.ISynchCommunicator connectedDevice, byte couplerNumber)
             : base(connectedDevice, couplerNumber)
         { }
 
@@ -53,7 +52,7 @@ namespace DALDETIA.CyriRia
                             
                             if (arr.Length > 0 && Int32.TryParse(arr[arr.Length - 1], out iPgr))
                             {
-                                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new AlroLix.Messages.QiUpdateProgressMessage
+                                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new MPModel.Messages.QiUpdateProgressMessage
                                 {
                                     ProgressValue = iPgr
                                 });
@@ -67,7 +66,7 @@ namespace DALDETIA.CyriRia
                             parseRes = Communicator.CParser.Parse(strCmd);
 
                             var lastResults = parseRes.GetArgs();
-                            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new AlroLix.Messages.QiUpdateProgressMessage
+                            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new MPModel.Messages.QiUpdateProgressMessage
                             {
                                 ResultArgs = lastResults,
                                 ProgressValue = iPgr
@@ -136,7 +135,7 @@ namespace DALDETIA.CyriRia
                 int retVal;
                 if (!Int32.TryParse(results[0], out retVal))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetQFactor", null, "Parse error");
                 }
 
@@ -144,7 +143,7 @@ namespace DALDETIA.CyriRia
             }
             else
             {
-                throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetQFactor", null, "Unexpected answer");
             }
         }
@@ -211,7 +210,7 @@ namespace DALDETIA.CyriRia
                 uint retVal;
                 if (!UInt32.TryParse(results[0], out retVal))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetParameters. ParamType = " + paramType, null, "Parse error");
                 }
 
@@ -219,7 +218,7 @@ namespace DALDETIA.CyriRia
             }
             else
             {
-                throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetParameters. ParamType = " + paramType, null, "Unexpected answer");
             }
         }
@@ -360,7 +359,7 @@ namespace DALDETIA.CyriRia
                 Byte retVal;
                 if (!Byte.TryParse(results[0], out retVal))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetDeviceSignalStrength", null, "Parse error");
                 }
 
@@ -368,7 +367,7 @@ namespace DALDETIA.CyriRia
             }
             else
             {
-                throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetDeviceSignalStrength", null, "Unexpected answer");
             }
         }
@@ -403,19 +402,19 @@ namespace DALDETIA.CyriRia
             {
                 if (!UInt32.TryParse(results[0], out ls))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetTprInductance", null, "Parse error");
                 }
 
                 if (!UInt32.TryParse(results[1], out lsPrime))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetTprInductance", null, "Parse error");
                 }
             }
             else
             {
-                throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetTprInductance", null, "Unexpected answer");
             }
         }
@@ -432,13 +431,13 @@ namespace DALDETIA.CyriRia
             {
                 if (!UInt32.TryParse(results[0], out lp))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetTptInductance", null, "Parse error");
                 }
             }
             else
             {
-                throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetTptInductance", null, "Unexpected answer");
             }
         }
@@ -458,7 +457,7 @@ namespace DALDETIA.CyriRia
                 float dummyFloat;
                 if (!float.TryParse(retVal, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dummyFloat))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetFpgaVersion", null, "Parse error");
                 }
 
@@ -466,7 +465,7 @@ namespace DALDETIA.CyriRia
             }
             else
             {
-                throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetFpgaVersion", null, "Unexpected answer");
             }
         }
@@ -492,7 +491,7 @@ namespace DALDETIA.CyriRia
                 int retVal;
                 if (!Int32.TryParse(results[0], out retVal))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetPpt", null, "Parse error");
                 }
 
@@ -500,7 +499,7 @@ namespace DALDETIA.CyriRia
             }
             else
             {
-                throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError,
+                throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError,
                         "CComQiBaseStation", "GetPpt ", null, "Unexpected answer");
             }
         }
@@ -522,34 +521,34 @@ namespace DALDETIA.CyriRia
             {
                 if (!byte.TryParse(results[0], out bridge))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
                 }
 
                 uint uintValue;
                 if (!UInt32.TryParse(results[1], out uintValue))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
                 }
                 inverterVoltage = (double)uintValue / 1000;
                 if (!UInt32.TryParse(results[2], out uintValue))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
                 }
                 frequency = (double)uintValue / 1000;
                 if (!UInt32.TryParse(results[3], out uintValue))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
                 }
                 dutyCycle = (double)uintValue / 100;
                 if (!UInt32.TryParse(results[4], out uintValue))
                 {
-                    throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
+                    throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Parse error");
                 }
                 phaseRatio = (double)uintValue / 100;
             }
             else
             {
-                throw new CMPException(AlroLix.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Unexpected answer");
+                throw new CMPException(MPModel.Enums.EErrorCode.CommunicationError, "CComQiBaseStation", "GetOperatingPoint", null, "Unexpected answer");
             }
         }
 

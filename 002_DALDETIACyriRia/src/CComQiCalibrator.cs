@@ -5,7 +5,6 @@ using MPModel.Enums;
 using MPModel.Exceptions;
 using MPModel.Interfaces;
 using DALDETIA.CyriRia.Communicator;
-using DALDETIA.CyriRia.const_and_table.Qi;
 
 namespace DALDETIA.CyriRia
 {

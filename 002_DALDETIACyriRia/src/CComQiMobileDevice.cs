@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
-using AlroLix.Exceptions;
+using MPModel.Exceptions;
 using DALDETIA.CyriRia.CommandRemoteBuilder;
 using DALDETIA.CyriRia.Communicator;
 using DALDETIA.CyriRia.Enumeration.ContactLess.Qi;
 using DALDETIA.SmartCard;
 using GalaSoft.MvvmLight.Messaging;
-using AlroLix.Conversions;
-using AlroLix.Enums;
-using AlroLix.Interfaces;
-using AlroLix.Messages;
+using MPModel.Conversions;
+using MPModel.Enums;
+using MPModel.Interfaces;
+using MPModel.Messages;
 
 namespace DALDETIA.CyriRia
 {

@@ -1,8 +1,8 @@
 using System;
 using DALDETIA.CyriRia.Communicator;
-using AlroLix.Interfaces;
-using AlroLix.Exceptions;
-using AlroLix.Enums;
+using MPModel.Interfaces;
+using MPModel.Exceptions;
+using MPModel.Enums;
 using DALDETIA.CyriRia.Enumeration.ContactLess.Qi;
 
 namespace DALDETIA.CyriRia

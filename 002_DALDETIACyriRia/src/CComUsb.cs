@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using AlroLix.Enums;
-using AlroLix.Exceptions;
-using AlroLix.Interfaces;
-using AlroLix.Conversions;
-using DALDETIA.CyriRia.Results;
+using MPModel.Enums;
+using MPModel.Exceptions;
+using MPModel.Interfaces;
+using MPModel.Conversions;
 using DALDETIA.CyriRia.Communicator;
 using DALDETIA.CyriRia.Enumeration;
 

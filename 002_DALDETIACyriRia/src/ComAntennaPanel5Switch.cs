@@ -1,6 +1,5 @@
 using System.Text;
 using MPModel.Interfaces;
-using MPModel.Platform;
 using MPModel.Platform.AntennaPanel;
 using DALDETIA.CyriRia.Communicator;
 

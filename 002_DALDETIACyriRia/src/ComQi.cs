@@ -1,8 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using AlroLix.Exceptions;
-using AlroLix.Conversions;
+using MPModel.Conversions;
 using DALDETIA.CyriRia.Enumeration.ContactLess.Qi;
 
 namespace DALDETIA.CyriRia
@@ -12,10 +11,10 @@ namespace DALDETIA.CyriRia
         protected const String Separator = " ";
         protected const String EndLine = "\r";
 
-        protected AlroLix.Interfaces.ISynchCommunicator Device { get; private set; }
+        protected MPModel.Interfaces.ISynchCommunicator Device { get; private set; }
         protected Byte CouplerNumber { get; private set; }
 
-        protected ComQi(AlroLix.Interfaces.ISynchCommunicator connectedDevice, Byte couplerNumber)
+        protected ComQi(MPModel.Interfaces.ISynchCommunicator connectedDevice, Byte couplerNumber)
         {
             Device = connectedDevice;
             CouplerNumber = couplerNumber;
@@ -116,7 +115,7 @@ namespace DALDETIA.CyriRia
             const int length = 1;
 
             var hexRev = ReadMotherBoardEeprom(address, length, "ReadMotherBoardCardRevision");
-            return System.Text.Encoding.ASCII.GetString(AlroLix.Conversions.CHexTools.ConvertHexStringToBytes(hexRev));
+            return System.Text.Encoding.ASCII.GetString(MPModel.Conversions.CHexTools.ConvertHexStringToBytes(hexRev));
         }
         public string MotherboardEepromDump()
         {
@@ -150,7 +149,7 @@ namespace DALDETIA.CyriRia
             const int length = 1;
 
             var hexRev = ReadDaughterBoardEeprom(address, length, "ReadDaughterBoardCardRevision");
-            return System.Text.Encoding.ASCII.GetString(AlroLix.Conversions.CHexTools.ConvertHexStringToBytes(hexRev));
+            return System.Text.Encoding.ASCII.GetString(MPModel.Conversions.CHexTools.ConvertHexStringToBytes(hexRev));
         }
         public String ReadSerialNumber()
         {
@@ -158,7 +157,7 @@ namespace DALDETIA.CyriRia
             const int length = 2;
 
             var r = ReadMotherBoardEeprom(address, length, "ReadMotherBoardCardRevision");
-            var bytes = AlroLix.Conversions.CHexTools.ConvertHexStringToBytes(r);
+            var bytes = MPModel.Conversions.CHexTools.ConvertHexStringToBytes(r);
             if (bytes == null || bytes.Length < 4)
             {
                 return String.Empty;

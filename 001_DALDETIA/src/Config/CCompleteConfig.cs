@@ -1,7 +1,5 @@
 using System;
 using DALDETIA.Scope;
-using MPModel.Exceptions;
-using MPModel.Enums;
 
 namespace DALDETIA.Config
 {

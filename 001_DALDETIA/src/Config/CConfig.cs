@@ -6,7 +6,6 @@ using System.Reflection.Emit;
 using System.Text;
 using System.Xml.Serialization;
 using Alphaleonis.Win32.Filesystem;
-using MPModel;
 using MPModel.Enums;
 using MPModel.Exceptions;
 using Microsoft.Win32.SafeHandles;
@@ -15,9 +14,7 @@ using System.IO;
 using DALDETIA.Scope;
 using DALDETIA.Protocol;
 using DALDETIA.Config.PhysicalParameter;
-using DALDETIA.Tools;
 using DALDETIA;
-using DALDETIA.Config.BasicPhysicalParameter;
 
 #pragma warning disable 1591
 

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using GalaSoft.MvvmLight;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Config
 { 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using DALDETIA.Config.PhysicalParameter;
 using System.ComponentModel;
-using DALDETIA.Tools;
 using System.Xml.Serialization;
 
 namespace DALDETIA.Config

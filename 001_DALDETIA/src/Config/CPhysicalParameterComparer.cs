@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Config
 {

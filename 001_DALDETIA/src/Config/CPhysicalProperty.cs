@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 using GalaSoft.MvvmLight;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Config
 {

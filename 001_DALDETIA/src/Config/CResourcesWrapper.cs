@@ -1,4 +1,3 @@
-using DALDETIA.Tools;
 
 namespace DALDETIA.Config
 {

@@ -12,24 +12,13 @@ using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
 using DALDETIA.Protocol.Sequencer;
-using DALDETIA.Protocol.Sequencer.ContactLess;
-using DALDETIA.Protocol.Sequencer.ContactLess.Type4;
 using DALDETIA.Protocol.Sequencer.Protocol;
 using DALDETIA.Protocol.Simulator;
-using DALDETIA.Protocol.Simulator.ContactLess.Type4;
 using DALDETIA.Protocol.Simulator.Protocol;
 using DALDETIA.Scope;
-using DALDETIA.Scope.ClSpyAnalyse;
-using DALDETIA.Scope.ClSpyAnalyse.ContactLess.Type4;
-using DALDETIA.Scope.ClSpyAnalyse.Protocol;
-using DALDETIA.Scope.Test;
 using DALDETIA.Test.Shmoo;
-using AlroLix.Driver;
-using AlroLix.Interfaces;
-using AlroLix.DALDETIA;
-using AlroLix;
-using AlroLix.Exceptions;
-using AlroLix.Logging;
+using MPModel.Interfaces;
+using MPModel.DALDETIA;
 
 namespace DALDETIA.Coupler
 {

@@ -24,7 +24,7 @@ namespace DALDETIA.Coupler
     /// <summary>
     ///     Derivation of CouplerType for the C3 implementation
     /// </summary>
-    public class CC3 : CouplerContact, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal
+    public class CC3 : CouplerContact, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal
     {
         #region Public Fields
 
@@ -61,7 +61,7 @@ namespace DALDETIA.Coupler
 
         #region Constructor
 
-        public CC3(byte couplerNumber, int resourceID, AlroLix.Interfaces.ISynchCommunicator communicator)
+        public CC3(byte couplerNumber, int resourceID, MPModel.Interfaces.ISynchCommunicator communicator)
             : base(couplerNumber, resourceID, communicator)
         {
             _availableLicenses = new List<CLicense>() ;

@@ -1,9 +1,6 @@
 using System;
 using DALDETIA.Config;
 using DALDETIA.Config.PhysicalParameter;
-using DALDETIA.Config.ValueRange;
-using DALDETIA.Config.Validator;
-using DALDETIA.Config.ValueFormatter;
 using DALDETIA.Tools;
 
 namespace DALDETIA.Coupler

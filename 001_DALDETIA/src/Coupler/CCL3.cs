@@ -1,8 +1,8 @@
 namespace DALDETIA.Coupler
 {
-    using AlroLix.Interfaces;
-    using AlroLix.DALDETIA;
-    using AlroLix.Tools.Enums;
+    using MPModel.Interfaces;
+    using MPModel.DALDETIA;
+    using MPModel.Tools.Enums;
     using DALDETIA.Accessories;
     using DALDETIA.Config;
     using DALDETIA.Connect;

@@ -10,7 +10,7 @@ using DALDETIA.Connect;
 using DALDETIA.Test.OpenShort;
 using DALDETIA.Test.Leakage;
 using DALDETIA.Test.Shmoo;
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 
 
 namespace DALDETIA.Coupler
@@ -19,7 +19,7 @@ namespace DALDETIA.Coupler
     /// Driver for the CSWP contact/SWP head. Each group of interfaces (protocol, config, scope,
     /// test, connect) is built on first access and then reused for the life of the coupler.
     /// </summary>
-    public class CCSWP : CCoupler, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal
+    public class CCSWP : CCoupler, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal
     {
         public const string NAME = "CSWP";
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DALDETIA.Com.Smc;
 using DALDETIA.Config;
 using DALDETIA.Config.PhysicalParameter;
 using DALDETIA.Tools;

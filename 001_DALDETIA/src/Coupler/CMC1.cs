@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 using DALDETIA.Config;
 using DALDETIA.Connect;
 using DALDETIA.CyriRia;
@@ -14,7 +14,7 @@ namespace DALDETIA.Coupler
     /// <summary>
     /// Proxy class to manipulate the MC1 coupler
     /// </summary>
-    public class CMC1 : CCoupler, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal
+    public class CMC1 : CCoupler, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal
     {
         /// <summary>
         /// Name of the coupler

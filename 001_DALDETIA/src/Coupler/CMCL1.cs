@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 using DALDETIA.Config;
 using DALDETIA.Connect;
 using DALDETIA.CyriRia;
@@ -15,7 +15,7 @@ namespace DALDETIA.Coupler
     /// <summary>
     /// Proxy class to manipulate the MCL1 coupler
     /// </summary>
-    public class CMCL1 : CouplerType.CouplerContactless, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal
+    public class CMCL1 : CouplerType.CouplerContactless, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal
     {
         /// <summary>
         /// Name of the coupler

@@ -6,7 +6,7 @@ namespace DALDETIA.Coupler
     using DALDETIA.CyriRia.Enumeration;
     using DALDETIA.Protocol;
     using DALDETIA.SmartCard;
-    using AlroLix.Interfaces;
+    using MPModel.Interfaces;
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;
@@ -16,7 +16,7 @@ namespace DALDETIA.Coupler
     /// helpers are each built on first access and then reused for the life of the coupler.
     /// </summary>
     [DataContract]
-    public class CMHC6 : CCoupler, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal
+    public class CMHC6 : CCoupler, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal
     {
         private const string NAME = "MHC6";
         private CProtocolInterfaces m_protocolInterfaces;

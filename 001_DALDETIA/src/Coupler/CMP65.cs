@@ -11,7 +11,7 @@ using DALDETIA.SmartCard;
 using DALDETIA.Test.Shmoo;
 using DALDETIA.Use;
 using MPModel.Interfaces;
-using ICoupler = DALDETIA.Coupler.ICoupler;
+using ICoupler = DALDETIA.ICoupler;
 
 namespace DALDETIA.Coupler
 {

@@ -1,8 +1,6 @@
 using DALDETIA.Config;
 using DALDETIA.Config.PhysicalParameter;
 using DALDETIA.CyriRia.Enumeration;
-using DALDETIA.CyriRia.Tools;
-using DALDETIA.Toolkit.Configuration.UI;
 using DALDETIA.Tools;
 using System.Collections.Generic;
 using System.Linq;

@@ -15,8 +15,8 @@ using DALDETIA.Simulator;
 using DALDETIA.SmartCard;
 using DALDETIA.SmartCardBase;
 
-using AlroLix.DALDETIA;
-using AlroLix.Interfaces;
+using MPModel.DALDETIA;
+using MPModel.Interfaces;
 using DALDETIA.Localization;
 
 namespace DALDETIA.Coupler
@@ -26,7 +26,7 @@ namespace DALDETIA.Coupler
     /// </summary>
     public class CSC1 : CouplerType.CouplerContact,
                                ICoupler,
-                               AlroLix.DALDETIA.ICouplerTS,
+                               MPModel.DALDETIA.ICouplerTS,
                                ICouplerInternal
     {
         /// <summary>

@@ -24,7 +24,7 @@ namespace DALDETIA.Coupler
     /// <summary>
     /// Abstract of SCL1 coupler.
     /// </summary>
-    public class CSCL1 : CouplerType.CouplerContactless, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal, ISequencerLimits, ISimulatorLimits
+    public class CSCL1 : CouplerType.CouplerContactless, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal, ISequencerLimits, ISimulatorLimits
     {
         /// <summary>Name of coupler</summary>
         public const string NAME = "SCL1";
@@ -39,7 +39,7 @@ namespace DALDETIA.Coupler
         private List<CouplerLed> _availableLeds;
 
         /// <summary>Constructor</summary>
-        public CSCL1(byte couplerNumber, int resourceID, AlroLix.Interfaces.ISynchCommunicator communicator)
+        public CSCL1(byte couplerNumber, int resourceID, MPModel.Interfaces.ISynchCommunicator communicator)
             : base(couplerNumber, resourceID, communicator)
         {
             // Three simulation interfaces are registered at construction time, before any lazy

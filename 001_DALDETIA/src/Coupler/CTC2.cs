@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 using DALDETIA.Connect;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
@@ -12,7 +12,7 @@ using DALDETIA.Test.Leakage;
 using DALDETIA.Test.OpenShort;
 using DALDETIA.Test.Shmoo;
 using DALDETIA.Tools;
-using AlroLix.DALDETIA;
+using MPModel.DALDETIA;
 using EPinState = DALDETIA.CyriRia.Enumeration.EPinState;
 using SeqPinState = DALDETIA.Protocol.Sequencer.EPinState;
 

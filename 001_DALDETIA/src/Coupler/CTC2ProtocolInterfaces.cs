@@ -3,10 +3,8 @@ using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.Protocol;
 using DALDETIA.Protocol.Sequencer;
 using DALDETIA.Scope;
-using DALDETIA.SmartCard;
 using DALDETIA.Test;
 using DALDETIA.Test.OpenShort;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Coupler
 {

@@ -1,4 +1,4 @@
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.Tools;
@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace DALDETIA.Coupler
 {
-    public class CTC2Spy : CCoupler, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal, Protocol.Sequencer.ISequencerLimits
+    public class CTC2Spy : CCoupler, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal, Protocol.Sequencer.ISequencerLimits
     {
         public const string NAME = "TC2Spy";
 

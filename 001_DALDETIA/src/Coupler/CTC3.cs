@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight.Messaging;
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 using DALDETIA.Connect;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
@@ -25,7 +25,7 @@ namespace DALDETIA.Coupler
     /// <summary>
     /// TC3 coupler
     /// </summary>
-    public class CTC3 : CouplerType.CouplerContact, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal, ISequencerLimits
+    public class CTC3 : CouplerType.CouplerContact, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal, ISequencerLimits
     {
         /// <summary>
         /// Device name

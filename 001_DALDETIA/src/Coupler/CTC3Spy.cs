@@ -1,20 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 using DALDETIA.Config;
 using DALDETIA.Connect;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.Protocol;
 using DALDETIA.Protocol.Sequencer;
-using DALDETIA.Resources;
 using DALDETIA.Scope;
 using DALDETIA.SmartCard;
 
 namespace DALDETIA.Coupler
 {
-    public class CTC3Spy : CCoupler, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal, ISequencerLimits
+    public class CTC3Spy : CCoupler, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal, ISequencerLimits
     {
         #region Constants
 

@@ -11,14 +11,14 @@ using DALDETIA.Protocol.RMifare;
 using DALDETIA.Protocol.Sequencer;
 using DALDETIA.Protocol.Sequencer.Contactless;
 using DALDETIA.Scope;
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 
 namespace DALDETIA.Coupler
 {
     /// <summary>
     ///  Classe représentant un coupleur CTCL1
     /// </summary>
-    public class CTCL1 : CouplerContactless, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal, ISequencerLimits
+    public class CTCL1 : CouplerContactless, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal, ISequencerLimits
     {
         /// <summary>
         /// nom pour la classe factory

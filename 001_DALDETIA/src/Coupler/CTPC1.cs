@@ -1,7 +1,7 @@
 namespace DALDETIA.Coupler
 {
-    using MPCom;
-    using MPCom.Enumeration;
+    using DALDETIA.CyriRia;
+    using DALDETIA.CyriRia.Enumeration;
     using MPModel.Interfaces;
     using DALDETIA.Connect;
     using DALDETIA.Protocol;

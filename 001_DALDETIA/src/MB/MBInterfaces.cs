@@ -1,10 +1,6 @@
 using MPModel.Interfaces;
-using MPModel.SDK;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
-using DALDETIA.CyriRia.Helper;
-using DALDETIA.Mws;
-using DALDETIA.Tools;
 using DALDETIA4.Layers.Devices;
 
 namespace DALDETIA.MB

@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using AlroLix.Exceptions;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
 using DALDETIA.Protocol.Sequencer;
-using DALDETIA.Resources.Strings;
 
 namespace DALDETIA.Protocol
 {

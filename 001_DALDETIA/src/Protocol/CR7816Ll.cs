@@ -1,10 +1,6 @@
-using MPServer;
-using MPModel.Containers;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.Coupler;
-using MPModel.Enums;
-using MPModel.Exceptions;
 
 namespace DALDETIA.Protocol
 {

@@ -1,4 +1,3 @@
-using MPModel.Interfaces;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 

@@ -1,4 +1,3 @@
-using MPModel.Interfaces;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
 

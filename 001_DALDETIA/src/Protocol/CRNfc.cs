@@ -1,7 +1,6 @@
 using System;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
-using MPModel.Conversions;
 using DALDETIA.CyriRia.Enumeration.ContactLess.NFC;
 using MPModel.Interfaces;
 using DALDETIA.SmartCard;

@@ -5,10 +5,8 @@ namespace DALDETIA.Protocol
     using DALDETIA.Config;
     using DALDETIA.CyriRia;
     using DALDETIA.CyriRia.Enumeration;
-    using DALDETIA.SmartCard;
     using DALDETIA.SmartCard.P7816_3;
     using DALDETIA.SmartCard.P7816_4;
-    using DALDETIA.Tools;
 
     /// <summary>
     /// This class is a Remote USB action container.
@@ -183,7 +181,7 @@ namespace DALDETIA.Protocol
             if (frame == null)
             {
                 // A null frame is rejected before anything reaches the USB driver.
-                throw new AlroLix.Exceptions.CMPException(AlroLix.Enums.EErrorCode.InvalidParameter, "CRUsb", "CRApdu SendFrame(CCApdu)", null);
+                throw new MPModel.Exceptions.CMPException(MPModel.Enums.EErrorCode.InvalidParameter, "CRUsb", "CRApdu SendFrame(CCApdu)", null);
             }
 
             // Every APDU field goes to the driver as it is, including the NoLc and NoLe flags that

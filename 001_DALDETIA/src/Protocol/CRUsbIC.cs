@@ -1,6 +1,5 @@
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
-using DALDETIA.CyriRia.Enumeration.ContactLess.UsbIc;
 
 namespace DALDETIA.Protocol
 {

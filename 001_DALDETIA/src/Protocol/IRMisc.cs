@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using AlroLix.Platform.AntennaPanel;
+using MPModel.Platform.AntennaPanel;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
-using AlroLix.Enums;
+using MPModel.Enums;
 using DALDETIA.CyriRia.Misc;
 
 namespace DALDETIA.Protocol

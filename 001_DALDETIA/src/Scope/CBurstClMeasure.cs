@@ -5,11 +5,8 @@ namespace DALDETIA.Scope
     using DALDETIA.CyriRia;
     using DALDETIA.CyriRia.Enumeration;
     using DALDETIA.CyriRia.Enumeration.ContactLess;
-    using DALDETIA.Scope.MeasurementResult.ContactLess;
-    using DALDETIA.Tools;
-    using AlroLix.Tools.MpatFormat;
-    using AlroLix.Enums;
-    using AlroLix.Exceptions;
+    using MPModel.Enums;
+    using MPModel.Exceptions;
     using DALDETIA.Scope.MeasurementResult;
     public class CBurstClMeasure : IBurstClMeasure
     {

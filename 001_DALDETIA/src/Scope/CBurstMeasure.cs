@@ -163,7 +163,7 @@ namespace DALDETIA.Scope
             if (config == null || config.PinConfig == null || config.GlobalConfig == null)
             {
 
-                throw new AlroLix.Exceptions.CMPException(AlroLix.Enums.EErrorCode.ARGUMENT_NULL, "CBurstMeasure", "StartBurstMeasure");
+                throw new MPModel.Exceptions.CMPException(MPModel.Enums.EErrorCode.ARGUMENT_NULL, "CBurstMeasure", "StartBurstMeasure");
             }
 
             // Burst sample width and sampling period are passed only when sampling details are
@@ -185,7 +185,7 @@ namespace DALDETIA.Scope
         {
             if (config == null || config.PinConfig == null || config.GlobalConfig == null)
             {
-                throw new AlroLix.Exceptions.CMPException(AlroLix.Enums.EErrorCode.ARGUMENT_NULL, "CBurstMeasure", "StartCurrentBurstMeasure");
+                throw new MPModel.Exceptions.CMPException(MPModel.Enums.EErrorCode.ARGUMENT_NULL, "CBurstMeasure", "StartCurrentBurstMeasure");
             }
 
             // Argument order differs from StartBurstMeasures: StartBitCount comes last here.

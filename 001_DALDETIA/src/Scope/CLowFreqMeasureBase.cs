@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia;
-using DALDETIA.SmartCard.Physical_Layer;
 
 using DALDETIA.SmartCard;
 

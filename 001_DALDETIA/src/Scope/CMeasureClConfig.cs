@@ -1,7 +1,6 @@
 using System;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia;
-using DALDETIA.SmartCard;
 using DALDETIA.Tools;
 
 namespace DALDETIA.Scope

@@ -1,5 +1,4 @@
 using DALDETIA.CyriRia;
-using DALDETIA.CyriRia.Core;
 using DALDETIA.CyriRia.Enumeration;
 
 namespace DALDETIA.Scope

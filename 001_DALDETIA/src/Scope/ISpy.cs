@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using AlroLix.Interfaces.Io;
-using AlroLix.DALDETIA;
+using MPModel.Interfaces.Io;
+using MPModel.DALDETIA;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.ContactLess;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
-using AlroLix.Tools.MpatFormat;
+using MPModel.Tools.MpatFormat;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 
 namespace DALDETIA.SignalGeneration

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AlroLix.Tools.MpatFormat;
+using MPModel.Tools.MpatFormat;
 
 namespace DALDETIA.SignalGeneration
 {

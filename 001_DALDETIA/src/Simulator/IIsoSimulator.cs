@@ -2,8 +2,6 @@ using System;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.Simulation;
-using DALDETIA.SmartCard;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Simulator
 {

@@ -1,7 +1,6 @@
 using System;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.Simulation;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Simulator
 {

@@ -1,5 +1,4 @@
 using DALDETIA.CyriRia;
-using DALDETIA.Exception;
 
 namespace DALDETIA.Test
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MPModel.Exceptions;
-using MPModel.Interfaces;
 using DALDETIA;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.ContactLess;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
 using Alphaleonis.Win32.Filesystem;
-using AlroLix.Resources;
+using MPModel.Resources;
 using DALDETIA.CyriRia.Properties;
 
 namespace DALDETIA.CyriRia.Enumeration

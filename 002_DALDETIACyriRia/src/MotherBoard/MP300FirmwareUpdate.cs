@@ -6,7 +6,6 @@ using System.Threading;
 
 using GalaSoft.MvvmLight.Messaging;
 using MPModel.Interfaces;
-using MPModel.ExceptionManagement;
 using MPModel.Enums;
 using MPModel.Messages;
 

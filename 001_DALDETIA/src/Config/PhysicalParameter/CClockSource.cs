@@ -3,6 +3,7 @@ using DALDETIA.Protocol;
 using DALDETIA.Tools;
 using System;
 using System.Collections.Generic;
+using Enums = DALDETIA.Config;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

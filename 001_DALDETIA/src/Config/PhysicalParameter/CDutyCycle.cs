@@ -1,5 +1,6 @@
 using DALDETIA.Protocol;
 using System.Collections.Generic;
+using Enums = DALDETIA.Config;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -1,6 +1,5 @@
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

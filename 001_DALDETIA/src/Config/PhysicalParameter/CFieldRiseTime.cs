@@ -5,6 +5,7 @@ using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
 using DALDETIA.Tools;
 using DALDETIA.Coupler.CouplerType;
+using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -1,4 +1,4 @@
-using DALDETIA.Enums;
+using DALDETIA.Config;
 using DALDETIA.CyriRia;
 using DALDETIA.Protocol;
 using System.Collections.Generic;

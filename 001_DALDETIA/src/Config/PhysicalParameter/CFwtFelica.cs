@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
-using DALDETIA.Tools;
+using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -3,7 +3,6 @@ using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -1,6 +1,7 @@
 using DALDETIA.Coupler;
 using DALDETIA.Protocol;
 using DALDETIA.Tools;
+using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using DALDETIA.Coupler;
 using DALDETIA.Protocol;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

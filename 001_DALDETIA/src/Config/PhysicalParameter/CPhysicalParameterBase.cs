@@ -6,10 +6,8 @@ using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
 using DALDETIA.Protocol;
 using DALDETIA.Tools;
-using DALDETIA.ActionJournal;
 using DALDETIA.Config.ConfigObject;
 using DALDETIA.CyriRia.Enumeration;
-using DALDETIA.CyriRia.Tools;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -2,6 +2,7 @@ using DALDETIA.CyriRia;
 using DALDETIA.Protocol;
 using DALDETIA.Tools;
 using System.Collections.Generic;
+using Enums = DALDETIA.Config;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -1,10 +1,9 @@
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
-using DALDETIA.MPModel.Enums;
-using DALDETIA.MPModel.Exceptions;
+using MPModel.Enums;
+using MPModel.Exceptions;
 using DALDETIA.Protocol;
-using DALDETIA.Properties;
 using DALDETIA.Tools;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
 using DALDETIA.Protocol;
-using DALDETIA.Properties;
 using DALDETIA.Tools;
 using System.Collections.Generic;
 

@@ -3,6 +3,7 @@ using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
 using DALDETIA.Tools;
 using System;
+using MPCom = DALDETIA.CyriRia;
 namespace DALDETIA.Config.PhysicalParameter
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using DALDETIA.CyriRia;
 using DALDETIA.Protocol;
-using DALDETIA.Properties;
 using DALDETIA.Tools;
 using System.Collections.Generic;
 

@@ -2,6 +2,7 @@ using DALDETIA.CyriRia;
 using DALDETIA.Protocol;
 using System;
 using System.Collections.Generic;
+using Enums = DALDETIA.Config;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -1,6 +1,7 @@
 using DALDETIA.CyriRia;
 using DALDETIA.Protocol;
 using System.Collections.Generic;
+using Enums = DALDETIA.Config;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -2,6 +2,7 @@ using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
 using System.Collections.Generic;
+using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {

@@ -1,8 +1,6 @@
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
 using DALDETIA.Protocol;
-using DALDETIA.Properties;
-using DALDETIA.Tools;
 using System;
 using System.Collections.Generic;
 

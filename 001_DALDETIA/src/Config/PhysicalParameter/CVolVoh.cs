@@ -1,7 +1,6 @@
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
-using DALDETIA.CyriRia.Protocol.Driver.USB;
 using DALDETIA.Protocol;
 using System.Collections.Generic;
 

@@ -10,8 +10,8 @@ namespace DALDETIA.Coupler.CouplerType
     using DALDETIA.Protocol;
     using DALDETIA.Scope;
     using DALDETIA.SmartCard;
-    using AlroLix.Tools;
-    using AlroLix.Interfaces;
+    using MPModel.Tools;
+    using MPModel.Interfaces;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -20,7 +20,7 @@ namespace DALDETIA.Coupler.CouplerType
     /// Contactless coupler for ISO 14443 and NFC. It has no pin-state map and no test interfaces,
     /// and its spy events depend on the licence and on the daughter-board driver version.
     /// </summary>
-    public class CMP007 : CCoupler, ICoupler, AlroLix.DALDETIA.ICouplerTS, ICouplerInternal
+    public class CMP007 : CCoupler, ICoupler, MPModel.DALDETIA.ICouplerTS, ICouplerInternal
     {
         public const string NAME = "MP007";
         private CScopeInterfaces _scopeInterfaces;

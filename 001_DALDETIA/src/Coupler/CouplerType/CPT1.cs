@@ -6,7 +6,7 @@ namespace DALDETIA.Coupler.CouplerType
     public class CPT1 : CTCL3
     {
         public const string NAME = "PT1NFC";
-        public CPT1(byte couplerNumber, int resourceId, AlroLix.Interfaces.ISynchCommunicator communicator) : base(couplerNumber, resourceId, communicator)
+        public CPT1(byte couplerNumber, int resourceId, MPModel.Interfaces.ISynchCommunicator communicator) : base(couplerNumber, resourceId, communicator)
         {
         }
 

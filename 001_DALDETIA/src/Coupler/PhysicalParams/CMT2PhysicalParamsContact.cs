@@ -1,6 +1,5 @@
 using DALDETIA.Config;
 using DALDETIA.Config.PhysicalParameter;
-using DALDETIA.Toolkit.Configuration.UI;
 using DALDETIA.Tools;
 using System.Collections.Generic;
 

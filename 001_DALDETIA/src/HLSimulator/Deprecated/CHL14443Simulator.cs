@@ -1,9 +1,8 @@
 using System;
 using System.ComponentModel;
-using AlroLix.Conversions;
+using MPModel.Conversions;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.Simulation;
-using DALDETIA.SmartCard.Standards.ISO14443;
 
 namespace DALDETIA.HLSimulator.Deprecated
 {

@@ -10,7 +10,6 @@ using DALDETIA.CyriRia;
 using DALDETIA.SmartCard.P7816_3;
 using DALDETIA.SmartCard.P7816_4;
 using MPModel.Exceptions;
-using MPModel;
 using System.Linq;
 
 namespace DALDETIA.HLSimulator.Deprecated

@@ -353,7 +353,7 @@ namespace DALDETIA.HLSimulator.Deprecated
             const int dataMaxSize = 512;
             String spaces = new string('C', dataMaxSize + 3);
             
-            String paramSizeBuffer = AlroLix.Conversions.CHexTools.IntToHex(param1);
+            String paramSizeBuffer = MPModel.Conversions.CHexTools.IntToHex(param1);
             String paramBuffer = new string('F', buffer.Length);
             String header = paramSizeBuffer + paramBuffer;
             // The padding is the tail of a string of 515 characters; for a 4-character hex value

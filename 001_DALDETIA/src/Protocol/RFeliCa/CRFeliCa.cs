@@ -5,9 +5,6 @@ using MPModel.Interfaces;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.SmartCard.FeliCa;
-using MPModel.Exceptions;
-using MPModel.Enums;
-using DALDETIA.SmartCard;
 
 namespace DALDETIA.Protocol.RFeliCa
 {

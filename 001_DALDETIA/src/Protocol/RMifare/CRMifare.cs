@@ -7,7 +7,6 @@ using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol.RMifare;
-using DALDETIA.SmartCard;
 
 namespace DALDETIA.Protocol.RMifare
 {

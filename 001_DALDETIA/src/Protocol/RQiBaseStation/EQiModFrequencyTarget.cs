@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using AlroLix.Tools.Enums;
+using MPModel.Tools.Enums;
 
 namespace DALDETIA.Protocol.RQiBaseStation
 {

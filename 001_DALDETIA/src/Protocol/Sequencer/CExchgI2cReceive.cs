@@ -3,7 +3,6 @@ using System;
 
 namespace DALDETIA.Protocol.Sequencer
 {
-    using DALDETIA.Exceptions;
     using System.Xml.Serialization;
     using DALDETIA.CyriRia.Enumeration;
 

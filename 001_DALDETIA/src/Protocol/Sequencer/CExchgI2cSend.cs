@@ -4,8 +4,6 @@ using System.Xml.Serialization;
 
 namespace DALDETIA.Protocol.Sequencer
 {
-    using DALDETIA.SmartCard;
-    using DALDETIA.Exceptions;
     using DALDETIA.Coupler;
     using DALDETIA.CyriRia.Enumeration;
 

@@ -1,6 +1,5 @@
 namespace DALDETIA.Protocol.Sequencer
 {
-    using DALDETIA.SmartCard;
     using DALDETIA.CyriRia.Enumeration;
     using System.Xml.Serialization;
 

@@ -1,6 +1,5 @@
 namespace DALDETIA.Protocol.Sequencer
 {
-    using DALDETIA.SmartCard;
     using System.Xml.Serialization;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using DALDETIA.Config;
 using DALDETIA.Protocol.Sequencer.Action;
-using DALDETIA.Resources.Strings;
 
 namespace DALDETIA.Protocol.Sequencer
 {

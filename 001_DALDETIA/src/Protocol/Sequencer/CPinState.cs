@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using AlroLix.Comparator;
-using AlroLix.Enums;
-using AlroLix.Exceptions;
-using AlroLix.Mapping;
+using MPModel.Comparator;
+using MPModel.Enums;
+using MPModel.Exceptions;
+using MPModel.Mapping;
 using DALDETIA.CyriRia;
 using DALDETIA.Protocol.Sequencer.Action;
 using DALDETIA.SmartCard;

@@ -1,11 +1,9 @@
 using DALDETIA.Config;
 using DALDETIA.Coupler;
-using DALDETIA.SmartCard;
 using DALDETIA.CyriRia.Enumeration;
 
 namespace DALDETIA.Protocol.Sequencer
 {
-    using Tools;
     using System.Xml.Serialization;
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using DALDETIA.Coupler;
 using DALDETIA.Protocol.Sequencer.Action;
-using DALDETIA.Resources.Strings;
 
 namespace DALDETIA.Protocol.Sequencer
 {

@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel;
-using DALDETIA.Protocol.Iso7816;
-using DALDETIA.Protocol.Iso7816.Structure;
 using MPModel.Tools.Enums;
 using Converter = DALDETIA.Tools.Converter;
-using DALDETIA.Protocol.Sequencer.Parameters;
 
 namespace DALDETIA.Protocol.Sequencer
 {

@@ -1,10 +1,7 @@
 using System;
-using AlroLix.Tools.Enums;
-using AlroLix.Tools.TypeConverter;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.CyriRia.Enumeration.ContactLess.Simulation;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Protocol.Simulator
 {

@@ -1,6 +1,5 @@
 using System;
 using DALDETIA.SmartCard.ePassport;
-using AlroLix.Exceptions;
 using DALDETIA.SmartCard.P7816_4;
 
 namespace DALDETIA.Protocol.ePassport

@@ -5,7 +5,6 @@ namespace DALDETIA.Protocol.ePassport
     using DALDETIA.SmartCard;
     using DALDETIA.SmartCard.P7816_4;
     using DALDETIA.SmartCard.ePassport;
-    using MPModel.Exceptions;
 
     public class CEF_Com : IPassportEFFile
     {

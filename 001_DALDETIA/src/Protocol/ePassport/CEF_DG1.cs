@@ -1,6 +1,5 @@
 using System;
-using AlroLix.Exceptions;
-using AlroLix.Conversions;
+using MPModel.Conversions;
 using DALDETIA.SmartCard.ePassport;
 using DALDETIA.SmartCard.P7816_4;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MPModel.Exceptions;
 using DALDETIA.SmartCard.ePassport;
 using DALDETIA.SmartCard.P7816_4;
 

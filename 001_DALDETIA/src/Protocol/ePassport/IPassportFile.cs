@@ -1,4 +1,3 @@
-using DALDETIA.SmartCard;
 
 namespace DALDETIA.Protocol.ePassport
 {

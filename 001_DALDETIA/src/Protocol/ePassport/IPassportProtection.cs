@@ -1,5 +1,4 @@
 using DALDETIA.CyriRia.Enumeration;
-using DALDETIA.SmartCard;
 using DALDETIA.SmartCard.ePassport;
 
 namespace DALDETIA.Protocol.ePassport

@@ -3,13 +3,12 @@ namespace DALDETIA.Scope.Burst
     using System;
     using System.Collections.Generic;
     using Scope;
-    using AlroLix.Enums;
-    using AlroLix.Exceptions;
-    using AlroLix.Tools.MpatFormat;
+    using MPModel.Enums;
+    using MPModel.Exceptions;
+    using MPModel.Tools.MpatFormat;
     using DALDETIA.CyriRia;
     using DALDETIA.CyriRia.Enumeration;
     using DALDETIA.CyriRia.Enumeration.ContactLess;
-    using DALDETIA.Scope.MeasurementResult.ContactLess;
     using DALDETIA.Tools;
     using DALDETIA.Scope.MeasurementResult;
 

@@ -1,4 +1,3 @@
-using DALDETIA.SmartCard;
 using System.Collections.Generic;
 using System;
 using System.Text;

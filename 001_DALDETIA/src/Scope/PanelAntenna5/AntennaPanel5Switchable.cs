@@ -1,7 +1,7 @@
 using System;
 using DALDETIA.CyriRia;
-using AlroLix.Interfaces;
-using AlroLix.Platform.AntennaPanel;
+using MPModel.Interfaces;
+using MPModel.Platform.AntennaPanel;
 
 namespace DALDETIA.Scope.PanelAntenna5
 {

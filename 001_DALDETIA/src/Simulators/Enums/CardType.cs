@@ -1,4 +1,4 @@
-using AlroLix.Tools.Enums;
+using MPModel.Tools.Enums;
 
 namespace DALDETIA.Simulators.Enums
 {

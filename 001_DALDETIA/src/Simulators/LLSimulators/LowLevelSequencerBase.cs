@@ -1,7 +1,7 @@
 using System;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Communicator;
-using AlroLix.Interfaces;
+using MPModel.Interfaces;
 using DALDETIA.Simulators.Enums;
 
 namespace DALDETIA.Simulators.LLSimulators

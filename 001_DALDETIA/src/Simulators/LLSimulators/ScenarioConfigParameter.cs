@@ -1,5 +1,4 @@
 using DALDETIA.Simulators.Enums;
-using DALDETIA.Simulators.XmlDescriptors;
 using System;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using DALDETIA.CyriRia;
-using DALDETIA.Exception;
 using DALDETIA.SmartCard;
 
 namespace DALDETIA.Test.Leakage

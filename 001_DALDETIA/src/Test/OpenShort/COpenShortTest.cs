@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using MPModel.Conversions;
 using DALDETIA.CyriRia;
 using DALDETIA.SmartCard;
+using MPCom = DALDETIA.CyriRia;
 
 
 namespace DALDETIA.Test.OpenShort

@@ -1,7 +1,6 @@
 using System;
 using MPModel.Enums;
 using MPModel.Exceptions;
-using MPModel.Interfaces;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using System.Collections.Generic;

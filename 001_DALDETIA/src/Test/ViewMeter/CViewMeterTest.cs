@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using MPModel.Enums;
-using MPModel.Exceptions;
-using DALDETIA.MB.Tools;
 using DALDETIA.CyriRia;
 
 namespace DALDETIA.Test.ViewMeter

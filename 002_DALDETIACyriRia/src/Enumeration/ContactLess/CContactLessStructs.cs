@@ -1,4 +1,3 @@
-using DALDETIA.ContactLessSmartCards;
 
 namespace DALDETIA.CyriRia.Enumeration.ContactLess
 {

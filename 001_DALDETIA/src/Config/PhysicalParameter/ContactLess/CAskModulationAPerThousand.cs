@@ -1,5 +1,4 @@
 using DALDETIA.CyriRia.Enumeration.ContactLess;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Config.PhysicalParameter.ContactLess
 {

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using AlroLix.Tools.Enums;
+using MPModel.Tools.Enums;
 using DALDETIA.Protocol.Sequencer.Contactless;
 
 namespace DALDETIA.Protocol.Sequencer.Action

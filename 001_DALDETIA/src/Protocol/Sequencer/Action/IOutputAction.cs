@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using DALDETIA.SmartCard;
 using MPModel.Tools.Enums;
 
 namespace DALDETIA.Protocol.Sequencer.Action

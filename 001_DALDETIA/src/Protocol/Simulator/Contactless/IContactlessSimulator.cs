@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DALDETIA.CyriRia.Core;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.Protocol.Simulator.Contactless.HighLevelMode;
 using DALDETIA.CyriRia.Enumeration.ContactLess;

@@ -1,4 +1,4 @@
-using AlroLix.Conversions;
+using MPModel.Conversions;
 
 namespace DALDETIA.CyriRia.Enumeration.ContactLess.Simulation
 {

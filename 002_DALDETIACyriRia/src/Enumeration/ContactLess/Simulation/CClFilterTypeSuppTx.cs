@@ -1,4 +1,3 @@
-using AlroLix.Conversions;
 
 namespace DALDETIA.CyriRia.Enumeration.ContactLess.Simulation
 {

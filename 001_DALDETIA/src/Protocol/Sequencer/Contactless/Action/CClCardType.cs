@@ -5,8 +5,6 @@ using DALDETIA.Annotations;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol.RFeliCa;
-using DALDETIA.Tools;
-using DALDETIA.Tools.Enums;
 
 namespace DALDETIA.Protocol.Sequencer.Contactless.Action
 {

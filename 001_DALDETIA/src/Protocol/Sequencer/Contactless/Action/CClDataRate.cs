@@ -2,7 +2,6 @@ using System;
 using DALDETIA.Annotations;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Protocol.Sequencer.Contactless.Action
 {

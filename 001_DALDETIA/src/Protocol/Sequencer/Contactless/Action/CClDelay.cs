@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using DALDETIA.Annotations;
 using DALDETIA.Coupler;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Protocol.Sequencer.Contactless.Action
 {

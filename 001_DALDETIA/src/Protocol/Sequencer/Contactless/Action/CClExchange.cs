@@ -1,8 +1,7 @@
 using System;
-using AlroLix.Tools.Enums;
+using MPModel.Tools.Enums;
 using DALDETIA.Annotations;
 using DALDETIA.Coupler;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Protocol.Sequencer.Contactless.Action
 {

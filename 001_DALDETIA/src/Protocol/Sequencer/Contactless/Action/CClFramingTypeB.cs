@@ -1,9 +1,8 @@
 using System;
 using System.Xml.Serialization;
-using AlroLix.Tools.Enums;
+using MPModel.Tools.Enums;
 using DALDETIA.Annotations;
 using DALDETIA.Coupler;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Protocol.Sequencer.Contactless.Action
 {

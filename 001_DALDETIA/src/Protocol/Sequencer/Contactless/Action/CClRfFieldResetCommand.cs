@@ -5,7 +5,6 @@ using DALDETIA.Annotations;
 using DALDETIA.Coupler;
 using DALDETIA.Coupler.CouplerType;
 using DALDETIA.Protocol.Sequencer.Action;
-using DALDETIA.Tools;
 
 
 namespace DALDETIA.Protocol.Sequencer.Contactless.Action

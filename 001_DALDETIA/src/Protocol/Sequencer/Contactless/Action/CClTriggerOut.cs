@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DALDETIA.Coupler.CouplerType;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Tools;
+using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Protocol.Sequencer.Contactless.Action
 {

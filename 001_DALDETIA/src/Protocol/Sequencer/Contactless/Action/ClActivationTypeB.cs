@@ -1,8 +1,6 @@
 using DALDETIA.Annotations;
 using DALDETIA.Coupler;
 using DALDETIA.Coupler.CouplerType;
-using DALDETIA.Exceptions;
-using DALDETIA.Tools;
 using System;
 using System.Globalization;
 

@@ -1,7 +1,6 @@
 using System;
 using DALDETIA.Annotations;
 using DALDETIA.Coupler;
-using DALDETIA.Exceptions;
 using DALDETIA.Tools;
 
 namespace DALDETIA.Protocol.Sequencer.Contactless.Action

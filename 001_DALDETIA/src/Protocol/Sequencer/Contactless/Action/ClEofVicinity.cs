@@ -1,5 +1,5 @@
 using System;
-using AlroLix.Tools.Enums;
+using MPModel.Tools.Enums;
 using DALDETIA.Annotations;
 using DALDETIA.Coupler;
 using DALDETIA.Tools;

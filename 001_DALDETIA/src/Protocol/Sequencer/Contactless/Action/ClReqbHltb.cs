@@ -3,7 +3,6 @@ using System.Globalization;
 using DALDETIA.Coupler;
 using DALDETIA.Coupler.CouplerType;
 using DALDETIA.Protocol.Sequencer.Action;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Protocol.Sequencer.Contactless.Action
 {

@@ -1,8 +1,6 @@
 namespace DALDETIA.Protocol.Simulator.Contactless.Action
 {
-    using DALDETIA.CyriRia.Communication;
     using DALDETIA.Protocol.Simulator;
-    using DALDETIA.Tools;
     using System;
 
     /// <summary>

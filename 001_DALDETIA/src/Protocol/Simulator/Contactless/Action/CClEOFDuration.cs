@@ -1,6 +1,5 @@
 namespace DALDETIA.Protocol.Simulator.Contactless.Action
 {
-    using DALDETIA.CyriRia.Communication;
     using DALDETIA.Protocol.Simulator;
     using System;
 

@@ -2,7 +2,6 @@
 
 using DALDETIA.Coupler;
 using DALDETIA.Coupler.CouplerType;
-using DALDETIA.Coupler.Enumeration;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol.Simulator.Contactless.Action;
 

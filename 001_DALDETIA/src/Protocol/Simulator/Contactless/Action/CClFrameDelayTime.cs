@@ -3,7 +3,6 @@
 using DALDETIA.Coupler;
 using DALDETIA.Coupler.CouplerType;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
-using DALDETIA.Protocol.Simulator.Contactless.Action.Interface;
 
 #endregion
 

@@ -1,9 +1,8 @@
 #region NameSpaces
 
-using AlroLix.Tools.Enums;
+using MPModel.Tools.Enums;
 using DALDETIA.Coupler;
 using DALDETIA.Coupler.CouplerType;
-using DALDETIA.Protocol.Simulator.Contactless.Action.Interface;
 
 #endregion
 

@@ -1,12 +1,10 @@
 #region NameSpaces
 
 using System.Collections.Generic;
-using AlroLix.Tools.Enums;
 using DALDETIA.Coupler;
 using DALDETIA.Coupler.CouplerType;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol.Simulator.Contactless.Action;
-using DALDETIA.Protocol.Simulator.Contactless.Action.Interface;
 using DALDETIA.Tools;
 
 #endregion

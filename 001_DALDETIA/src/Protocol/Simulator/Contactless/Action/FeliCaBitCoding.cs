@@ -2,7 +2,6 @@
 
 using DALDETIA.Coupler;
 using DALDETIA.Coupler.CouplerType;
-using DALDETIA.Protocol.Simulator.Contactless.Action.Interface;
 
 #endregion
 

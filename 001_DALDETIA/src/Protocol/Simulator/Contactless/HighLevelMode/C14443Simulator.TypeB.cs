@@ -2,8 +2,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
 {
     using DALDETIA.CyriRia;
     using DALDETIA.CyriRia.Enumeration.Simulation;
-    using DALDETIA.Protocol.Simulator.Contactless.LowLevelMode;
-    using AlroLix.Conversions;
+    using MPModel.Conversions;
 
     /// <summary>
     /// Simulates a type B card. Only the ATQB is configured here.

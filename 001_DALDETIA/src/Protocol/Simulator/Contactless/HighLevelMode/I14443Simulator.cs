@@ -1,6 +1,5 @@
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.Simulation;
-using DALDETIA.Tools;
 
 namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
 {

@@ -1,5 +1,4 @@
 using System;
-using DALDETIA.Tools;
 
 
 namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode

@@ -1,13 +1,7 @@
 using System;
-using AlroLix.Interfaces.General;
-using AlroLix.Tools.Enums;
-using AlroLix.Tools.TypeConverter;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.Simulation;
 using DALDETIA.CyriRia.Enumeration.ContactLess.Simulation;
-using DALDETIA.Core;
-using DALDETIA.CyriRia.Core;
-using DALDETIA.Tools;
 
 
 namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode

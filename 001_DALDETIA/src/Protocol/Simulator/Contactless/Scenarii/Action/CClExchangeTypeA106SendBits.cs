@@ -1,6 +1,5 @@
 namespace DALDETIA.Protocol.Simulator.Contactless.Scenarii.Action
 {
-    using DALDETIA.CyriRia.Communication;
     using DALDETIA.Protocol.Simulator;
     using System;
     using System.Text;

@@ -4,7 +4,6 @@ using DALDETIA.Coupler;
 using DALDETIA.Coupler.CouplerType;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol.Simulator.Contactless.Scenarii.Action;
-using DALDETIA.Protocol.Simulator.Contactless.Scenarii.Action.Interface;
 
 #endregion
 
