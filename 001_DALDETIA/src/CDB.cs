@@ -4,7 +4,6 @@ namespace DALDETIA
 	using System.Collections.Generic;
     using DALDETIA.DB;
 using MPModel.Enums;
-	using MPModel.Mapping.Attributes;
     using MPModel.Interfaces;
     using MPModel.DALDETIA;
 

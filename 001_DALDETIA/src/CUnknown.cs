@@ -1,19 +1,16 @@
 namespace DALDETIA
 {
     using System.Collections.Generic;
-    using DALDETIA.Async;
     using DALDETIA.Connect;
-    using DALDETIA.ISO7816;
 	using DALDETIA.CyriRia;
 	using DALDETIA.CyriRia.Enumeration;
 	using DALDETIA.Protocol;
     using DALDETIA.SmartCard;
-	using MPModel.BOM;
 	using MPModel.Enums;
 	using MPModel.Exceptions;
 	using MPModel.Interfaces;
-	using MPModel.Props;
 	using MPModel.DALDETIA;
+    using Coupler;
     using Scope;
     using Config;
     using Test;

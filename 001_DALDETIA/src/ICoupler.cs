@@ -7,7 +7,6 @@ using DALDETIA.Config;
 using DALDETIA.Connect;
 using DALDETIA.DB;
 using DALDETIA.HLSimulator.Deprecated;
-using DALDETIA.HLSimulator.Deprecated.ContactLess.Config;
 using DALDETIA.Protocol;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;

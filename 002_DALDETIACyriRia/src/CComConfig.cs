@@ -118,7 +118,10 @@ namespace DALDETIA.CyriRia
         public enum EVoltageUnit
         {
             MilliVolt,
-            PercentOfVcc
+            PercentOfVcc,
+            Millivolt = MilliVolt,
+            ABSOLUTE_mV = MilliVolt,
+            RELATIVE_PERCENT_VCC = PercentOfVcc
         }
 
         public void SetVin(byte pinNumber, int Vil, EVoltageUnit VilUnit, int Vih, EVoltageUnit VihUnit)

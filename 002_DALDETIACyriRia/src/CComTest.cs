@@ -181,7 +181,7 @@ namespace DALDETIA.CyriRia
             {
                 // A Coordinator error from the preparation step is tolerated, and the test goes
                 // ahead anyway. Any other error from that step stops the test.
-                if (mpException.ErrorCode != EErrorCode.Coordinator) throw;
+                if (mpException.ErrorCode != (int)EErrorCode.Coordinator) throw;
             }
 
             // conversion en chaine hexa des valDH
@@ -230,7 +230,7 @@ namespace DALDETIA.CyriRia
             }
             catch (CMP300Exception mpException)
             {
-                if (mpException.ErrorCode != EErrorCode.Coordinator) throw;
+                if (mpException.ErrorCode != (int)EErrorCode.Coordinator) throw;
             }
 
             // Zero takes the place of both the open-circuit and short-circuit value lists in this

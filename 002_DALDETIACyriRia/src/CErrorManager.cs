@@ -5,6 +5,18 @@ namespace DALDETIA.CyriRia
 
     public static class CErrorManager
     {
+        /// <summary>
+        /// Object source names that CComConfig passes to ManageErrorCode, as the other
+        /// communicators pass theirs ("ComIso", "ComSwp", "ContactLessComConfig"...).
+        /// </summary>
+        public const string ComConfig = "ComConfig";
+        public const string ContactLessComConfig = "ContactLessComConfig";
+        public const string ComIso = "ComIso";
+        public const string ComIsoCl = "ComIsoCl";
+        public const string ComSwp = "ComSwp";
+        public const string ComAntennaPanel5Switch = "ComAntennaPanel5Switch";
+        public const string Miscalleneous = "Miscalleneous";
+
         public static void ManageErrorCode(int errorCode, string objectSource, string methodSource)
         {
             ManageErrorCode(errorCode, objectSource, methodSource, null);

@@ -108,7 +108,12 @@ namespace DALDETIA.CyriRia
         public enum EClockSource
         {
             InternalClock = 0x01,
-            ExternalClock = 0x02
+            ExternalClock = 0x02,
+            /// <summary>
+            /// CClockSource: 1 selects the card reader clock and 2 the PLL.
+            /// </summary>
+            CrClock = 0x01,
+            ClockPll = 0x02
         }
 
         /// <summary>
@@ -132,7 +137,72 @@ namespace DALDETIA.CyriRia
             /// Qi is 0x100, which needs more than one byte, so any byte-sized storage of this mask
             /// would drop it.
             /// </summary>
-            Qi = 0x100          /* Qi for wireless charging*/
+            Qi = 0x100,          /* Qi for wireless charging*/
+            NONE = None,
+            SCARD = Iso,
+            USB = Usb,
+            MMC = Mmc,
+            SWP = Swp,
+            INTERCHIP_USB = InterchipUSB,
+            CONTACTLESS_TYPEA_TYPEB = IsoCl,
+            CONTACTLESS_NFC = Nfc,
+            CONTACTLESS_ISO15693 = Vicinity,
+            QI = Qi
+        }
+
+        /// <summary>
+        /// Parameter ids of the SVGP read-back command; they are the INTERNAL_* device setting ids
+        /// below.
+        /// </summary>
+        public enum EUsbSwpGetSetParameters
+        {
+            VCC_VOLTAGE = (int)INTERNAL_VCC,
+            HIGH_OUTPUT_VOLTAGE = (int)INTERNAL_VOH,
+            LOW_OUTPUT_VOLTAGE = (int)INTERNAL_VOL,
+            HIGH_INPUT_VOLTAGE = (int)INTERNAL_VIH,
+            LOW_INPUT_VOLTAGE = (int)INTERNAL_VIL,
+            FREQUENCY_MODE = (int)INTERNAL_CLOCKMODE,
+            PROTOCOLS = (int)INTERNAL_PROTOCOL,
+            FREQUENCY = (int)INTERNAL_CLOCK_FREQUENCY,
+            DUTY_CYCLE = (int)INTERNAL_CLOCK_DC,
+            PULL_UP_RESISTOR = (int)INTERNAL_PULLUP,
+            PULL_UP_VOLTAGE = (int)INTERNAL_VOH_PU,
+            RISE_TIME = (int)INTERNAL_RISE_TIME,
+            FALL_TIME = (int)INTERNAL_FALL_TIME,
+            CLOCK_SOURCE = (int)INTERNAL_CLOCKSOURCE,
+            HIGH_OUTPUT_CURRENT = (int)INTERNAL_IIH,
+            LOW_OUTPUT_CURRENT = (int)INTERNAL_IIL
+        }
+
+        /// <summary>
+        /// Protocol parameter ids of CPCP/CPGP, the CPP_* ids below; VC6 (SWCP/SWGP) takes the
+        /// next free id.
+        /// </summary>
+        public enum EUsbSwpParameters
+        {
+            STANDARD = (int)CPP_STANDARD_USED,
+            PULLUP_VOLTAGE_MODE = (int)CPP_PU_MODE,
+            COMPATIBILITY_MODE = (int)CPP_COMPATIBILITY_MODE,
+            MP_EMULATION = (int)CPP_STAR_MODE,
+            VC6 = 38
+        }
+
+        /// <summary>
+        /// Trigger outputs: output n is sent as CLT followed by n, output 1 as CLTO.
+        /// </summary>
+        public enum EUsbSwpOutput
+        {
+            TRIGOUT1 = 1,
+            TRIGOUT2 = 2,
+            TRIGOUT3 = 3
+        }
+
+        /// <summary>
+        /// SVGP pin argument of the clock readings (the clock mode is read on pin 3).
+        /// </summary>
+        public enum EIoPicIc4
+        {
+            TRIG_OUT = 3
         }
 
         /// <summary>
@@ -504,7 +574,7 @@ namespace DALDETIA.CyriRia
         /// </summary>
         /// <param name="value">True or false.</param>
         /// <returns>ON or OFF.</returns>
-        internal static uint BoolToOnOff(bool value)
+        internal static uint BoolToOnOff(this bool value)
         {
             // Produces only the two codes that OnOffToBool accepts, so converting back and forth
             // keeps the same value.
@@ -523,7 +593,7 @@ namespace DALDETIA.CyriRia
         /// </summary>
         /// <param name="value">On or off.</param>
         /// <returns>True or false.</returns>
-        internal static bool OnOffToBool(uint value)
+        internal static bool OnOffToBool(this uint value)
         {
             // Strict conversion: any value other than 1 or 0 throws instead of being read as true.
             if (value == ON)

@@ -422,11 +422,11 @@ namespace DALDETIA.Config
 				string msg = string.Empty;
                 // Device errors are rethrown with a message naming the interface, parameter, value
                 // and unit where possible, keeping the original exception as inner.
-                if (e.ErrorCode == EErrorCode.InvalidParameter || e.ErrorCode == EErrorCode.InvalidValue)
+                if (e.ErrorCode == (int)EErrorCode.InvalidParameter || e.ErrorCode == (int)EErrorCode.InvalidValue)
                 {
                     msg = string.Format(CResources.InvalidParameter, CNameTools.GetConfigInterfaceName(configParam.ParentType), CNameTools.GetPhysicalElementName(configParam.EnumType), configParam.Value, CNameTools.ConvertUnitToUnitUI(configParam.ActiveUnit));
                 }
-                else if (e.ErrorCode == EErrorCode.Command)
+                else if (e.ErrorCode == (int)EErrorCode.Command)
 				{
                     msg = CResources.CommandNotRecognized;
 				}

@@ -203,6 +203,7 @@ namespace DALDETIA.Config
     /// <summary>
     /// Last entry; add new parameters after it to keep existing values stable.
     /// </summary>
-    ImpedanceRxExtern
+    ImpedanceRxExtern,
+    VilRx
 	}
 }

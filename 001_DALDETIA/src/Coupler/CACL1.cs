@@ -9,6 +9,7 @@ using DALDETIA.Connect;
 using DALDETIA.Coupler.CouplerType;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
+using EPinState = DALDETIA.CyriRia.Enumeration.EPinState;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
 using DALDETIA.Protocol.Sequencer;

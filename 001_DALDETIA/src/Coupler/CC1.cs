@@ -11,9 +11,7 @@ using DALDETIA.Protocol;
 using DALDETIA.Scope;
 using DALDETIA.SmartCard;
 using DALDETIA.Test;
-using DALDETIA.Test.CurrentConsumption;
 using DALDETIA.Test.Leakage;
-using DALDETIA.Test.Noise;
 using DALDETIA.Test.OpenShort;
 using DALDETIA.Test.Shmoo;
 

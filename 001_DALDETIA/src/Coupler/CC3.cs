@@ -7,7 +7,6 @@ using DALDETIA.Connect;
 using DALDETIA.Coupler.CouplerType;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
-using DALDETIA.CyriRia.Tools;
 using DALDETIA.Protocol;
 using DALDETIA.Scope;
 using DALDETIA.Simulator;

@@ -12,7 +12,7 @@ using DALDETIA.Coupler.CouplerType;
 using DALDETIA.HLSimulator.Deprecated;
 using DALDETIA.MB;
 using DALDETIA.CyriRia;
-using DALDETIA.CyriRia.ComDefine;
+using static DALDETIA.CyriRia.ComDefine;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.Protocol;
 using DALDETIA.Protocol.InternalTests;
@@ -114,7 +114,7 @@ namespace DALDETIA.Coupler
             // and CloseResource always act through it.
             m_comMB = CMBFactory.CreateComMotherboard(resourceID, m_communicator);
             m_SimulatorInfo = new CHLSimulatorInfo();
-            m_SimulatorsManager = new CHLSimulatorsManager(this);
+            m_SimulatorsManager = new CHLSimulatorsManager((ICoupler)this);
             _licensesList=null;
             InitStreamingSpyAvailability();
         }

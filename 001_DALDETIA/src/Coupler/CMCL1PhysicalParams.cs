@@ -1585,15 +1585,15 @@ namespace DALDETIA.Coupler
         #region Private functions
 
         /// <summary>
-        /// Maps the two separated-reception states to the integer values of ESeparatedRx.
+        /// Maps the two separated-reception states to the integer values of MPSeparatedRxMode.
         /// DEFAUT_SEPARATED_RX_MODE is 1, so any default of this kind has to match one of these
         /// enum values.
         /// </summary>
         private CExtendedDictionary<string, int> GetSeparatedValues()
         {
             CExtendedDictionary<string, int> dico = new CExtendedDictionary<string, int>();
-            dico.Add("Deactivated", (int)ESeparatedRx.Deactivated);
-            dico.Add("Activated", (int)ESeparatedRx.Activated);
+            dico.Add("Deactivated", (int)MPSeparatedRxMode.Deactivated);
+            dico.Add("Activated", (int)MPSeparatedRxMode.Activated);
             return dico;
         }
 

@@ -3,24 +3,17 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 using MPModel.Interfaces;
-using MPModel.Connect;
-using MPModel.Exchange;
-using MPModel.SmartCard;
 using DALDETIA.CyriRia.Enumeration;
-using MPModel.MPCom;
-using MPModel.MPCom.Enumeration.Com;
 
 using DALDETIA.Connect;
 using DALDETIA.CyriRia;
 using DALDETIA.Test;
-using DALDETIA.Exchange;
 using DALDETIA.Test.Shmoo;
 using DALDETIA.Config;
 using DALDETIA.Protocol;
 using DALDETIA.SmartCard;
 
 using MPCom = DALDETIA.CyriRia;
-using SWP = DALDETIA.Device.HSI.SWP;
 
 namespace DALDETIA.Coupler
 {

@@ -1,27 +1,19 @@
 using System.Collections.Generic;
 
 using MPModel.Interfaces;
-using MPModel.Connect;
-using MPModel.Exchange;
-using MPModel.SmartCard;
 using DALDETIA.CyriRia.Enumeration;
-using MPModel.MPCom;
-using MPModel.MPCom.Enumeration.Com;
-using MPModel.MPCom.Enumeration.Spy;
 
 using DALDETIA.Connect;
 using DALDETIA.Coupler.CouplerType;
 using DALDETIA.CyriRia;
 using DALDETIA.Scope;
 using DALDETIA.Test;
-using DALDETIA.Exchange;
 using DALDETIA.Test.Shmoo;
 using DALDETIA.Config;
 using DALDETIA.Protocol;
 using DALDETIA.SmartCard;
 
 using MPCom = DALDETIA.CyriRia;
-using SWP = DALDETIA.Device.HSI.SWP;
 
 
 namespace DALDETIA.Coupler

@@ -9,7 +9,6 @@ using DALDETIA.Protocol.RFeliCa;
 using DALDETIA.Protocol.RMifare;
 using DALDETIA.SmartCard;
 using DALDETIA.Test.Shmoo;
-using DALDETIA.Use;
 using MPModel.Interfaces;
 using ICoupler = DALDETIA.ICoupler;
 

@@ -4,10 +4,10 @@ using System.Linq;
 using System.Xml.Linq;
 
 using DALDETIA.Config;
-using DALDETIA.Framework;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.Simulation;
+using CSimProtocol = DALDETIA.CyriRia.Enumeration.Simulation.CSimProtocol;
 using DALDETIA.Connect;
 using DALDETIA.Protocol;
 using DALDETIA.Scope;
@@ -17,7 +17,6 @@ using DALDETIA.SmartCardBase;
 
 using MPModel.DALDETIA;
 using MPModel.Interfaces;
-using DALDETIA.Localization;
 
 namespace DALDETIA.Coupler
 {

@@ -8,16 +8,17 @@ using DALDETIA.Protocol;
 using DALDETIA.Protocol.Simulator;
 using DALDETIA.Protocol.Simulator.Contactless; 
 using DALDETIA.Protocol.Simulator.Protocol;
-using DALDETIA.Protocol.Support;
 using DALDETIA.Protocol.Sequencer;
 using DALDETIA.Protocol.Sequencer.Protocol; 
 using DALDETIA.Scope;
 using DALDETIA.CyriRia.Enumeration;
+using EPinState = DALDETIA.CyriRia.Enumeration.EPinState;
 using DALDETIA.SmartCard;
 using DALDETIA.Test;
 using DALDETIA.Test.Shmoo;
 using DALDETIA.CyriRia.Enumeration.Simulation;
-using DALDETIA.Protocol.ModeError;
+using CSimProtocol = DALDETIA.CyriRia.Enumeration.Simulation.CSimProtocol;
+using ResonanceFrequency = DALDETIA.Test.ResonanceFrequency;
 
 namespace DALDETIA.Coupler
 {

@@ -6,6 +6,7 @@ using DALDETIA.Config;
 using DALDETIA.Connect;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
+using EPinState = DALDETIA.CyriRia.Enumeration.EPinState;
 using DALDETIA.Protocol;
 using DALDETIA.Protocol.Sequencer;
 using DALDETIA.Scope;

@@ -15,6 +15,7 @@ using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.CyriRia.Enumeration.Simulation;
+using CSimProtocol = DALDETIA.CyriRia.Enumeration.Simulation.CSimProtocol;
 using DALDETIA.Protocol;
 using DALDETIA.Protocol.RFeliCa;
 using DALDETIA.Scope;

@@ -343,6 +343,7 @@ namespace DALDETIA.Coupler
         private CConnectInterfaces m_connectInterfaces;
         private Dictionary<EPin, List<EPinState>> m_pinStateAvailable;
         private List<CLicense> m_available_licenses;
+        private List<CouplerLed> _availableLeds;
 
         //-------------------------------------------------------------------------
         /// <summary>
@@ -428,6 +429,12 @@ namespace DALDETIA.Coupler
             // Returns the stored list itself rather than a copy, so callers that add to it change
             // the coupler's licences.
             get { return m_available_licenses; }
+        }
+
+        public override List<CouplerLed> AvailableLeds
+        {
+            // No LED is listed for this coupler; never null.
+            get { return _availableLeds ?? (_availableLeds = new List<CouplerLed>()); }
         }
 
         #endregion Internal Properties

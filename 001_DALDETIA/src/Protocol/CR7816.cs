@@ -1,5 +1,4 @@
-using MPServer;
-using MPModel.Containers;
+using DALDETIA.SmartCard;
 using DALDETIA.SmartCard.P7816_4;
 using DALDETIA.Coupler;
 using DALDETIA.SmartCard.P7816_3;

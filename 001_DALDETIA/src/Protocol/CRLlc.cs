@@ -1,8 +1,6 @@
 using System;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia;
-using MPServer;
-using MPModel.Containers;
 using DALDETIA.SmartCard.PHcp;
 using DALDETIA.SmartCard;
 using MPModel.Enums;

@@ -44,7 +44,8 @@ namespace DALDETIA.Protocol
         RCouplerCommon,
         RQiMobileDevice, RQiBaseStation, RThermometer,
         RQiCalibrator,
-        RSpi
+        RSpi,
+        UfmTest, UfmTpt
     }
 
     //===================================================================

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
+using EPinState = DALDETIA.CyriRia.Enumeration.EPinState;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.CyriRia.Enumeration.ContactLess.Vicinity;
 using DALDETIA.Protocol.R7816Ll;

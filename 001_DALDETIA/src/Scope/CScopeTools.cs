@@ -122,6 +122,41 @@ namespace DALDETIA.Scope
             return sampleCount;
         }
 
+        /// <summary>
+        /// TC3 measure settings, the same as CTC3 sets up for its scope: current ranges of C1, C6
+        /// (slow and burst) and the other pins, burst sample counts and burst periods. Each read
+        /// returns a new array.
+        /// </summary>
+        internal static ECurrentRange[] SetC1Ranges
+        {
+            get { return new[] { ECurrentRange.Type_1, ECurrentRange.Type_2, ECurrentRange.Type_3, ECurrentRange.Type_4, ECurrentRange.Type_5 }; }
+        }
+
+        internal static ECurrentRange[] SetC6Ranges
+        {
+            get { return new[] { ECurrentRange.Type_4, ECurrentRange.Type_5 }; }
+        }
+
+        internal static ECurrentRange[] SetBurstC6Ranges
+        {
+            get { return new[] { ECurrentRange.Type_7 }; }
+        }
+
+        internal static ECurrentRange[] SetCxRanges
+        {
+            get { return new[] { ECurrentRange.Type_4, ECurrentRange.Type_5 }; }
+        }
+
+        internal static int[] GetBurstSampleCounts
+        {
+            get { return new[] { 65536, 131072, 262144, 524288 }; }
+        }
+
+        internal static int[] GetBurstPeriods
+        {
+            get { return new[] { 40, 100, 200, 400, 1000, 2000, 4000 }; }
+        }
+
         #endregion
     }
 }

@@ -8,7 +8,7 @@ namespace DALDETIA.CyriRia.CyriRiaExceptions
     {
         #region Constructeur
 
-        public CMifareException(string message, Exception innerException)
+        public CMifareException(string message, Exception innerException = null)
             : base(message, innerException) { }
 
         /// <summary>

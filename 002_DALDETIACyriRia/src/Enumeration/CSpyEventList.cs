@@ -189,7 +189,7 @@ namespace DALDETIA.CyriRia.Enumeration
         /// <summary>
         /// l_pin is stored as given, not copied. Null is expected only with l_specifiedPin false.
         /// </summary>
-        public CSpyEvents(string l_label, string l_description, Enumeration.ESpyEvents l_spyEvent, Enumeration.ESpyLevel l_spyLevel, EPin[] l_pin, bool l_specifiedPin)
+        public CSpyEvents(string l_label, string l_description, ESpyEvents l_spyEvent, Enumeration.ESpyLevel l_spyLevel, EPin[] l_pin, bool l_specifiedPin)
         {
             m_label = l_label;
             m_spyEvent = l_spyEvent;
@@ -211,7 +211,7 @@ namespace DALDETIA.CyriRia.Enumeration
             get { return m_description; }
             set { m_description = value; }
         }
-        public Enumeration.ESpyEvents SpyEvent
+        public ESpyEvents SpyEvent
         {
             get { return m_spyEvent; }
             set { m_spyEvent = value; }

@@ -16,7 +16,10 @@ namespace DALDETIA.CyriRia.Enumeration
 
     public enum EDeviceMode
     {
-        MP300, STAR
+        MP300, STAR,
+        Normal = MP300,
+        RFU1 = STAR,
+        Super
     }
 
     #endregion
@@ -57,6 +60,7 @@ namespace DALDETIA.CyriRia.Enumeration
         SWP_UICC = 36,
         ISO_READER = 37,
         ISO_CARD = 38,
+        Frame = 39,
     }
 
     public enum EI2cFlushFlag
@@ -104,7 +108,14 @@ namespace DALDETIA.CyriRia.Enumeration
     {
         DO_NOT_USE = 0x0,
         Synchronous = 0x1,
-        Asynchronous = 0x2
+        Asynchronous = 0x2,
+        Sync = Synchronous,
+        ASYNCHRONOUS = Asynchronous,
+        Sync__Low_power_Clk = 0x3,
+        Normal = 0x4,
+        ISO = 0x5,
+        ContactLess = 0x6,
+        Local = 0x7
     }
 
     #endregion
@@ -116,7 +127,9 @@ namespace DALDETIA.CyriRia.Enumeration
         Linear = 1,
         Customizable20Ns = 2,
         Customizable1Per1Fc = 3,
-        Customizable1Per10Fc = 4
+        Customizable1Per10Fc = 4,
+        Ask = 5,
+        Off = 6
     }
 
     #endregion
@@ -154,7 +167,90 @@ namespace DALDETIA.CyriRia.Enumeration
         IForceOn = 0x07,
         IForceOff = 0x08,
         VForceOn = 0x09,
-        VForceOff = 0x0A
+        VForceOff = 0x0A,
+        LOW = Low,
+        HIGH = High,
+        ACTIVE_IO_VCC = 0x0B,
+        ACTIVE_IO_VPP = 0x0C,
+        ACTIVE_IO_DRIVE = 0x0D,
+        INACTIVE_PWM = 0x0E,
+        ACTIVE_PWM = 0x0F,
+        ACTIVE_5V = 0x10,
+        ACTIVE_IO_5V = 0x11,
+        UNPOWERED = 0x12,
+        SELECTED = 0x13,
+        OPEN = 0x14,
+        SHORT_TO_VCC = 0x15,
+        SHORT_TO_GND = 0x16,
+        SERIAL = 0x17,
+        INPUT = 0x18,
+        Closed = 0x19,
+        Current = 0x1A,
+        Floated = 0x1B,
+        PulledDown = 0x1C,
+        Powered = 0x1D,
+        Supplied = 0x1E,
+        Voltage = 0x1F,
+        FreqSource = 0x20,
+        Pwm = 0x21,
+        Compare = 0x22,
+        HighImpedance = HighZ,
+        Swp = 0x23,
+        Scope = 0x24,
+        Spy = 0x25,
+        Usb = 0x26,
+        Z = 0x27,
+        Undefined = 0x28,
+        Active = 0x29,
+        Inactive = 0x2A,
+        Ios = 0x2B,
+        Io = 0x2C,
+        Fall = 0x2D,
+        IsoOut = 0x2E,
+        IsoTxTimer1 = 0x2F,
+        IsoTxTimer2 = 0x30,
+        Hi = 0x31,
+        STANDARD_HIGH_Z = 0x32,
+        FORCE_LOW = 0x33,
+        FORCE_BZ = 0x34,
+        FORCE_BY = 0x35,
+        STANDARD_FORCE_Z = 0x36,
+        STANDARD_FORCE_A = 0x37,
+        AUTO = 0x38,
+        DEACTIVATED = 0x39,
+        FORCE_HIGH = 0x3A,
+        HIGH_Z = HighZ,
+        Activation7816 = 0x3B,
+        Output = 0x3C,
+        SignalOut = 0x3D,
+        Floating = 0x3E,
+        VccLow = 0x3F,
+        VRef1_8 = 0x40,
+        ClocStopKeepHigh = 0x41,
+        Clock = 0x42,
+        ClockStopKeepLow = 0x43,
+        Input = 0x44,
+        ClockStopKeepState = 0x45,
+        Pulled = 0x46,
+        ClockStopHigh = 0x47,
+        ClockStopLow = 0x48,
+        ClockResume = 0x49,
+        SetFromL11 = 0x4A,
+        SetFromL17 = 0x4B,
+        Resume = 0x4C,
+        Suspend = 0x4D,
+        Stop = 0x4E,
+        ClockToggle = 0x4F,
+        Instant = 0x50,
+        ConfigGpio = 0x51,
+        SetGpio = 0x52,
+        GpioPrimFunction = 0x53,
+        GpioSecFunction = 0x54,
+        SetExtRxTxSWP = 0x55,
+        GpioSWPHWp = 0x56,
+        GpioSWPHWm = 0x57,
+        GpioPwmFunction = 0x58,
+        GpioRstFunction = 0x59,
     }
 
     #endregion
@@ -266,6 +362,76 @@ namespace DALDETIA.CyriRia.Enumeration
         // "Vicinity" protocol (VCD and VICC) -----
         // SOF of all frames regardless of modulation type and coding rate
         TRIG_EVT_SOF_PCD_TYPE_V = 0x1af,
+        ACL_FWT = 0x1BA,
+        ACL_SOF = 0x1BB,
+        ACL_EOF = 0x1BC,
+        ACL_RESPONSE_TIMEOUT = 0x1BD,
+        ACL_GLOBAL_TIMEOUT = 0x1BE,
+        ACL_INVALID_SOF = 0x1BF,
+        ACL_START_BIT_ERROR = 0x1C0,
+        ACL_FAILED = 0x1C1,
+        ACL_EXT_LIST_BEGIN = 0x1C2,
+        ACL_EXT_SP_SILENCE = 0x1C3,
+        ACL_EXT_TREND = 0x1C4,
+        ACL_EXT_DTREND = 0x1C5,
+        ACL_CMD_BEGIN = 0x1C6,
+        ACL_CMD_EOF = 0x1C7,
+        ACL_CMD_SOF2 = 0x1C8,
+        ACL_CMD_SOF1 = 0x1C9,
+        ACL_VCD_SOF1 = 0x1CA,
+        ACL_VCD_BEGIN = 0x1CB,
+        ACL_VCD_EOF = 0x1CC,
+        ACL_VCD_SOF2 = 0x1CD,
+        ACL_BIT_EOF = 0x1CE,
+        ACL_BIT_EOF2 = 0x1CF,
+        ACL_BIT_SOF = 0x1D0,
+        ACL_BIT_SOF2 = 0x1D1,
+        ACL_TX_BEGIN = 0x1D2,
+        ACL_TX_END = 0x1D3,
+        ACL_RX_BEGIN = 0x1D4,
+        ACL_RX_END = 0x1D5,
+        ACL_FIELD_ON = 0x1D6,
+        ACL_FIELD_OFF = 0x1D7,
+        VACL_VHBR_LIST_BEGIN = 0x1D8,
+        VACL_VHBR_SP_SILENCE = 0x1D9,
+        VACL_VHBR_TREND = 0x1DA,
+        VACL_VHBR_CMD_BEGIN = 0x1DB,
+        VACL_VHBR_CMD_EOF = 0x1DC,
+        VACL_VHBR_CMD_SOF = 0x1DD,
+        VACL_VHBR_SOF = 0x1DE,
+        VACL_VHBR_EOF = 0x1DF,
+        VACL_VHBR_SOF2 = 0x1E0,
+        VACL_VHBR_BIT_EOF = 0x1E1,
+        VACL_VHBR_BIT_EOF2 = 0x1E2,
+        VACL_VHBR_BIT_SOF = 0x1E3,
+        FIELD_OFF_ON = 0x1E4,
+        FIELD_D_ON = 0x1E5,
+        FIELD_Q_ON = 0x1E6,
+        FIELD_REMOVAL = 0x1E7,
+        MODULATION_F_DIV_64 = 0x1E8,
+        DIDACTICAL_TA_A = 0x1E9,
+        DIDACTICAL_TA_F = 0x1EA,
+        DIDACTICAL_TA_V = 0x1EB,
+        FIELD_UP_OP1 = 0x1EC,
+        FIELD_UP_OP2 = 0x1ED,
+        CharStartPhase = 0x1EE,
+        CharEofStartPhase = 0x1EF,
+        CharEofEndPhase = 0x1F0,
+        ERfMeasureTrigRise = 0x1F1,
+        ERfMeasureTrigFall = 0x1F2,
+        ERfMeasureTrigHigh = 0x1F3,
+        ERfMeasureTrigLow = 0x1F4,
+        ERfMeasureTrigEqu = 0x1F5,
+        ERfMeasureTrigLe = 0x1F6,
+        ERfMeasureTrigGe = 0x1F7,
+        ERfMeasureEOResponse = 0x1F8,
+        ScopeSequencerEvent1 = 0x1F9,
+        ScopeSequencerEvent2 = 0x1FA,
+        ARB_CE_RX_E_END_OF_RESPONSE = 0x1FB,
+        ARB_CE_TX_E_END_OF_FIELD_IDENTIFICATION = 0x1FC,
+        ARB_CE_TX_E_START_OF_FIELD_IDENTIFICATION = 0x1FD,
+        NONE = NO_MEASURE,
+        None = NO_MEASURE,
     }
 
     #endregion
@@ -279,6 +445,7 @@ namespace DALDETIA.CyriRia.Enumeration
         CARRIER_DETECTION = 3,
         SUBCARRIER_DETECTION = 4,
         FRAME = 5,
+        eSignalTriggerApp = 6,
     }
 
     #region ESpiParameter
@@ -313,7 +480,9 @@ namespace DALDETIA.CyriRia.Enumeration
         /// <summary>
         /// Frequency : 1 = 13.56, 0 = 1
         /// </summary>
-        Frequency = 6
+        Frequency = 6,
+        PARAM_SPI_CLK_POLARITY = CPOL,
+        PARAM_SPI_CLK_PHASE = CPHA
     }
 
     #endregion

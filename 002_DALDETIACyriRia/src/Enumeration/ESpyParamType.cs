@@ -11,6 +11,9 @@ namespace DALDETIA.CyriRia.Enumeration
         /// </summary>
         CP_SPY_MEMORY_SIZE_MB = 2,
         CP_SPY_BLOCK_SIZE_KB = 3,
-        CP_SPY_EMV_TIMINGS = 4
+        CP_SPY_EMV_TIMINGS = 4,
+        ChangeSpyBufferSizeAllocation = CP_SPY_MEMORY_SIZE_MB,
+        ChangeSpyBlockSize = CP_SPY_BLOCK_SIZE_KB,
+        ActivateEmvcoSpyTimings = CP_SPY_EMV_TIMINGS
     }
 }

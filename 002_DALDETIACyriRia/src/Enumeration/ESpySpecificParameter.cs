@@ -9,6 +9,7 @@ namespace DALDETIA.CyriRia.Enumeration
         /// The explicit value is the instrument code for this parameter, so it must not be
         /// renumbered.
         /// </summary>
-        SPY_NOISE_FILTER = 1
+        SPY_NOISE_FILTER = 1,
+        SPY_PARAM_NOISE_FILTERING = SPY_NOISE_FILTER
     }
 }

@@ -11,6 +11,11 @@ namespace DALDETIA.CyriRia.Enumeration
         /// </summary>
         DELAY_TIME = 0,
         DELAY_CLOCK = 1,
-        NO_DELAY = 2
+        NO_DELAY = 2,
+        InClockCycles = DELAY_CLOCK,
+        Disabled = NO_DELAY,
+        AsyncFramePattern = 3,
+        ManualTransition = 4,
+        SyncFramePattern = 5
     }
 }

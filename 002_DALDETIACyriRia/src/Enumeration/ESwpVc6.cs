@@ -15,6 +15,10 @@ namespace DALDETIA.CyriRia.Enumeration
         [EnumDisplayName("Vcc")]
         Swp_Cp_To_Vcc = 1,
         [EnumDisplayName("1.8V")]
-        Swp_Cp_To_Voh = 0
+        Swp_Cp_To_Voh = 0,
+        [EnumDisplayName("Vcc")]
+        Voltage5V = Swp_Cp_To_Vcc,
+        [EnumDisplayName("1.8V")]
+        Voltage1V8 = Swp_Cp_To_Voh
     }
 }

@@ -7,6 +7,7 @@ namespace DALDETIA.Accessories.Qi
     Coil,
     Wire,
     Param,
-    Core
+    Core,
+    Unknown
   }
 }

@@ -5,7 +5,6 @@ using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
 using DALDETIA.Tools;
 using DALDETIA.Coupler.CouplerType;
-using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {
@@ -31,7 +30,7 @@ namespace DALDETIA.Config.PhysicalParameter
         {
             // Reads ISO A alone, so with per-type configuration this reports only the ISO A value,
             // even though all four types were set.
-            get { return MPCom.ComConfig.GetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeRiseTimeAm); }
+            get { return ComConfig.GetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeRiseTimeAm); }
             set
             {
 
@@ -39,14 +38,14 @@ namespace DALDETIA.Config.PhysicalParameter
                 // types after it keep their old rise time.
                 if (!_commonConfiguration)
                 {
-                    MPCom.ComConfig.SetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeRiseTimeAm, value);
-                    MPCom.ComConfig.SetClDefaultParameters(EClCardType.IsoB, EClIdDefaultParameters.SlopeRiseTimeAm, value);
-                    MPCom.ComConfig.SetClDefaultParameters(EClCardType.Felica, EClIdDefaultParameters.SlopeRiseTimeAm, value);
-                    MPCom.ComConfig.SetClDefaultParameters(EClCardType.IsoIec, EClIdDefaultParameters.SlopeRiseTimeAm, value);
+                    ComConfig.SetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeRiseTimeAm, value);
+                    ComConfig.SetClDefaultParameters(EClCardType.IsoB, EClIdDefaultParameters.SlopeRiseTimeAm, value);
+                    ComConfig.SetClDefaultParameters(EClCardType.Felica, EClIdDefaultParameters.SlopeRiseTimeAm, value);
+                    ComConfig.SetClDefaultParameters(EClCardType.IsoIec, EClIdDefaultParameters.SlopeRiseTimeAm, value);
                 }
                 else
                 {
-                    MPCom.ComConfig.SetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeRiseTimeAm, value);
+                    ComConfig.SetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeRiseTimeAm, value);
                 }
 
             }

@@ -41,7 +41,7 @@ namespace DALDETIA.Config.PhysicalParameter
                 {
                     // Any other coupler error is rethrown; "throw e" resets the stack trace to
                     // this point.
-                    if (e.ErrorCode == MPModel.Enums.EErrorCode.WrongFirmwareVersion)
+                    if (e.ErrorCode == (int)MPModel.Enums.EErrorCode.WrongFirmwareVersion)
                         return m_actualValue;
                     else
                         throw e;

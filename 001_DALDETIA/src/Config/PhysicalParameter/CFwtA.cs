@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
-using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {
@@ -29,9 +28,9 @@ namespace DALDETIA.Config.PhysicalParameter
         public override int ActualValue
         {
             // Each read queries the device, so a get costs a device round trip.
-            get { return MPCom.ComConfig.GetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.FrameWaitTime); }
+            get { return ComConfig.GetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.FrameWaitTime); }
             // The value is passed straight to the device with no range check in this class.
-            set { MPCom.ComConfig.SetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.FrameWaitTime, value); }
+            set { ComConfig.SetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.FrameWaitTime, value); }
         }
 
         public override EPhysicalParameter PhysicalType

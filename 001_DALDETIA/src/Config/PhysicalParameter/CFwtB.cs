@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
-using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {
@@ -29,9 +28,9 @@ namespace DALDETIA.Config.PhysicalParameter
         public override int ActualValue
         {
             // Each read queries the device instead of returning a cached value.
-            get { return MPCom.ComConfig.GetClDefaultParameters(EClCardType.IsoB, EClIdDefaultParameters.FrameWaitTime); }
+            get { return ComConfig.GetClDefaultParameters(EClCardType.IsoB, EClIdDefaultParameters.FrameWaitTime); }
             // The value goes to the device unchanged, with no range check in this class.
-            set { MPCom.ComConfig.SetClDefaultParameters(EClCardType.IsoB, EClIdDefaultParameters.FrameWaitTime, value); }
+            set { ComConfig.SetClDefaultParameters(EClCardType.IsoB, EClIdDefaultParameters.FrameWaitTime, value); }
         }
 
         public override EPhysicalParameter PhysicalType

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
-using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {
@@ -30,9 +29,9 @@ namespace DALDETIA.Config.PhysicalParameter
         public override int ActualValue
         {
             // Each read queries the device, so the value reflects the current device state.
-            get { return MPCom.ComConfig.GetClDefaultParameters(EClCardType.Felica, EClIdDefaultParameters.FrameWaitTime); }
+            get { return ComConfig.GetClDefaultParameters(EClCardType.Felica, EClIdDefaultParameters.FrameWaitTime); }
             // The value is written to the device unchanged, with no local range check.
-            set { MPCom.ComConfig.SetClDefaultParameters(EClCardType.Felica, EClIdDefaultParameters.FrameWaitTime, value); }
+            set { ComConfig.SetClDefaultParameters(EClCardType.Felica, EClIdDefaultParameters.FrameWaitTime, value); }
         }
 
         public override EPhysicalParameter PhysicalType

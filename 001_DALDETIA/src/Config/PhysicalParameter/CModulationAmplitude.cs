@@ -1,7 +1,6 @@
 using DALDETIA.Coupler;
 using DALDETIA.Protocol;
 using DALDETIA.Tools;
-using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {
@@ -72,7 +71,7 @@ namespace DALDETIA.Config.PhysicalParameter
                     // least one entry.
                     if ((modPattern.ActualValue != -1) || (modPattern.ParameterValues[0].ForceUpdateValue))
                     {
-                        MPCom.ComConfig.SetLoadModulation(newValue, modPattern.ActualValue, 0);
+                        ComConfig.SetLoadModulation(newValue, modPattern.ActualValue, 0);
                         // Clearing the pending mark before saving keeps later reads on SavedValue,
                         // which now matches what the device holds.
                         ResetActualValue();

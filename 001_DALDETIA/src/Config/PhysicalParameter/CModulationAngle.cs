@@ -1,7 +1,6 @@
 using DALDETIA.Coupler;
 using DALDETIA.Protocol;
 using DALDETIA.Tools;
-using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {
@@ -71,7 +70,7 @@ namespace DALDETIA.Config.PhysicalParameter
                     {
                         // The amplitude's ActualValue is either its pending value or, after it was
                         // sent, its saved value.
-                        MPCom.ComConfig.SetLoadModulation(modAmpl.ActualValue, newValue, 0);
+                        ComConfig.SetLoadModulation(modAmpl.ActualValue, newValue, 0);
                         ResetActualValue();
                         SavedValue = newValue;
                         return;

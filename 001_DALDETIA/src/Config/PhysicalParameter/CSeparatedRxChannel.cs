@@ -3,7 +3,6 @@ using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
 using DALDETIA.Tools;
-using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {
@@ -26,9 +25,8 @@ namespace DALDETIA.Config.PhysicalParameter
             get { return _isSeparatedRxActivate; }
             set
             {
-                // The value is cast to uint for the device. A negative int wraps to a large
-                // unsigned number. The cache is updated only if the call returns without throwing.
-                MPCom.ComConfig.ActivateSeparatedRx((uint) value);
+                // The cache is updated only if the call returns without throwing.
+                ComConfig.ActivateSeparatedRx(value);
                 _isSeparatedRxActivate = value;
             }
         }

@@ -35,7 +35,7 @@ namespace DALDETIA.Config.PhysicalParameter
         /// <param name="discreteValues">Value of Parameter</param>
         /// <param name="actualValue">Actual value</param>
         /// <param name="linkedPins">Pin to use</param>
-        public CStandardConfig(Coupler.ICoupler coupler, CExtendedDictionary<string, int> discreteValues, int actualValue, EConfigInterface[] linkedPins)
+        public CStandardConfig(ICoupler coupler, CExtendedDictionary<string, int> discreteValues, int actualValue, EConfigInterface[] linkedPins)
             :
             base(coupler, discreteValues, actualValue, linkedPins)
         {

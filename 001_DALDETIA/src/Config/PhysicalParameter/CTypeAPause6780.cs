@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using DALDETIA.Coupler;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Protocol;
-using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter
 {
@@ -21,8 +20,8 @@ namespace DALDETIA.Config.PhysicalParameter
         {
             // Reads and writes both go straight to the device, with no local copy and no range
             // check.
-            get { return MPCom.ComConfig.GetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeFallTimeAm); }
-            set { MPCom.ComConfig.SetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeFallTimeAm, value); }
+            get { return ComConfig.GetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeFallTimeAm); }
+            set { ComConfig.SetClDefaultParameters(EClCardType.IsoA, EClIdDefaultParameters.SlopeFallTimeAm, value); }
         }
 
         public override EPhysicalParameter PhysicalType

@@ -5,7 +5,7 @@ using DALDETIA.Protocol;
 namespace DALDETIA.Config.PhysicalParameter
 {
     ///<summary>CTypeBBit6212 class is the number of padding bits to create a full byte</summary>
-    internal class CTypeBBit6212 : CPhysicalParameterBase, DALDETIA.Config.PhysicalParameter.IPhysicalParameter
+    internal class CTypeBBit6212 : CPhysicalParameterBase, DALDETIA.Config.IPhysicalParameter
     {
         private const EPhysicalParameter PHYSICAL_PARAM = EPhysicalParameter.TypeBBit6_212;
         private const EPhysicalCategory PHYSICAL_CATEGORY = EPhysicalCategory.Speed212;

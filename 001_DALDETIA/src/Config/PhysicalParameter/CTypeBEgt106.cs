@@ -5,7 +5,7 @@ using DALDETIA.Protocol;
 namespace DALDETIA.Config.PhysicalParameter
 {
     ///<summary>CTypeBEgt106 class is the delay between the beginning of the pulses that define the end of frame (EOF) and the start of the synchronizing pulse at the PCD</summary>
-    internal class CTypeBEgt106 : CPhysicalParameterBase, DALDETIA.Config.PhysicalParameter.IPhysicalParameter
+    internal class CTypeBEgt106 : CPhysicalParameterBase, DALDETIA.Config.IPhysicalParameter
     {
         private const EPhysicalParameter PHYSICAL_PARAM = EPhysicalParameter.TypeBEgt106;
         private const EPhysicalCategory PHYSICAL_CATEGORY = EPhysicalCategory.Speed106;

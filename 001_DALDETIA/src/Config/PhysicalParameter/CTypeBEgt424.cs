@@ -5,7 +5,7 @@ using DALDETIA.Protocol;
 namespace DALDETIA.Config.PhysicalParameter
 {
     ///<summary>CTypeBEgt424 class is the delay between the beginning of the pulses that define the end of frame (EOF) and the start of the synchronizing pulse at the PCD</summary>
-    internal class CTypeBEgt424 : CPhysicalParameterBase, DALDETIA.Config.PhysicalParameter.IPhysicalParameter
+    internal class CTypeBEgt424 : CPhysicalParameterBase, DALDETIA.Config.IPhysicalParameter
     {
         private const EPhysicalParameter PHYSICAL_PARAM = EPhysicalParameter.TypeBEgt424;
         private const EPhysicalCategory PHYSICAL_CATEGORY = EPhysicalCategory.Speed424;

@@ -5,7 +5,7 @@ using DALDETIA.Protocol;
 namespace DALDETIA.Config.PhysicalParameter
 {
     ///<summary>CTypeBEof424 class is the minimum number of pulses of the end of frame at the PCD with a 424 kbit/s data rate</summary>
-    internal class CTypeBEof424 : CPhysicalParameterBase, DALDETIA.Config.PhysicalParameter.IPhysicalParameter
+    internal class CTypeBEof424 : CPhysicalParameterBase, DALDETIA.Config.IPhysicalParameter
     {
         private const EPhysicalParameter PHYSICAL_PARAM = EPhysicalParameter.TypeBEof424;
         private const EPhysicalCategory PHYSICAL_CATEGORY = EPhysicalCategory.Speed424;

@@ -5,7 +5,7 @@ using DALDETIA.Protocol;
 namespace DALDETIA.Config.PhysicalParameter
 {
     ///<summary>CTypeBEof848 class is the minimum number of pulses of the end of frame at the PCD with a 848 kbit/s data rate</summary>
-    internal class CTypeBEof848 : CPhysicalParameterBase, DALDETIA.Config.PhysicalParameter.IPhysicalParameter
+    internal class CTypeBEof848 : CPhysicalParameterBase, DALDETIA.Config.IPhysicalParameter
     {
         private const EPhysicalParameter PHYSICAL_PARAM = EPhysicalParameter.TypeBEof848;
         private const EPhysicalCategory PHYSICAL_CATEGORY = EPhysicalCategory.Speed848;

@@ -5,7 +5,7 @@ using DALDETIA.Protocol;
 namespace DALDETIA.Config.PhysicalParameter
 {
     ///<summary>CTypeBStopBit212 class is the number of MDU (Minute Duration Unit) pulse.</summary>
-    internal class CTypeBStopBit212 : CPhysicalParameterBase, DALDETIA.Config.PhysicalParameter.IPhysicalParameter
+    internal class CTypeBStopBit212 : CPhysicalParameterBase, DALDETIA.Config.IPhysicalParameter
     {
         private const EPhysicalParameter PHYSICAL_PARAM = EPhysicalParameter.TypeBStopBit212;
         private const EPhysicalCategory PHYSICAL_CATEGORY = EPhysicalCategory.Speed212;

@@ -5,7 +5,7 @@ using DALDETIA.Protocol;
 namespace DALDETIA.Config.PhysicalParameter
 {
     ///<summary>CTypeBStopBit848 class is the number of MDU (Minute Duration Unit) pulse.</summary>
-    internal class CTypeBStopBit848 : CPhysicalParameterBase, DALDETIA.Config.PhysicalParameter.IPhysicalParameter
+    internal class CTypeBStopBit848 : CPhysicalParameterBase, DALDETIA.Config.IPhysicalParameter
     {
         private const EPhysicalParameter PHYSICAL_PARAM = EPhysicalParameter.TypeBStopBit848;
         private const EPhysicalCategory PHYSICAL_CATEGORY = EPhysicalCategory.Speed848;

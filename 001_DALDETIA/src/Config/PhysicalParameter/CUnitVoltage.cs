@@ -42,7 +42,7 @@ namespace DALDETIA.Config.PhysicalParameter
         /// Converts between mV and percent of Vcc; args[0] must be a boxed int holding Vcc in mV
         /// and is required whenever the units differ.
         /// </summary>
-        public int Convert(int valueToConvert, string sourceUnit, string targetUnit, object[] args)
+        public int Convert(int valueToConvert, string sourceUnit, string targetUnit, params object[] args)
         {
             // Same units return early, before args are checked, so null args are accepted in that
             // case.

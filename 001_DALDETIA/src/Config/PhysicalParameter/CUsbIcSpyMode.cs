@@ -34,7 +34,7 @@ namespace DALDETIA.Config.PhysicalParameter
         /// <param name="discreteValues">Value of Parameter</param>
         /// <param name="actualValue">Actual value</param>
         /// <param name="linkedPins">Pins to use</param>
-        public CUsbIcSpyMode(Coupler.ICoupler coupler, CExtendedDictionary<string, int> discreteValues, int actualValue, EConfigInterface[] linkedPins)
+        public CUsbIcSpyMode(ICoupler coupler, CExtendedDictionary<string, int> discreteValues, int actualValue, EConfigInterface[] linkedPins)
             :
             base(coupler, discreteValues, actualValue, linkedPins)
         {

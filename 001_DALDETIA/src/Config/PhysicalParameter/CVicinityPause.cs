@@ -5,7 +5,7 @@ using DALDETIA.Protocol;
 namespace DALDETIA.Config.PhysicalParameter
 {
     ///<summary>CVicinityPause class is a pause duration in Vicinity</summary>
-    internal class CVicinityPause : CPhysicalParameterBase, DALDETIA.Config.PhysicalParameter.IPhysicalParameter, IShmooIncrementParameter, IShmooParameter
+    internal class CVicinityPause : CPhysicalParameterBase, DALDETIA.Config.IPhysicalParameter, IShmooIncrementParameter, IShmooParameter
     {
         /// <summary>
         /// Cached copy of the last value set. The getter returns only this copy and never reads the

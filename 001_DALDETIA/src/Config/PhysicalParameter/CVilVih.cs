@@ -152,7 +152,7 @@ namespace DALDETIA.Config.PhysicalParameter
         {
             get
             {
-                return CUnit.EVoltageUnit.MilliVolt.ToString();
+                return EVoltageUnit.MilliVolt.ToString();
             }
         }
 

@@ -69,7 +69,7 @@ namespace DALDETIA.Config.PhysicalParameter
             }
             // The unit starts as millivolts; SetActualValue converts its ActiveUnit for the
             // hardware call.
-            m_unitObject = new CUnitVoltage(CUnit.EVoltageUnit.MilliVolt.ToString());
+            m_unitObject = new CUnitVoltage(EVoltageUnit.MilliVolt.ToString());
         }
         #endregion CONSTRUCTOR
 
@@ -119,7 +119,7 @@ namespace DALDETIA.Config.PhysicalParameter
         {
             get
             {
-                return CUnit.EVoltageUnit.MilliVolt.ToString();
+                return EVoltageUnit.MilliVolt.ToString();
             }
         }
         #endregion
@@ -208,7 +208,7 @@ namespace DALDETIA.Config.PhysicalParameter
         private int GetActualValue(int Vcc)
         {
             int val = GetValue(m_pin);
-            int value = m_unitObject.Convert(val, CUnit.EVoltageUnit.MilliVolt.ToString(), m_unitObject.ActiveUnit, Vcc);
+            int value = m_unitObject.Convert(val, EVoltageUnit.MilliVolt.ToString(), m_unitObject.ActiveUnit, Vcc);
             return value;
         }
 

@@ -9,13 +9,13 @@ using DALDETIA.Accessories;
 using DALDETIA.Accessories.Qi;
 using DALDETIA.Config;
 using DALDETIA.Connect;
-using DALDETIA.Coupler.CouplerTsBoard;
 using DALDETIA.DB;
 using DALDETIA.CyriRia;
-using DALDETIA.CyriRia.Com.Daughterboard.firmware.connectivity;
 using DALDETIA.CyriRia.Enumeration;
+using EPinState = DALDETIA.CyriRia.Enumeration.EPinState;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.CyriRia.Enumeration.Simulation;
+using CSimProtocol = DALDETIA.CyriRia.Enumeration.Simulation.CSimProtocol;
 using DALDETIA.Protocol;
 using DALDETIA.Protocol.RFeliCa;
 using DALDETIA.Protocol.RMifare;
@@ -43,7 +43,6 @@ using DALDETIA.Test;
 using DALDETIA.Test.ResonanceFrequency;
 using DALDETIA.Test.RfFieldMeasurement;
 using DALDETIA.Test.Shmoo;
-using DALDETIA.Test.TestsSpecifics;
 
 namespace DALDETIA.Coupler.CouplerType
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using DALDETIA.Protocol;
-using DALDETIA.Use;
 using MPModel.Interfaces;
 using DALDETIA.SmartCard;
-using DALDETIA.MailBox;
 using DALDETIA.CyriRia.Enumeration;
 
 namespace DALDETIA.Coupler.CouplerType

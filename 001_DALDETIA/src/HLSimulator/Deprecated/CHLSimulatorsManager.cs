@@ -26,6 +26,8 @@ namespace DALDETIA.HLSimulator.Deprecated
         /// </summary>
         private readonly Dictionary<int, int> _simulatorsCount;
         private readonly ICoupler _coupler;
+        private readonly Dictionary<string, CHLSimulatorLogger> _loggers = new Dictionary<string, CHLSimulatorLogger>();
+        private readonly HashSet<string> _enabledLoggers = new HashSet<string>();
         private Thread _threadLoop;
         private SimulationThreadState _threadState;
         private AutoResetEvent _autoResetEvent;
@@ -279,6 +281,31 @@ namespace DALDETIA.HLSimulator.Deprecated
             }
             else
                 throw new CMPException(EErrorCode.NO_SUCH_SIMULATOR, "CHLSimulatorsManager" , "ToggleSimulatorInterface(CSimProtocol protocol, bool bEnable)");
+        }
+
+        /// <summary>
+        /// Assigns a logger to the simulator of the protocol.
+        /// </summary>
+        /// <exception cref="CMPException"><b>EErrorCode.NO_SUCH_SIMULATOR</b> </exception>
+        public void AssignLoggerToSimInterface(CSimProtocol protocol, CHLSimulatorLogger logger)
+        {
+            if (!_dicSimulators.ContainsKey(protocol.Label))
+                throw new CMPException(EErrorCode.NO_SUCH_SIMULATOR, "CHLSimulatorsManager", "AssignLoggerToSimInterface");
+            _loggers[protocol.Label] = logger;
+        }
+
+        /// <summary>
+        /// Enables or disables the logger of the simulator of the protocol.
+        /// </summary>
+        /// <exception cref="CMPException"><b>EErrorCode.NO_SUCH_SIMULATOR</b> </exception>
+        public void ToggleSimulatorLogger(CSimProtocol protocol, bool bEnable)
+        {
+            if (!_dicSimulators.ContainsKey(protocol.Label))
+                throw new CMPException(EErrorCode.NO_SUCH_SIMULATOR, "CHLSimulatorsManager", "ToggleSimulatorLogger");
+            if (bEnable)
+                _enabledLoggers.Add(protocol.Label);
+            else
+                _enabledLoggers.Remove(protocol.Label);
         }
 
         /// <summary>

@@ -137,4 +137,21 @@ namespace DALDETIA.HLSimulator.Deprecated
         byte[] GetAPDUHeader();
         #endregion
     }
+
+    //============================================================================
+    public interface IHLNFCSimulator : IHLSimulator
+    {
+    }
+
+    public interface IHLFelicaSimulator : IHLSimulator
+    {
+    }
+
+    public interface IHLVicinitySimulator : IHLSimulator
+    {
+    }
+
+    public interface IHLSWPLLCSimulator : IHLSimulator
+    {
+    }
 }

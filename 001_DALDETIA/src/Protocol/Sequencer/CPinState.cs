@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using MPModel.Comparator;
 using MPModel.Enums;
 using MPModel.Exceptions;
-using MPModel.Mapping;
 using DALDETIA.CyriRia;
 using DALDETIA.Protocol.Sequencer.Action;
 using DALDETIA.SmartCard;

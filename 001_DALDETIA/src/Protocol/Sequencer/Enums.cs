@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using MPModel.Tools.Enums;
-using Converter = DALDETIA.Tools.Converter;
+using Converter = DALDETIA.Protocol.UnitConverter;
 
 namespace DALDETIA.Protocol.Sequencer
 {
@@ -12,7 +12,7 @@ namespace DALDETIA.Protocol.Sequencer
     public enum EPinState : int
     {
         /// <summary>
-        /// The values are explicit and run from 0x00 to 0x08, so each pin state keeps a fixed
+        /// The values are explicit and run from 0x00 to 0x09, so each pin state keeps a fixed
         /// number.
         /// </summary>
         On = 0x00,
@@ -24,6 +24,7 @@ namespace DALDETIA.Protocol.Sequencer
         ClockStopLow = 0x06,
         ClockResume = 0x07,
         PullUp = 0x08,
+        Low = 0x09,
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using DALDETIA.SmartCard.ePassport;
 using DALDETIA.SmartCard;
+using DALDETIA.SmartCard.P7816_4;
 
 namespace DALDETIA.Protocol.ePassport
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using DALDETIA.SmartCard.ePassport;
 using DALDETIA.SmartCard.P7816_4;
 using MPModel.Exceptions;
-using DALDETIA.Protocol.ePassport.PassportFileException;
 using DALDETIA.Tools;
 using DALDETIA.Protocol.ePassport.Enums;
 

@@ -11,6 +11,7 @@ namespace DALDETIA.Protocol.ePassport
     using DALDETIA.SmartCard.P7816_4;
     using DALDETIA.SmartCard.ePassport;
     using DALDETIA.Tools;
+    using EAlgorithm = DALDETIA.Protocol.ePassport.Enums.ETAAlgorithm;
 
     /// <summary>
     /// This class implement the EAC Protection mechanism ( Chip Authentication and Terminal Authentication) to be performed on an ePassport. This class

@@ -6,10 +6,10 @@ namespace DALDETIA.Simulators.Enums
 	public enum ParameterTypes
 	{
 		/// <summary>
-		/// Values are numeric codes sent to the simulator, so each must stay as it is. Two pairs
+		/// Values are numeric codes sent to the simulator, so each must stay as it is. Three pairs
 		/// share a value: 35 for the VC communication change and the complete anticollision action,
-		/// and 36 for the vicinity pause width and the wait for VC EOF only. Codes 42 and 43 are
-		/// not defined.
+		/// 36 for the vicinity pause width and the wait for VC EOF only, and 41 for the trigger RX on
+		/// and the matching trigger out. Codes 42 and 43 are not defined.
 		/// </summary>
 		TSCN_PARAM_CARD_TYPE = 1,
 		TSCN_PARAM_SOF_LOW = 2,
@@ -62,6 +62,10 @@ namespace DALDETIA.Simulators.Enums
 		TSCN_DO_RF_RESET_CMD = 40,
 		TSCN_DO_TRIGGER_RX_ON = 41,
 		TSCN_DO_HCR_INIT=44,
-		TSCN_DO_HCR_EXCHANGE=45
+		TSCN_DO_HCR_EXCHANGE=45,
+		/// <summary>
+		/// Shares value 41 with TSCN_DO_TRIGGER_RX_ON, the trigger behaviour it is sent for.
+		/// </summary>
+		TSCN_DO_TRIGGER_OUT_MATCHING = TSCN_DO_TRIGGER_RX_ON
 	}
 }

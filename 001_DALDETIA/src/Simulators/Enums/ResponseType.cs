@@ -15,6 +15,10 @@ namespace DALDETIA.Simulators.Enums
 		/// <summary>
 		/// Card response expected.
 		/// </summary>
-		[EnumDisplayName("Not Empty")]NotEmpty = 1
+		[EnumDisplayName("Not Empty")]NotEmpty = 1,
+		/// <summary>
+		/// Card response expected, given as binary data.
+		/// </summary>
+		[EnumDisplayName("Not Empty")]BinaryData = NotEmpty
 	}
 }

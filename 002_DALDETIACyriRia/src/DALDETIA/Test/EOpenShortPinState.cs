@@ -10,6 +10,10 @@ namespace DALDETIA.Test
         /// </summary>
         OK = 0, //! Pin is OK on every module
         OPEN, //! Pin is open on any the module
-        SHORT //! Pin is short on any the module
+        SHORT, //! Pin is short on any the module
+        ok = OK,
+        open = OPEN,
+        CLOSE = 3,
+        notConclusive = 4
     }
 }

@@ -22,6 +22,32 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         [EnumDisplayName("Loop using the Cable which will be used for measurement between TX and RX entries")]
         RxTxLoop = 2,
         [EnumDisplayName("The cable is connected to the RX/TX SMB on one side, and nothing is connected on the other side")]
-        RxTxOpen = 3
+        RxTxOpen = 3,
+        [EnumDisplayName("System cable compensation")]
+        System = 4,
+        [EnumDisplayName("Additive cable compensation")]
+        Additive = 5,
+        [EnumDisplayName("The Cable compensation is not available")]
+        NoCompensation = Unavailable,
+        [EnumDisplayName("The Cable compensation is not available")]
+        eClNone = Unavailable,
+        [EnumDisplayName("Automatic cable compensation")]
+        CableCompensationAutomatic = 6,
+        [EnumDisplayName("The Cable compensation is not available")]
+        CableCompensationNone = Unavailable,
+        [EnumDisplayName("Calibration cable compensation")]
+        CallibrationCd = 7,
+        [EnumDisplayName("The Cable compensation is not available")]
+        LegacyNotSupported = Unavailable,
+        [EnumDisplayName("Loop using the Cable which will be used for measurement between TX and RX entries")]
+        BasedOnRealCable = RxTxLoop,
+        [EnumDisplayName("Normal method (Init, use Open, 50 Ohms, Short Circuit impedances, Save)")]
+        BasedOnInternalReference = Normal,
+        [EnumDisplayName("The Cable compensation is not available")]
+        Noone = Unavailable,
+        [EnumDisplayName("Loop using the Cable which will be used for measurement between TX and RX entries")]
+        RxTx = RxTxLoop,
+        [EnumDisplayName("Normal method (Init, use Open, 50 Ohms, Short Circuit impedances, Save)")]
+        Generic = Normal,
     }
 }

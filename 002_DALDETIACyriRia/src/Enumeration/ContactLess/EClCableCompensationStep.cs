@@ -23,6 +23,26 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         /// measurements.
         /// </summary>
         [EnumDisplayName("Send Save command to the coupler (save results to the EEPROM)")]
-        Save = 5
+        Save = 5,
+        [EnumDisplayName("Send Measure Frequency with nothing connected to the Cable (Open Impedance)")]
+        ROpen = ImpedanceOpen,
+        [EnumDisplayName("Send Measure Frequency with a shunt connected to the Cable (Short Circuit Impedance)")]
+        RShort = ImpedanceShortCircuit,
+        [EnumDisplayName("Send Measure Frequency with a shunt connected to the Cable (Short Circuit Offset)")]
+        ROffsetShort = 6,
+        [EnumDisplayName("Send Measure Frequency with a shunt connected to the Cable (Short Circuit Inductance)")]
+        LShort = 7,
+        [EnumDisplayName("Send Save command to the coupler (save results to the EEPROM)")]
+        Storage = Save,
+        [EnumDisplayName("Send Initialization command to the coupler")]
+        InitialState = Init,
+        [EnumDisplayName("Send Measure Frequency for the impedance adaptation")]
+        EmpedanceAdaptation = 8,
+        [EnumDisplayName("Send Measure Frequency for the phase adaptation")]
+        PhaseAdaptation = 9,
+        [EnumDisplayName("Send Measure Frequency for the gain adaptation")]
+        GainAdaptation = 10,
+        [EnumDisplayName("Send Save command to the coupler (save results to the EEPROM)")]
+        SaveCompensationValue = Save,
     }
 }

@@ -32,6 +32,70 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         [EnumDisplayName("NFC Tag 1")]
         TYPE_NFC_Tag1 = 0x06, //  NFC Tag 1
         [EnumDisplayName("AB")]
-        TYPE_AB = 0x400 //  Type A + Type B
+        TYPE_AB = 0x400, //  Type A + Type B
+        [EnumDisplayName("A")]
+        ISO14443_A = TYPE_A,
+        [EnumDisplayName("B")]
+        ISO14443_B = TYPE_B,
+        [EnumDisplayName("Felica")]
+        FELICA = TYPE_FELICA,
+        [EnumDisplayName("Vicinity")]
+        VICINITY = TYPE_VICINITY,
+        [EnumDisplayName("A")]
+        Mifare = TYPE_A,
+        [EnumDisplayName("B")]
+        MifareA = TYPE_B,
+        [EnumDisplayName("Felica")]
+        MifareB = TYPE_FELICA,
+        [EnumDisplayName("Vicinity")]
+        MifareF = TYPE_VICINITY,
+        [EnumDisplayName("A")]
+        PiccA = TYPE_A,
+        [EnumDisplayName("A")]
+        IsoA = TYPE_A,
+        [EnumDisplayName("B")]
+        IsoB = TYPE_B,
+        [EnumDisplayName("Felica")]
+        Felica = TYPE_FELICA,
+        [EnumDisplayName("Vicinity")]
+        IsoIec = TYPE_VICINITY,
+        [EnumDisplayName("B")]
+        TypeB = TYPE_B,
+        [EnumDisplayName("B")]
+        Iso15_3 = TYPE_B,
+        [EnumDisplayName("Vicinity")]
+        Vicinity = TYPE_VICINITY,
+        [EnumDisplayName("A")]
+        Type10443A = TYPE_A,
+        [EnumDisplayName("B")]
+        Type10443B = TYPE_B,
+        [EnumDisplayName("Vicinity")]
+        ViscinitySli = TYPE_VICINITY,
+        [EnumDisplayName("Mifare")]
+        MIFARE = TYPE_MIFARE,
+        [EnumDisplayName("A")]
+        CARD_TYPE_A1 = TYPE_A,
+        [EnumDisplayName("ISO/IEC 14443 A or JIS X 6319-4 Type 4")]
+        ISO_IEC_14443_TYPE_A_OR_JIS_X_6319_4_TYPE_4 = 0x09,
+        [EnumDisplayName("ICODE")]
+        ICODE = 0x0A,
+        [EnumDisplayName("B")]
+        ISO_IEC_14443_TYPE_B = TYPE_B,
+        [EnumDisplayName("F")]
+        TYPE_F = 0x0B,
+        [EnumDisplayName("JIS X 6319-4 Type 3")]
+        JIS_X_6319_4_TYPE_3 = 0x0C,
+        [EnumDisplayName("Vicinity")]
+        ISO_IEC_15693_TYPE_V = TYPE_VICINITY,
+        [EnumDisplayName("A")]
+        TypeA = TYPE_A,
+        [EnumDisplayName("Mifare")]
+        TypeAMifareCrypto1 = TYPE_MIFARE,
+        [EnumDisplayName("Felica 212")]
+        TypeFelica212 = TYPE_FELICA_212,
+        [EnumDisplayName("Felica 424")]
+        TypeFelica424 = TYPE_FELICA_424,
+        [EnumDisplayName("Felica")]
+        TypeF = TYPE_FELICA,
     }
 }

@@ -34,6 +34,46 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         [EnumDisplayName("3390 kbit/s (fc/4)")]
         RX_3390KB = 3390,
         [EnumDisplayName("6780 kbit/s (fc/2)")]
-        RX_6780KB = 6780
+        RX_6780KB = 6780,
+        [EnumDisplayName("1695 kbit/s (fc/8)")]
+        EclDataRateRxTRANSCEIVE_VHBR_848KB_1695 = RX_1695KB,
+        [EnumDisplayName("3390 kbit/s (fc/4)")]
+        EclDataRateRxTRANSCEIVE_VHBR_848KB_3390 = RX_3390KB,
+        [EnumDisplayName("6780 kbit/s (fc/2)")]
+        EclDataRateRxTRANSCEIVE_VHBR_848KB_6780 = RX_6780KB,
+        [EnumDisplayName("1695 kbit/s (fc/8)")]
+        DataRateRx1695 = RX_1695KB,
+        [EnumDisplayName("3390 kbit/s (fc/4)")]
+        DataRateRx3390 = RX_3390KB,
+        [EnumDisplayName("6780 kbit/s (fc/2)")]
+        DataRateRx6780 = RX_6780KB,
+        [EnumDisplayName("1695 kbit/s (fc/8)")]
+        ClDataRateTx1695 = RX_1695KB,
+        [EnumDisplayName("3390 kbit/s (fc/4)")]
+        ClDataRateTx3390 = RX_3390KB,
+        [EnumDisplayName("6780 kbit/s (fc/2)")]
+        ClDataRateTx6780 = RX_6780KB,
+        [EnumDisplayName("1695 kbit/s (fc/8)")]
+        Cl1695Kbit = RX_1695KB,
+        [EnumDisplayName("3390 kbit/s (fc/4)")]
+        Cl3390Kbit = RX_3390KB,
+        [EnumDisplayName("6780 kbit/s (fc/2)")]
+        Cl6780Kbit = RX_6780KB,
+        [EnumDisplayName("106 kbit/s (fc/128)")]
+        DATA_RATE_RX_106 = RX_106KB,
+        [EnumDisplayName("212 kbit/s (fc/64)")]
+        DATA_RATE_RX_212 = RX_212KB,
+        [EnumDisplayName("424 kbit/s (fc/32)")]
+        DATA_RATE_RX_424 = RX_424KB,
+        [EnumDisplayName("847.5 kbit/s (fc/16)")]
+        DATA_RATE_RX_848 = RX_848KB,
+        [EnumDisplayName("106 kbit/s (fc/128)")]
+        RC_DATA_RATE_106 = RX_106KB,
+        [EnumDisplayName("1695 kbit/s (fc/8)")]
+        RC_DATA_RATE_1695 = RX_1695KB,
+        [EnumDisplayName("3390 kbit/s (fc/4)")]
+        RC_DATA_RATE_3390 = RX_3390KB,
+        [EnumDisplayName("6780 kbit/s (fc/2)")]
+        RC_DATA_RATE_6780 = RX_6780KB,
     }
 }

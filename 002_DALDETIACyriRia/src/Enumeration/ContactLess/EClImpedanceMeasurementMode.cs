@@ -15,6 +15,14 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         EndOfCable = 1,
 
         [EnumDisplayName("Impedance measurement on the programming head.")]
-        ProgrammingHead
+        ProgrammingHead,
+        [EnumDisplayName("Advanced impedance measurement.")]
+        Advanced = 3,
+        [EnumDisplayName("Nominal impedance measurement.")]
+        Nominal = 4,
+        [EnumDisplayName("Resistance measurement from the voltage.")]
+        ResistanceV = 5,
+        [EnumDisplayName("Resistance measurement from the current.")]
+        ResistanceI = 6,
     }
 }

@@ -37,6 +37,27 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         //! log user change parameter event ((Dis)Connect Antenna NFC, )
         MASK_USER_EVENTS = 0x1000, 
         //! like 0x01FF (missing MASK_USER_EVENTS) 
-        MASK_ALL_EXCEPT_8_SUB = 0x0001
+        MASK_ALL_EXCEPT_8_SUB = 0x0001,
+        ALL = MASK_ALL_MOD_EVENTS,
+        ALL_SPY_TYPES = MASK_ALL_MOD_EVENTS,
+        ClAll = MASK_ALL_MOD_EVENTS,
+        EClAll = MASK_ALL_MOD_EVENTS,
+        eAllBits = MASK_ALL_MOD_EVENTS,
+        FIELD_DETECT = MASK_FC_DETECT,
+        NO_COLISION = 0x0002,
+        CL_COMMON_EVENT = 0x2000,
+        CLA_ANALOG_EVENT = 0x4000,
+        PCD_START = 0x10000,
+        SIM_END = 0x20000,
+        eStartOfFrame = 0x40000,
+        ClErrorCodeOnly = 0x80000,
+        RmwCmd = 0x100000,
+        FRAME = 0x200000,
+        SOF_EGT = 0x400000,
+        PCD_ANTICOLLISION_ENABLED = 0x800000,
+        ALL_EMV = 0x1000000,
+        T4T_POLLING = 0x2000000,
+        EClErrEvent = 0x4000000,
+        EClPcdPiccEvent = 0x8000000,
     }
 }

@@ -20,6 +20,18 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         [EnumDisplayName("ms")]
         ms = 2,
         [EnumDisplayName("Clock Cycles")]
-        carrier = 6
+        carrier = 6,
+        [EnumDisplayName("ns")]
+        NS = ns,
+        [EnumDisplayName("µs")]
+        US = us,
+        [EnumDisplayName("µs")]
+        mus = us,
+        [EnumDisplayName("ms")]
+        MS = ms,
+        [EnumDisplayName("Clock Cycles")]
+        CLOCK = carrier,
+        [EnumDisplayName("128 Clock Cycles")]
+        UNIT_128_CARRIERS = 7,
     }
 }

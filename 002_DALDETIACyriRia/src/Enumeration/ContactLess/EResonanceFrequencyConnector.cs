@@ -6,6 +6,8 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         /// Numbering starts at 1, so zero is not a connector.
         /// </summary>
         CONNECTOR_TX_RX = 1,
-        CONNECTOR_RES_FREQ
+        CONNECTOR_RES_FREQ,
+        Fc0 = 3,
+        PCB = 4
     }
 }

@@ -10,6 +10,9 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         /// </summary>
         ReturnLoss = 0,
         RealPart = 1,
-        ImaginaryPart = 2
+        ImaginaryPart = 2,
+        DbResult = ReturnLoss,
+        ResistanceResult = RealPart,
+        ReactanceResult = ImaginaryPart
     }
 }

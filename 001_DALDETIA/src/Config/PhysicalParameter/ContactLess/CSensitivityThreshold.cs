@@ -1,6 +1,5 @@
 using DALDETIA.Coupler;
 using DALDETIA.Protocol;
-using MPCom = DALDETIA.CyriRia;
 
 namespace DALDETIA.Config.PhysicalParameter.ContactLess
 {
@@ -29,12 +28,12 @@ namespace DALDETIA.Config.PhysicalParameter.ContactLess
                     var pCalc = 80.0 - 0.96*System.Convert.ToDouble(value);
                     // Convert.ToInt32 rounds to the nearest integer, and exact halves go to the
                     // even one.
-                    MPCom.ComConfig.SetSensitivityThreshold(System.Convert.ToInt32(pCalc), 0);
+                    ComConfig.SetSensitivityThreshold(System.Convert.ToInt32(pCalc), 0);
                 }
                 else
                 {
                     var pCalc = 48.0 - 0.32*System.Convert.ToDouble(value);
-                    MPCom.ComConfig.SetSensitivityThreshold(System.Convert.ToInt32(pCalc), 0);
+                    ComConfig.SetSensitivityThreshold(System.Convert.ToInt32(pCalc), 0);
                 }
                 // The percent is cached only after the device call returns. If the call throws,
                 // the old value is kept.

@@ -12,7 +12,7 @@ namespace DALDETIA.Protocol.Simulator.Protocol
         /// <summary>
         /// Instanciate all available commands for ALL coupler
         /// </summary>
-        public List<ESimAction> GetListSimCommand(string couplerName, EProtocols[] protocolsList)
+        public List<ESimAction> GetListSimCommand(string couplerName, params EProtocols[] protocolsList)
         {
             //PROCESS BY PROTOCOL
 

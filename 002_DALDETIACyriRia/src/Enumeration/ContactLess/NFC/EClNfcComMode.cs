@@ -7,6 +7,7 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess.NFC
         /// </summary>
         Passive = 1,
         Active = 2,
-        Passive2 = 3
+        Passive2 = 3,
+        EN_CL_NFC_COM_MODE_TARGET = 4
     }
 }

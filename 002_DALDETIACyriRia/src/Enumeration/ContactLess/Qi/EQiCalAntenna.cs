@@ -25,6 +25,8 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess.Qi
         TPTCAL,
         TPT2_MP1,
         TPRCAL,
-        TPRTHERMAL15W
+        TPRTHERMAL15W,
+        AntennaTPT,
+        AntennaTPT_LS7
     }
 }

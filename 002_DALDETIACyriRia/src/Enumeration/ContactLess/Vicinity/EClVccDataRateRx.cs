@@ -11,6 +11,8 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess.Vicinity
         Low = 0,  //565.1171875 kHz = fc/32
         High,     //1.8847656 MHz  = fc/8
         HighX2,   //3.7695313 MHz  = fc/4
-        HighX4    //7.5390625 MHz  = fc/2
+        HighX4,    //7.5390625 MHz  = fc/2
+        HighSpeed = High,
+        Right6Of256 = 4
     }
 }

@@ -9,6 +9,8 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess.Vicinity
         /// The value is the number of subcarriers, 1 or 2.
         /// </summary>
         One = 1,
-        Two
+        Two,
+        Dual = Two,
+        SubCarrierAlone = One
     }
 }

@@ -1,5 +1,6 @@
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.Simulation;
+using CSimProtocol = DALDETIA.CyriRia.Enumeration.Simulation.CSimProtocol;
 
 namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
 {

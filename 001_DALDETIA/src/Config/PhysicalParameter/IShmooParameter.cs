@@ -1,0 +1,9 @@
+namespace DALDETIA.Config.PhysicalParameter
+{
+    /// <summary>
+    /// A physical parameter a shmoo test can sweep.
+    /// </summary>
+    public interface IShmooParameter
+    {
+    }
+}

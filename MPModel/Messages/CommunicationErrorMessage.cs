@@ -1,0 +1,9 @@
+namespace MPModel.Messages
+{
+    /// <summary>
+    /// Announces a communication error with a device.
+    /// </summary>
+    public class CommunicationErrorMessage
+    {
+    }
+}
