@@ -83,6 +83,13 @@ namespace DeviceStandIn
         /// <summary>Reply table: "WORD [arg|*]…" -> reply data; setters write their values here.</summary>
         public Dictionary<string, string> Replies { get; } = new Dictionary<string, string>();
 
+        /// <summary>
+        /// Word -> reply data computed from the request arguments, for a reply that depends on
+        /// what the host sent (a test playing the card behind the coupler); takes precedence over
+        /// the table.
+        /// </summary>
+        public Dictionary<string, Func<string[], string>> Computed { get; } = new Dictionary<string, Func<string[], string>>();
+
         /// <summary>Slot index -> resource id (decimal). Default: a contactless CL2 on 1, a contact C2 on 2.</summary>
         public Dictionary<int, int> Slots { get; } = new Dictionary<int, int> { { 1, 206 }, { 2, 207 } };
 
@@ -261,8 +268,13 @@ namespace DeviceStandIn
                             }
                             break;
                         default:
+                            Func<string[], string> compute;
+                            lock (m_lock)
+                            {
+                                Computed.TryGetValue(word, out compute);
+                            }
                             Store(word, args);
-                            Reply(client, word, Ok, Lookup(word, args));
+                            Reply(client, word, Ok, compute != null ? compute(args) : Lookup(word, args));
                             break;
                     }
                 }
