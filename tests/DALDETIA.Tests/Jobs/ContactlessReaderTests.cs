@@ -13,6 +13,7 @@ using DALDETIA.Protocol.RMifare;
 using DALDETIA.Protocol.Sequencer;
 using DALDETIA.Protocol.Sequencer.Contactless;
 using DALDETIA.Protocol.Sequencer.Contactless.Action;
+using DALDETIA.Scope;
 using DALDETIA.SmartCard;
 using DALDETIA.SmartCard.P14443_3.TypeVicinity;
 using MPModel.Enums;
@@ -134,6 +135,20 @@ namespace DALDETIA.Tests.Jobs
             }
         }
 
+        /// <summary>CL analog: the analog burst measurement of an ACL1 needs its licence (refused).</summary>
+        [Fact]
+        public void ClAnalogMeasureIsRefusedWithoutItsLicence()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Slots[1] = (int)EMPCoupler.ACL1;
+                ICoupler coupler = standIn.Connect().GetCoupler(EMPCoupler.ACL1);
+
+                Assert.Null(coupler.GetScopeInterface(EScopeInterface.BurstClMeasure));
+                Assert.Contains("EECL 1 10", standIn.Device.Transcript); // LICENSE_CL_ANALOG
+            }
+        }
+
         [Fact]
         public void J24_MifareRequestAndReadBlock()
         {
@@ -207,15 +222,19 @@ namespace DALDETIA.Tests.Jobs
         }
 
         [Fact]
-        public void J27_NfcInitiatorConfigureAndSensReq()
+        public void J27_NfcInitiatorThenTarget()
         {
             using (var standIn = new StandIn())
             {
                 var nfc = Reader<IRNfc>(standIn, EMPCoupler.TCL2, EProtocolInterface.NFC);
                 nfc.NfcConfigure(EClNfcComMode.Passive, EClNfcComType.Initiator, EClDataRateTx.TX_106KB);
-
                 Assert.Equal("0400", nfc.SensReq());
-                Assert.Equal(new[] { "NF01 1 1 1 106", "NF02 1" }, standIn.Device.Transcript.Skip(15));
+                nfc.NfcConfigure(EClNfcComMode.Passive, EClNfcComType.Target, EClDataRateTx.TX_212KB);
+                CFrame received = nfc.WaitAndGetFrameAsTarget(100);
+                nfc.SendFrameAsTarget(2, "D501");
+
+                Assert.Equal(new byte[] { 0xD4, 0x00 }, received.LimitedData);
+                Assert.Equal(new[] { "NF01 1 1 1 106", "NF02 1", "NF01 1 1 2 212", "NF20 1 100 0", "NF22 1 0 2 D501" }, standIn.Device.Transcript.Skip(15));
             }
         }
 
