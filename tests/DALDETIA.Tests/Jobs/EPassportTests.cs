@@ -14,7 +14,7 @@ namespace DALDETIA.Tests.Jobs
 {
     /// <summary>
     /// J59: an electronic passport read over ISO 14443 through BAC secure messaging, and the
-    /// smart-card rules it rests on (APDU framing, TLV, BAC keys, secure messaging). The chip is
+    /// rules it rests on (BAC keys, secure messaging, checked inputs). The chip is
     /// played by the test with its own cryptography (System.Security.Cryptography), not by the
     /// library's classes.
     /// </summary>
