@@ -14,6 +14,7 @@ namespace DALDETIA.CyriRia
             switch (pin)
             {
                 case SCDefine.EPin.C1:
+                case SCDefine.EPin.Vcc:
                     return ComDefine.EPin.PinC1;
                 case SCDefine.EPin.C2:
                     return ComDefine.EPin.PinC2;

@@ -21,8 +21,13 @@ namespace DALDETIA.SmartCard
         /// <summary>No contact measured in current during a burst.</summary>
         MEAS_BURST_CURRENT_NONE = 0xFF,
 
+        /// <summary>
+        /// Supply of the card, kept apart from contact C1 where a coupler drives both (the TC2
+        /// sequencer and pin tables list Vcc and C1 side by side); measured on C1.
+        /// </summary>
+        Vcc = 9,
+
         #region Contact functions (ISO 7816-2)
-        Vcc = C1,
         Rst = C2,
         Clk = C3,
         CLK = C3,

@@ -1,0 +1,228 @@
+using System;
+using System.Linq;
+using DALDETIA.CyriRia.Enumeration.ContactLess;
+using DALDETIA.Protocol;
+using DALDETIA.Protocol.Sequencer;
+using DALDETIA.SmartCard;
+using DALDETIA.SmartCard.P7816_3;
+using DALDETIA.SmartCard.P7816_4;
+using DALDETIA.SmartCard.PHcp;
+using MPModel.Enums;
+using MPModel.Exceptions;
+using Xunit;
+using PinState = DALDETIA.CyriRia.Enumeration.EPinState;
+using SeqPinState = DALDETIA.Protocol.Sequencer.EPinState;
+
+namespace DALDETIA.Tests.Jobs
+{
+    /// <summary>
+    /// Contact-interface jobs (J12-J21) run from CManager on a contact coupler of the stand-in
+    /// device (slot 2), and the rules they rest on.
+    /// </summary>
+    public class ContactProtocolTests
+    {
+        /// <summary>Puts the coupler resourceId in slot 2, connects and returns the coupler.</summary>
+        private static ICoupler Coupler(StandIn standIn, int resourceId)
+        {
+            standIn.Device.Slots[2] = resourceId;
+            return standIn.Connect().GetCoupler((EMPCoupler)resourceId);
+        }
+
+        /// <summary>The command lines received since the coupler was last opened (RSTH).</summary>
+        private static string[] Sent(StandIn standIn)
+        {
+            string[] lines = standIn.Device.Transcript;
+            return lines.Skip(Array.LastIndexOf(lines, "RSTH 2") + 1).ToArray();
+        }
+
+        private static CFrame Frame(params byte[] bytes)
+        {
+            var frame = new CFrame();
+            frame.WriteData(0, bytes, bytes.Length);
+            return frame;
+        }
+
+        #region Jobs
+
+        [Fact]
+        public void J12_Iso7816ExchangeFromPowerOnToPowerOff()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["ISON"] = "0 3B8F8001";
+                standIn.Device.Replies["ISSA"] = "9000 2 0102";
+                standIn.Device.Replies["CPPG"] = "0 FF1011FE";
+                ICoupler coupler = Coupler(standIn, 207);
+                var iso = (IR7816)coupler.GetProtocolInterface(EProtocolInterface.R7816);
+                var detect = (IRCardDetect)coupler.GetProtocolInterface(EProtocolInterface.RCardDetect);
+
+                Assert.Equal(ECardStatus.Present, detect.Status);
+                iso.Open();
+                iso.Activate();
+                CPps pps = iso.SendPPS(new CPps(new byte[] { 0x10, 0x11 }));
+                CRApdu response = iso.SendFrame(new CCApdu(0x00, 0xB0, 0x00, 0x00, null, 2));
+                iso.Deactivate();
+                iso.Close();
+
+                Assert.Equal("3B8F8001", iso.Atr.ToString());
+                Assert.Equal(0x11, pps.PPS1.GetAtrByte());
+                Assert.Equal(new byte[] { 1, 2 }, response.Data);
+                Assert.Equal("9000", response.SW);
+                Assert.Equal(new[] { "CPDT 2", "ISOP 2", "ISON 2 0", "CPPG 2 10110000 1", "ISSA 2 00B00000 02", "ISOF 2", "ISCL 2" }, Sent(standIn));
+            }
+        }
+
+        [Fact]
+        public void J13_PinsAreWrittenAndReadInAsynchronousMode()
+        {
+            using (var standIn = new StandIn())
+            {
+                var pins = (IRAsynchronous)Coupler(standIn, 207).GetProtocolInterface(EProtocolInterface.RASynchronous);
+
+                pins.ActivateModeAsynchronous(true);
+                pins.PinWrite(EPin.Rst, PinState.High);
+
+                Assert.Equal(PinState.High, pins.PinRead(EPin.Rst));
+                Assert.Equal(new[] { "CPMS 2 2", "CPWP 2 1 4", "CPRP 2 1" }, Sent(standIn));
+            }
+        }
+
+        [Fact]
+        public void J14_SwpMasterSendsAndReceivesAFrame()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["SWRD"] = "2 A1B2";
+                var swp = (IRSwp)Coupler(standIn, 0x43).GetProtocolInterface(EProtocolInterface.RSwp);
+
+                swp.Open();
+                swp.Activate();
+                swp.SendFrame(Frame(0x0A, 0xFF));
+                CFrame received = swp.ReceiveFrame();
+                swp.Deactivate();
+                swp.Close();
+
+                Assert.Equal("A1B2", received.ToString());
+                string[] sent = Sent(standIn);
+                Assert.Equal("SWOP 2", sent[0]);
+                Assert.Equal(new[] { "SWON 2", "SWWR 2 00000002 0AFF", "SWRD 2 0000001E", "SWOF 2", "SWCL 2" }, sent.Skip(sent.Length - 5));
+            }
+        }
+
+        [Fact]
+        public void J15_SwpSlaveIsRefusedWithoutTheUsbLicence()
+        {
+            using (var standIn = new StandIn())
+            {
+                Assert.Null(Coupler(standIn, 0xE8).GetProtocolInterface(EProtocolInterface.SSwp));
+                Assert.Contains("EECL 2 3", standIn.Device.Transcript);
+            }
+        }
+
+        [Fact]
+        public void J16_HcpFramesGoOverShdlcAndAFrameIsRead()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["LLRD"] = "3 818001";
+                var llc = (IRLlc)Coupler(standIn, 0x43).GetProtocolInterface(EProtocolInterface.RLlc);
+                var hcp = new CHcp();
+                hcp.WriteData(0, new byte[] { 0x81, 0x50 }, 2);
+
+                llc.Activate();
+                llc.SendFrames(new[] { hcp });
+                CFrame received = llc.ReceiveFrame(ELlcProtocol.SHDLC);
+                llc.Deactivate();
+
+                Assert.Equal("818001", received.ToString());
+                string[] sent = Sent(standIn);
+                Assert.Equal("LLOP 2 0", sent[0]);
+                Assert.Equal(new[] { "LLON 2", "LLWS 2 0 1 000000028150", "LLRD 2 0 0000001E", "LLOF 2", "LLCL 2" }, sent.Skip(sent.Length - 5));
+            }
+        }
+
+        [Theory]
+        [InlineData(EProtocolInterface.RI2c, "EECL 2 8")]
+        [InlineData(EProtocolInterface.RSpi, "EECL 2 14")]
+        public void J17_J18_I2cAndSpiAreRefusedWithoutTheirLicence(EProtocolInterface key, string licenceAsked)
+        {
+            using (var standIn = new StandIn())
+            {
+                // A daughter-board driver recent enough for both, so that the licence is asked.
+                standIn.Device.Replies["HEHM"] = "3 1.22 5";
+
+                Assert.Null(Coupler(standIn, 0x83).GetProtocolInterface(key));
+                Assert.Contains(licenceAsked, standIn.Device.Transcript);
+            }
+        }
+
+        [Fact]
+        public void J19_UsbCardExchangesAnApduAndIcUsbOpens()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["UBON"] = "0 3B00";
+                standIn.Device.Replies["UBS2"] = "6A82";
+                ICoupler coupler = Coupler(standIn, 0x83);
+                var usb = (IRUsb)coupler.GetProtocolInterface(EProtocolInterface.RUsb);
+                var icUsb = (IRUsbIC)coupler.GetProtocolInterface(EProtocolInterface.RUsbIc);
+
+                icUsb.Open();
+                usb.Open();
+                usb.Activate();
+                CRApdu response = usb.SendFrame(new CCApdu(0x00, 0xA4, 0x04, 0x00, new byte[] { 0xA0, 0x00 }, 0));
+                usb.Deactivate();
+                usb.Close();
+                icUsb.Close();
+
+                Assert.Equal("3B00", usb.Atr.ToString());
+                Assert.Equal("6A82", response.SW);
+                Assert.Empty(response.Data);
+                Assert.Equal(new[] { "UIOP 2", "UBOP 2", "UBON 2", "UBS2 2 00A40400 02 A000", "UBOF 2", "UBCL 2", "UICL 2" }, Sent(standIn));
+            }
+        }
+
+        [Fact]
+        public void J20_MmcTargetIsInitialisedAndAnswersACommand()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["MMIT"] = "80FF8000 1501004D 002E0032";
+                standIn.Device.Replies["MMSC"] = "0 00000900";
+                standIn.Device.Replies["MMGA"] = "1";
+                var mmc = (IRMmcTarget)Coupler(standIn, 0xE4).GetProtocolInterface(EProtocolInterface.RMmcTarget);
+
+                mmc.Open();
+                mmc.Init(400);
+                string answer = mmc.SendCommand("13", "00010000", "6");
+                int address = mmc.GetRelativeAddress();
+                mmc.Off();
+                mmc.Close();
+
+                Assert.Equal(new[] { "80FF8000", "1501004D", "002E0032" }, new[] { mmc.Ocr, mmc.Cid, mmc.Csd });
+                Assert.Equal("00000900", answer);
+                Assert.Equal(1, address);
+                Assert.Equal(new[] { "MMOP 2", "MMIT 2 0 400", "MMSC 2 0 13 00010000 6", "MMGA 2 0", "MMOF 2 0", "MMCL 2" }, Sent(standIn));
+            }
+        }
+
+        [Fact]
+        public void J21_ContactSequenceIsBuiltRunAndPolled()
+        {
+            using (var standIn = new StandIn())
+            {
+                ICoupler coupler = Coupler(standIn, 0xCD);
+                var sequencer = (IContactSequencer)coupler.GetProtocolInterface(EProtocolInterface.ContactSequencer);
+                var pin = new CPinState(coupler) { Pin = EPin.Vcc, State = SeqPinState.On };
+
+                sequencer.ExecuteSequence(new ISequenceAction[] { pin, new CExchgReceive() }, 2500);
+
+                Assert.True(sequencer.IsIdle);
+                Assert.Contains(ESeqAction.Contact, sequencer.AvailableCommands);
+                Assert.Equal(new[] { "SEOP 2", "SEAD 2 1 CONTACT 9 4 1", "SEAD 2 1 EXCHG RECEIVE 1", "SEEX 2 1 2", "SECL 2 1", "SEST 2" }, Sent(standIn));
+            }
+        }
+
+        #endregion
+    }
+}
