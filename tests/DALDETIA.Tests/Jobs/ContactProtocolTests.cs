@@ -7,6 +7,9 @@ using DALDETIA.SmartCard;
 using DALDETIA.SmartCard.P7816_3;
 using DALDETIA.SmartCard.P7816_4;
 using DALDETIA.SmartCard.PHcp;
+using DALDETIA.Simulator;
+using DALDETIA.CyriRia;
+using DALDETIA.CyriRia.Enumeration.Simulation;
 using MPModel.Enums;
 using MPModel.Exceptions;
 using Xunit;
@@ -221,6 +224,175 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Contains(ESeqAction.Contact, sequencer.AvailableCommands);
                 Assert.Equal(new[] { "SEOP 2", "SEAD 2 1 CONTACT 9 4 1", "SEAD 2 1 EXCHG RECEIVE 1", "SEEX 2 1 2", "SECL 2 1", "SEST 2" }, Sent(standIn));
             }
+        }
+
+        /// <summary>
+        /// Nothing hands the simulators to a caller (CSC1.CSimulatorInterfaces is never built), so the
+        /// caller builds them on the board's communicator, as CSC1 would.
+        /// </summary>
+        [Theory]
+        [InlineData(false, "ISOP 2", "SMS2 2 0002 1FFFFFF", "SMW2 2 100 0002", "SMP2 2 0002", "ISCL 2")]
+        [InlineData(true, "SWOP 2", "SMS2 2 0001 00FE", "SMW2 2 100 0001", "SMP2 2 0001", "SWCL 2")]
+        public void J33_ContactCardSimulatorRunsOnTheSimulatorCoupler(bool swp, string open, string start, string wait, string stop, string close)
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Slots[2] = 0xE8;
+                var com = new CComContactSimulatorHighLevelMode(standIn.Connect().Communicator, 2);
+                ISimulator simulator = swp ? (ISimulator)new CSwpSimulator(com, CSimEvent.SwpEventList) : new CIsoSimulator(com, CSimEvent.IsoEventList);
+
+                simulator.OpenSimulatorRessource();
+                simulator.Open();
+                bool openAfterOpen = simulator.IsOpen;
+                simulator.StartSimulator(new CSimulatorConfig { Events = simulator.AvailableEvents });
+                simulator.WaitSimEvent(100);
+                simulator.StopSimulator(100);
+                simulator.Close();
+                simulator.CloseSimulatorRessource();
+
+                Assert.True(openAfterOpen);
+                Assert.False(simulator.IsOpen);
+                Assert.Equal(new[] { "RMOP 488 2 0", open, start, wait, stop, close, "RMCL 488 2" }, standIn.Device.Transcript.SkipWhile(l => !l.StartsWith("RMOP")));
+            }
+        }
+
+        #endregion
+
+        #region Rules
+
+        /// <summary>ISO 7816-4 cases 1 to 4, extended lengths and the "no Lc" flag, as ISSA fields.</summary>
+        [Theory]
+        [InlineData(null, 0, false, "ISSA 2 00A40000")]
+        [InlineData(null, 256, false, "ISSA 2 00A40000 100")]
+        [InlineData("3F00", 0, false, "ISSA 2 00A40000 02 3F00")]
+        [InlineData("3F00", 16, false, "ISSA 2 00A40000 02 3F00 10")]
+        [InlineData("3F00", 300, false, "ISSA 2 00A40000 40000002 3F00 4000012C")]
+        [InlineData("3F00", 16, true, "ISSA 2 00A40000 20000002 3F00 40000010")]
+        public void ApduCasesSetTheLengthFields(string data, int ne, bool noLc, string expected)
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["ISSA"] = "6A82";
+                var iso = (IR7816)Coupler(standIn, 207).GetProtocolInterface(EProtocolInterface.R7816);
+                byte[] command = data == null ? null : new byte[] { 0x3F, 0x00 };
+
+                CRApdu response = iso.SendFrame(new CCApdu(0x00, 0xA4, 0x00, 0x00, command, ne) { NoLc = noLc });
+
+                Assert.Equal("6A82", response.SW);
+                Assert.Empty(response.Data);
+                Assert.Equal(new[] { expected }, Sent(standIn));
+            }
+        }
+
+        [Fact]
+        public void AtrIsEmptyWhenThePowerOnReplyCarriesNone()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["ISON"] = "0";
+                var iso = (IR7816)Coupler(standIn, 207).GetProtocolInterface(EProtocolInterface.R7816);
+
+                iso.Activate();
+
+                Assert.Equal(0, iso.Atr.NBBytes);
+            }
+        }
+
+        /// <summary>PPSS may be left out, PPS0 bits 5-7 announce PPS1-PPS3, PCK makes the XOR of the frame zero.</summary>
+        [Theory]
+        [InlineData("1011", "FF1011FE", true, false)]
+        [InlineData("FF1011FE", "FF1011FE", true, false)]
+        [InlineData("00", "FF00FF", false, false)]
+        [InlineData("70112233", "FF701122338F", true, true)]
+        public void PpsIsDecodedAndItsCheckByteComputed(string bytes, string frame, bool pps1, bool pps2)
+        {
+            var pps = new CPps(Hex(bytes));
+
+            Assert.Equal(frame, pps.ToString());
+            Assert.Equal(pps1, pps.PPS1Present);
+            Assert.Equal(pps2, pps.PPS2Present);
+        }
+
+        [Theory]
+        [InlineData("FF")]
+        [InlineData("3011")]
+        public void PpsShorterThanPps0AnnouncesIsRefused(string bytes)
+        {
+            Assert.Throws<ArgumentException>(() => new CPps(Hex(bytes)));
+        }
+
+        public static TheoryData<ISequenceAction, string> Actions => new TheoryData<ISequenceAction, string>
+        {
+            { new CPinState { Pin = EPin.PinC1, State = SeqPinState.On }, "CONTACT 0 1 1" },
+            { new CPinState { Pin = EPin.PinReset, State = SeqPinState.On }, "CONTACT 1 4 1" },
+            { new CPinState { Pin = EPin.PinTrigg0, State = SeqPinState.Off, Mode = EExecutionMode.NotBlocking }, "CONTACT 8 0 1" },
+            { new CWaitTime { NsValue = 100 }, "WAIT TIME 100 1" },
+            { new CActivationCold(), "ACTIVATION COLD 400 0" },
+            { new CExchgI2cSend { Address = 80, Characters = "01" }, "EXCHG I2C_SEND 80 01" },
+        };
+
+        [Theory]
+        [MemberData(nameof(Actions))]
+        public void SequencerActionsAreEncoded(ISequenceAction action, string expected)
+        {
+            Assert.Equal(expected, action.Command);
+        }
+
+        /// <summary>The timeout goes in whole seconds; -1 waits forever; 0 leaves the sequence open.</summary>
+        [Theory]
+        [InlineData(-1, "SEEX 2 1 4294967295", true)]
+        [InlineData(999, "SEEX 2 1 0", true)]
+        [InlineData(0, "SEEX 2 1 0", false)]
+        public void SequenceTimeoutIsSentInSecondsAndZeroKeepsItOpen(int timeoutMs, string execute, bool closed)
+        {
+            using (var standIn = new StandIn())
+            {
+                var sequencer = (IContactSequencer)Coupler(standIn, 0xCA).GetProtocolInterface(EProtocolInterface.ContactSequencer);
+
+                sequencer.ExecuteSequence(new ISequenceAction[0], timeoutMs);
+
+                Assert.Equal(closed ? new[] { "SEOP 2", execute, "SECL 2 1" } : new[] { "SEOP 2", execute }, Sent(standIn));
+            }
+        }
+
+        /// <summary>
+        /// One harmless wrong input per job that the code checks: refused before anything is sent
+        /// (J20: an MMC reply whose stated length does not match its data).
+        /// </summary>
+        [Theory]
+        [InlineData("J12", 207, EErrorCode.ParameterOutOfRange)]
+        [InlineData("J14", 0x43, EErrorCode.ERR_NULL_PARAMETER)]
+        [InlineData("J16", 0x43, EErrorCode.ParameterOutOfRange)]
+        [InlineData("J19", 207, EErrorCode.InvalidParameter)]
+        [InlineData("J20", 0xE4, EErrorCode.MPOSException_BadRcvDataLenght)]
+        [InlineData("J21", 0xCA, EErrorCode.COM_NOT_SUPPORTED)]
+        public void WrongInputIsRefused(string job, int resourceId, EErrorCode expected)
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["MMRD"] = "0 02 AB";
+                ICoupler coupler = Coupler(standIn, resourceId);
+                Action call;
+                switch (job)
+                {
+                    case "J12": call = () => ((IR7816)coupler.GetProtocolInterface(EProtocolInterface.R7816)).SendFrame((CCApdu)null); break;
+                    case "J14": call = () => ((IRSwp)coupler.GetProtocolInterface(EProtocolInterface.RSwp)).SendFrame((CFrame)null); break;
+                    case "J16": call = () => ((IRLlc)coupler.GetProtocolInterface(EProtocolInterface.RLlc)).SendFrames(ELlcProtocol.SHDLC, null); break;
+                    case "J19": call = () => ((IRUsb)coupler.GetProtocolInterface(EProtocolInterface.RUsb)).SendFrame(null); break;
+                    case "J20": call = () => ((IRMmcTarget)coupler.GetProtocolInterface(EProtocolInterface.RMmcTarget)).ReceiveData("17", "0", "2"); break;
+                    default: call = () => ((IContactSequencer)coupler.GetProtocolInterface(EProtocolInterface.ContactSequencer)).AddToSequence(1, new CPinState { State = SeqPinState.Low }); break;
+                }
+
+                var error = Assert.Throws<CMPException>(call);
+
+                Assert.Equal((int)expected, error.ErrorCode);
+                Assert.Equal(job == "J20" ? new[] { "MMRD 2 0 17 0 2" } : new string[0], Sent(standIn));
+            }
+        }
+
+        private static byte[] Hex(string hex)
+        {
+            return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(2 * i, 2), 16)).ToArray();
         }
 
         #endregion
