@@ -1,15 +1,15 @@
 using System;
 using System.Linq;
+using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
+using DALDETIA.CyriRia.Enumeration.Simulation;
 using DALDETIA.Protocol;
 using DALDETIA.Protocol.Sequencer;
+using DALDETIA.Simulator;
 using DALDETIA.SmartCard;
 using DALDETIA.SmartCard.P7816_3;
 using DALDETIA.SmartCard.P7816_4;
 using DALDETIA.SmartCard.PHcp;
-using DALDETIA.Simulator;
-using DALDETIA.CyriRia;
-using DALDETIA.CyriRia.Enumeration.Simulation;
 using MPModel.Enums;
 using MPModel.Exceptions;
 using Xunit;
@@ -19,8 +19,8 @@ using SeqPinState = DALDETIA.Protocol.Sequencer.EPinState;
 namespace DALDETIA.Tests.Jobs
 {
     /// <summary>
-    /// Contact-interface jobs (J12-J21) run from CManager on a contact coupler of the stand-in
-    /// device (slot 2), and the rules they rest on.
+    /// Contact-interface jobs (J12-J21, J33) run from CManager on a contact coupler of the
+    /// stand-in device (slot 2), and the rules they rest on.
     /// </summary>
     public class ContactProtocolTests
     {
