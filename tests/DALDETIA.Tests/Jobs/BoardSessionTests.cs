@@ -108,6 +108,28 @@ namespace DALDETIA.Tests.Jobs
         }
 
         [Fact]
+        public void GetMBOverUsbTalksThroughTheUsbCommunicator()
+        {
+            using (var standIn = new StandIn())
+            {
+                Environment.SetEnvironmentVariable("MPMODEL_USB_LOOPBACK_PORT", standIn.Device.Port.ToString());
+                try
+                {
+                    IMB mb = CManager.GetMB(new CUsbConnection("ABC0000001"));
+
+                    Assert.Equal("USB:ABC0000001", CManager.ConnectionString);
+                    Assert.Equal("CL2", mb.GetCoupler((byte)1).Name);
+                    Assert.Equal(new[] { "HELO", "GTRI 1", "EECS 1 3" }, standIn.Device.Transcript.Take(3));
+                    CManager.Disconnect(mb);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("MPMODEL_USB_LOOPBACK_PORT", null);
+                }
+            }
+        }
+
+        [Fact]
         public void GetMBSpyReadsThePortableSpyThroughItsDeviceLibrary()
         {
             using (var standIn = new StandIn())
