@@ -44,8 +44,7 @@ namespace DALDETIA.Protocol
         RCouplerCommon,
         RQiMobileDevice, RQiBaseStation, RThermometer,
         RQiCalibrator,
-        RSpi,
-        UfmTest, UfmTpt
+        RSpi
     }
 
     //===================================================================

@@ -1410,9 +1410,9 @@ namespace DALDETIA.Coupler.CouplerType
                 return;
             }
             
-            // A TPT connection unit is reached through the UfmTpt interface; every other Qi tester
-            // goes through UfmTest.
-            var wrapper = new QiCommonWrapper(connectedQiTester ==EQiDevice.TptConnectionUnit ? EProtocolInterface.UfmTpt : EProtocolInterface.UfmTest, this);
+            // A TPT connection unit (Rx tester) is driven as a base station; a TPR connection unit
+            // (Tx tester) as a mobile device.
+            var wrapper = new QiCommonWrapper(connectedQiTester ==EQiDevice.TptConnectionUnit ? EProtocolInterface.RQiBaseStation : EProtocolInterface.RQiMobileDevice, this);
             try
             {
                 wrapper.Open(false);
