@@ -86,7 +86,8 @@ namespace DeviceStandIn
         /// <summary>Slot index -> resource id (decimal). Default: a contactless CL2 on 1, a contact C2 on 2.</summary>
         public Dictionary<int, int> Slots { get; } = new Dictionary<int, int> { { 1, 206 }, { 2, 207 } };
 
-        /// <summary>File store: path on the device -> content (UPCF writes, DLCF reads).</summary>
+        /// <summary>File store: path on the device -> content (UPCF writes, DLCF reads); the last
+        /// firmware or licence upload is kept under its command word (FMPM, FMPR, FMP2...).</summary>
         public Dictionary<string, byte[]> Files { get; } = new Dictionary<string, byte[]>();
 
         /// <summary>TCP port listened to on 127.0.0.1.</summary>
@@ -217,7 +218,12 @@ namespace DeviceStandIn
                             Reply(client, word, Ok, unchecked((uint)(Environment.TickCount - m_startTick)).ToString());
                             break;
                         case "FMDR":
+                            // Module table: the "FMDR" row, one directory line per "|"-separated part.
                             Reply(client, word, Ok, null);
+                            foreach (string module in (Lookup(word, args) ?? "").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+                            {
+                                client.Send(Encoding.ASCII.GetBytes(module + EndLine));
+                            }
                             Reply(client, word, Ok, null);
                             break;
                         case "FMDM":
@@ -342,12 +348,10 @@ namespace DeviceStandIn
                 received.Write(buffer, 0, count);
             }
 
-            if (word == "UPCF")
+            // A client file is kept under its path, any other upload under its command word.
+            lock (m_lock)
             {
-                lock (m_lock)
-                {
-                    Files[args[0]] = received.ToArray();
-                }
+                Files[word == "UPCF" ? args[0] : word] = received.ToArray();
             }
             if (word == "FMP2")
             {

@@ -367,7 +367,7 @@ namespace DALDETIA.CyriRia.MotherBoard
                             // The count includes the address bytes and 1 checksum byte. For
                             // example, S1 with count 0x13 at 0x1000 holds 16 bytes and ends at
                             // 0x100F.
-                            endAddress = Math.Max(address + byteCount - addressLength - 1, endAddress);
+                            endAddress = Math.Max(address + byteCount - addressLength - 2, endAddress);
                         }
                         if (byteCount > 0)
                         {
