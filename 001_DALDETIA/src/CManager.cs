@@ -337,7 +337,7 @@ namespace DALDETIA
                     result = new CUsbConnection(vidPidPidani[0]);
                     break;
                 case EConnectionType.Serial_Rs232:
-                    result = new CRs232Connection(connectionSettings.ConnectionAddress,
+                    result = new CRs232Connection(connectionSettings.ComPort,
                                                   connectionSettings.BaudRate,
                                                   connectionSettings.Parity,
                                                   connectionSettings.DataBits,
