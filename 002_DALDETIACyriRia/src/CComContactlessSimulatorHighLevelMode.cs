@@ -91,7 +91,7 @@ namespace DALDETIA.CyriRia
             // Event values are OR-ed into one mask, so duplicate events in the array have no extra
             // effect. An empty array yields 0, and a null array throws before any command is sent.
             long globalMask = eventMask.Aggregate(
-                0L, (current, simEvent) => current | (long)simEvent.Value);
+                0L, (current, simEvent) => current | (uint)simEvent.Value);
 
             // Protocol and mask are sent as at least four upper-case hex digits. A larger mask
             // widens the field, e.g. 0x1F becomes "001F" and 0x12345 becomes "12345". The spy flag
@@ -374,7 +374,7 @@ namespace DALDETIA.CyriRia
             if (muteEventMask != null && muteEventMask.Length > 0)
             {
                 globalMask = muteEventMask.Aggregate(
-                    globalMask, (current, simEvent) => current | (long)simEvent.Value);
+                    globalMask, (current, simEvent) => current | (uint)simEvent.Value);
             }
 
             // Every field is sent as given. A null string adds nothing, which shifts the fields

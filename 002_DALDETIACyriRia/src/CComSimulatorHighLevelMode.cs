@@ -70,8 +70,7 @@ namespace DALDETIA.CyriRia
 
       if (result.ErrorCode != WaitSimEventNoEvent)
       {
-        // Code 0 is passed here, so this call never reports the actual response code.
-        CErrorManager.ManageErrorCode(0, "CComSimulatorHighLevelMode", "WaitSimEvent");
+        CErrorManager.ManageErrorCode(result.ErrorCode, "CComSimulatorHighLevelMode", "WaitSimEvent");
         uint value;
         // Argument 1 holds the protocol in hex; if it can't be parsed, outprotocol stays null
         // while the status is still returned.
@@ -98,7 +97,7 @@ namespace DALDETIA.CyriRia
       // array sends 0000.
       foreach (var cSimEvent in eventMask)
       {
-        dwEventMask |= cSimEvent.Value;
+        dwEventMask |= (uint)cSimEvent.Value;
       }
 
       var request = "SMS2" + Separator +

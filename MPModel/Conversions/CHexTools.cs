@@ -13,11 +13,11 @@ namespace MPModel.Conversions
         #region METHODS
 
         /// <summary>
-        /// Converts bytes to hexadecimal text, e.g. {0x0A, 0xFF} gives "0AFF".
+        /// Converts bytes to hexadecimal text, e.g. {0x0A, 0xFF} gives "0AFF"; no bytes (null) give "".
         /// </summary>
         public static string ConvertBytesToHexString(this byte[] data)
         {
-            return ConvertBytesToHexString(data, 0, data.Length);
+            return data == null ? string.Empty : ConvertBytesToHexString(data, 0, data.Length);
         }
 
         /// <summary>
@@ -34,10 +34,15 @@ namespace MPModel.Conversions
         }
 
         /// <summary>
-        /// Converts bytes to hexadecimal text with a space between bytes, e.g. "0A FF".
+        /// Converts bytes to hexadecimal text with a space between bytes, e.g. "0A FF"; no bytes
+        /// (null) give "".
         /// </summary>
         public static string ConvertBytesToHexStringWithSpaces(byte[] data)
         {
+            if (data == null)
+            {
+                return string.Empty;
+            }
             var text = new StringBuilder(data.Length * 3);
             foreach (var value in data)
             {

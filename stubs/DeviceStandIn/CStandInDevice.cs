@@ -223,7 +223,8 @@ namespace DeviceStandIn
                         case "FMDM":
                             Reply(client, word, ModuleNotFound, null);
                             break;
-                        case "SMW2":
+                        // No simulator event unless a test put one in the reply table.
+                        case "SMW2" when Lookup(word, args) == null:
                             Reply(client, word, NoEvent, null);
                             break;
                         case "UPCF":

@@ -152,6 +152,7 @@ namespace DALDETIA.Simulators.LLSimulators
         /// <param name="hasCRC">Response CRC status.</param>
         public Response(byte[] content, bool hasCRC)
         {
+            ResponseType = ResponseType.NotEmpty;
             Content = content;
             HasCRC = hasCRC;
         }
