@@ -675,8 +675,8 @@ namespace DALDETIA.Config
 			}
 			writer.WriteStartElement(CConfig.PHYSICAL_CONFIG_NODE);
 			writer.WriteAttributeString(CConfig.VERSION_ATTRIBUTE, CConfig.CURRENT_VERSION);
-			XmlSerializer serializer = new XmlSerializer(typeof(CConfig));
-			serializer.Serialize(writer, this);
+			XmlSerializer serializer = new XmlSerializer(typeof(CCompleteConfig));
+			serializer.Serialize(writer, new CCompleteConfig { Config = this });
 			writer.WriteFullEndElement();
 		}
 		#endregion
