@@ -11,17 +11,17 @@ namespace MPModel
     public static class CEnumTools
     {
         /// <summary>
-        /// Converts a contact (Cn, value n) to its pin flag (bit n-1); no contact (0) gives no flag.
-        /// A value outside 0..8 throws BadEPin.
+        /// Converts a contact (Cn, value n-1) to its pin flag (bit n-1), as the leakage test builds
+        /// its mask. A value outside C1..C8 throws BadEPin.
         /// </summary>
         public static EPins ConvertToEPins(EPin pin)
         {
             var contact = (int)pin;
-            if (contact < 0 || contact > 8)
+            if (contact < 0 || contact > 7)
             {
                 throw new CMPException(EErrorCode.BadEPin, "CEnumTools", "ConvertToEPins", null, pin.ToString());
             }
-            return contact == 0 ? 0 : (EPins)(1 << (contact - 1));
+            return (EPins)(1 << contact);
         }
     }
 }

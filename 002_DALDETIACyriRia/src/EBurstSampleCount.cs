@@ -383,9 +383,9 @@ namespace DALDETIA.CyriRia
         [Description("I=f(V)")]
         [EnumDisplayName("I=f(V)")]
         ForceVoltage_MeasureCurrent,
-        [EnumDisplayName("Test breakdown")]
-        [Description("Test breakdown")]
-        TestBreakdown
+        [EnumDisplayName("V=f(I)")]
+        [Description("V=f(I)")]
+        TestBreakdown = ForceCurrent_MeasureVoltage
     }
 
     /// <summary>

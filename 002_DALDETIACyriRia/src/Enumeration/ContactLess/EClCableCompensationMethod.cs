@@ -23,20 +23,20 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         RxTxLoop = 2,
         [EnumDisplayName("The cable is connected to the RX/TX SMB on one side, and nothing is connected on the other side")]
         RxTxOpen = 3,
-        [EnumDisplayName("System cable compensation")]
-        System = 4,
-        [EnumDisplayName("Additive cable compensation")]
-        Additive = 5,
+        [EnumDisplayName("Loop using the Cable which will be used for measurement between TX and RX entries")]
+        System = RxTxLoop,
+        [EnumDisplayName("Normal method (Init, use Open, 50 Ohms, Short Circuit impedances, Save)")]
+        Additive = Normal,
         [EnumDisplayName("The Cable compensation is not available")]
         NoCompensation = Unavailable,
         [EnumDisplayName("The Cable compensation is not available")]
         eClNone = Unavailable,
-        [EnumDisplayName("Automatic cable compensation")]
-        CableCompensationAutomatic = 6,
+        [EnumDisplayName("Loop using the Cable which will be used for measurement between TX and RX entries")]
+        CableCompensationAutomatic = RxTxLoop,
         [EnumDisplayName("The Cable compensation is not available")]
         CableCompensationNone = Unavailable,
-        [EnumDisplayName("Calibration cable compensation")]
-        CallibrationCd = 7,
+        [EnumDisplayName("Normal method (Init, use Open, 50 Ohms, Short Circuit impedances, Save)")]
+        CallibrationCd = Normal,
         [EnumDisplayName("The Cable compensation is not available")]
         LegacyNotSupported = Unavailable,
         [EnumDisplayName("Loop using the Cable which will be used for measurement between TX and RX entries")]
