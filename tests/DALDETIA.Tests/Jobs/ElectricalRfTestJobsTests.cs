@@ -37,7 +37,7 @@ namespace DALDETIA.Tests.Jobs
             {
                 standIn.Device.Slots[3] = resourceId;
             }
-            return standIn.Connect().GetCoupler((EMPCoupler)resourceId).GetTestInterface(test) as T;
+            return (T)standIn.Connect().GetCoupler((EMPCoupler)resourceId).GetTestInterface(test);
         }
 
         private static string[] After(StandIn standIn, string word)
