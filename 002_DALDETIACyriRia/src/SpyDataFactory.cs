@@ -77,6 +77,7 @@ namespace DALDETIA.CyriRia
         {
             Instance._cancelToken = token;
             Instance._endJob = false;
+            Instance._eofFileReceived = false;
             Instance._callback = callback;
             Instance._spyDownloader = spyDownloader;
             Instance.UnknownRecords = new List<UnknownRecord>();

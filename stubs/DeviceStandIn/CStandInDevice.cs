@@ -89,6 +89,18 @@ namespace DeviceStandIn
         /// <summary>File store: path on the device -> content (UPCF writes, DLCF reads).</summary>
         public Dictionary<string, byte[]> Files { get; } = new Dictionary<string, byte[]>();
 
+        /// <summary>
+        /// Spy capture pushed on the back channel after "LGBD c 00000001 port:ip": records of
+        /// int32 type, int32 length (little-endian) and payload, made up: a header (flags 0), an
+        /// ISO event and the end record (type 1).
+        /// </summary>
+        public byte[] SpyCapture { get; set; } =
+        {
+            2, 0, 0, 0, 1, 0, 0, 0, 0,
+            3, 0, 0, 0, 4, 0, 0, 0, 0x3B, 0x8F, 0x80, 0x01,
+            1, 0, 0, 0, 0, 0, 0, 0,
+        };
+
         /// <summary>TCP port listened to on 127.0.0.1.</summary>
         public int Port { get; private set; }
 
@@ -223,6 +235,10 @@ namespace DeviceStandIn
                         case "FMDM":
                             Reply(client, word, ModuleNotFound, null);
                             break;
+                        case "LGBD" when args.Length > 2 && args[2].Contains(":"):
+                            Reply(client, word, Ok, null);
+                            PushSpyCapture(args[2]);
+                            break;
                         case "SMW2":
                             Reply(client, word, NoEvent, null);
                             break;
@@ -248,7 +264,7 @@ namespace DeviceStandIn
                                 }
                             }
                             int size = data == null ? 0 : data.Length;
-                            Reply(client, word, Ok, word == "VMGM" ? size + " 0" : size.ToString());
+                            Reply(client, word, Ok, word == "VMGM" ? Lookup(word, args) ?? size + " 0" : size.ToString());
                             if (size > 0)
                             {
                                 pendingWord = word;
@@ -355,6 +371,26 @@ namespace DeviceStandIn
             }
             // A licence update is refused.
             Reply(client, word, word == "WIUP" ? NotPresent : Ok, null);
+        }
+
+        /// <summary>Connects back to "port:ip" and pushes the spy capture, then closes.</summary>
+        private void PushSpyCapture(string target)
+        {
+            string[] parts = target.Split(':');
+            byte[] capture = SpyCapture;
+            new Thread(() =>
+            {
+                try
+                {
+                    using (var back = new TcpClient(parts[1], int.Parse(parts[0])))
+                    {
+                        back.GetStream().Write(capture, 0, capture.Length);
+                    }
+                }
+                catch (SocketException)
+                {
+                }
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>Stores a setter's value as the reply to the matching getter.</summary>
