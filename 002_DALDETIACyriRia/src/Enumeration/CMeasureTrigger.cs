@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 
 namespace DALDETIA.CyriRia.Enumeration
 {
@@ -63,11 +64,14 @@ namespace DALDETIA.CyriRia.Enumeration
         #endregion
 
         /// <summary>
-        /// One description a trigger, labelled with the trigger's name.
+        /// One description a trigger, labelled with the first name the enum declares for it (a
+        /// value has aliases, such as A1R for C1_RISING_EDGE, and ToString may give any of them).
         /// </summary>
         private static CMeasureTrigger[] Describe(params EMeasureTrigger[] triggers)
         {
-            return triggers.Select(t => new CMeasureTrigger(t.ToString(), t.ToString(), t)).ToArray();
+            return triggers.Select(t => typeof(EMeasureTrigger).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .First(f => (EMeasureTrigger)f.GetValue(null) == t).Name)
+                .Zip(triggers, (name, t) => new CMeasureTrigger(name, name, t)).ToArray();
         }
     }
 }

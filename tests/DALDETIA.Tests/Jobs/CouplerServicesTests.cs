@@ -43,12 +43,16 @@ namespace DALDETIA.Tests.Jobs
 
                 misc.SetCouplerLed(trig2, ELedColor.Orange);
                 misc.WriteOutput(2, 1);
+                misc.WriteOutput1Contactless(3, 1);
+                misc.WriteOutput3Contactless(0, 0);
 
                 Assert.Equal(EPins.A0 | EPins.Osc, misc.IRQGet());
                 Assert.Equal(1, misc.ReadInputOutput(2));
                 Assert.Contains("LDC2 1 5 3", standIn.Device.Transcript);
                 Assert.Contains("TTWR 1 2 1", standIn.Device.Transcript);
                 Assert.Contains("TTRE 1 2", standIn.Device.Transcript);
+                Assert.Contains("CLTO 1 3 1", standIn.Device.Transcript);
+                Assert.Contains("CLT3 1 0 0", standIn.Device.Transcript);
             }
         }
 
@@ -92,15 +96,20 @@ namespace DALDETIA.Tests.Jobs
         {
             using (var standIn = new StandIn())
             {
-                IRMisc misc = Misc(Tcl3(standIn));
+                ICoupler tcl3 = Tcl3(standIn);
+                IRMisc misc = Misc(tcl3);
+                var r14443 = (IR14443)tcl3.GetProtocolInterface(EProtocolInterface.R14443_TypeA);
 
                 // The perturbation members are on the class, not on IRMisc.
                 ((CRMisc)misc).AddRfPerturbation(new RfPerturbationParameters { PerturbationType = ERfPerturbation.Glitch, Amplitude = 5, Duration = 2000 });
                 int best = misc.FindBestSetUpForExtRx(new AdjustRxParametersTypeA());
+                r14443.SetExternalRxGain(26);
 
                 Assert.Equal(7, best);
+                Assert.Equal(0x1A, r14443.GetExternalRxGain());
+                Assert.Contains("XX02 1 28 0000001A", standIn.Device.Transcript);
                 Assert.Contains("DGGD 1 1 3 -950 1000 2000 0 0 0 0", standIn.Device.Transcript);
-                Assert.StartsWith("BSER 1 1 ", standIn.Device.Transcript.Last());
+                Assert.Contains(standIn.Device.Transcript, l => l.StartsWith("BSER 1 1 "));
                 Assert.Throws<ArgumentNullException>(() => misc.FindBestSetUpForExtRx(null));
             }
         }

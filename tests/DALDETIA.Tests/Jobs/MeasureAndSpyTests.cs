@@ -10,9 +10,12 @@ using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Scope;
 using DALDETIA.Scope.MeasurementResult;
 using DALDETIA.SmartCard;
+using DALDETIA.Tools;
+using DALDETIA.Tools.ExtEventArgs;
 using MPModel.Enums;
 using MPModel.Exceptions;
 using MPModel.Interfaces;
+using MPSpy.Business.Enums;
 using MPSpy.Business.SpyObjects;
 using MPSpy.Business.SpyObjects.SpyObjects;
 using Xunit;
@@ -130,6 +133,8 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Equal(swpAndUsb, triggers.Contains(EMeasureTrigger.SWP_CLF_SOF));
                 Assert.Equal(swpAndUsb, triggers.Contains(EMeasureTrigger.USB_SYNC));
                 Assert.Equal(triggers.Length, triggers.Distinct().Count());
+                // Labelled with the enum's own name, not an alias of the same value (A7R).
+                Assert.Equal("C7_RISING_EDGE", current.AvailableTriggers.Single(t => t.Value == (long)EMeasureTrigger.C7_RISING_EDGE).Label);
             }
         }
 
@@ -233,19 +238,29 @@ namespace DALDETIA.Tests.Jobs
 
         #region J47 spy
 
+        /// <summary>
+        /// Capture to file: the device connects back to the address sent with LGBD and pushes its
+        /// records, written to the file as received; with SpyChars the ISO event comes back as
+        /// characters through the spy's callback.
+        /// </summary>
         [Fact]
         public void J47_SpyCaptureToFile()
         {
             using (var standIn = new StandIn())
             {
                 var spy = Scope<ISpy>(standIn, EMPCoupler.TC3, EScopeInterface.Spy);
+                var received = new EventArgsCatcher((CSpy)spy);
                 string file = Path.Combine(Path.GetTempPath(), "i12-spy-" + Guid.NewGuid().ToString("N") + ".mplog");
                 try
                 {
+                    spy.SpyConfig.SpyChars = true;
                     spy.StartSpy(file, spy.SpyConfig);
 
                     Assert.True(spy.StopSpy(5000));
                     Assert.Equal(standIn.Device.SpyCapture, File.ReadAllBytes(file));
+                    CCharEvent spied = ((CCharEventArrayEventArgs)received.Wait()).Events.Single();
+                    Assert.Equal(ESpyDataType.IsoEvent, spied.Type);
+                    Assert.Equal(new byte[] { 0x3B, 0x8F, 0x80, 0x01 }, spied.Data);
                     string lgbd = standIn.Device.Transcript.Single(l => l.StartsWith("LGBD "));
                     Assert.Matches(@"^LGBD 1 00000001 \d+:127\.0\.0\.1$", lgbd);
                     Assert.Contains("LGED 1", standIn.Device.Transcript);
@@ -254,6 +269,67 @@ namespace DALDETIA.Tests.Jobs
                 {
                     File.Delete(file);
                 }
+            }
+        }
+
+        /// <summary>
+        /// A log file that cannot be written: the download error goes to the message box (the
+        /// trace here) and to the spy's callback as false.
+        /// </summary>
+        [Fact]
+        public void J47_SpyFileErrorReportedThroughCallback()
+        {
+            using (var standIn = new StandIn())
+            {
+                var spy = Scope<ISpy>(standIn, EMPCoupler.TC3, EScopeInterface.Spy);
+                var received = new EventArgsCatcher((CSpy)spy);
+                spy.SpyConfig.SpyChars = true;
+
+                spy.StartSpy(Path.GetTempPath(), spy.SpyConfig);
+
+                Assert.False(((CBoolEventArgs)received.Wait()).Value);
+                spy.StopSpy(2000);
+            }
+        }
+
+        /// <summary>
+        /// The helper-program path (StartSpy with a reset event) needs a spy helper program and a
+        /// non-loopback address; neither is here, so it throws before LGBD.
+        /// </summary>
+        [Fact]
+        public void J47_SpyHelperProgramMissing()
+        {
+            using (var standIn = new StandIn())
+            {
+                var spy = Scope<ISpy>(standIn, EMPCoupler.TC3, EScopeInterface.Spy);
+
+                Assert.ThrowsAny<Exception>(() => spy.StartSpy(spy.SpyConfig, new ManualResetEvent(false)));
+                Assert.DoesNotContain(standIn.Device.Transcript, l => l.StartsWith("LGBD"));
+            }
+        }
+
+        /// <summary>Keeps the first event arguments the spy's callback gives.</summary>
+        private sealed class EventArgsCatcher
+        {
+            private readonly ManualResetEventSlim m_done = new ManualResetEventSlim();
+            private EventArgs m_args;
+
+            public EventArgsCatcher(CSpy spy)
+            {
+                spy.Callback += (sender, e) =>
+                {
+                    if (m_args == null)
+                    {
+                        m_args = e;
+                        m_done.Set();
+                    }
+                };
+            }
+
+            public EventArgs Wait()
+            {
+                Assert.True(m_done.Wait(5000));
+                return m_args;
             }
         }
 
