@@ -258,9 +258,10 @@ namespace DeviceStandIn
                             byte[] data = null;
                             lock (m_lock)
                             {
-                                if (word == "DLCF")
+                                // A measurement file (VMGF) is served from the file store under its word.
+                                if (word == "DLCF" || word == "VMGF")
                                 {
-                                    Files.TryGetValue(args[0], out data);
+                                    Files.TryGetValue(word == "DLCF" ? args[0] : word, out data);
                                 }
                             }
                             int size = data == null ? 0 : data.Length;

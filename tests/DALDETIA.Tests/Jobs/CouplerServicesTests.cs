@@ -176,11 +176,13 @@ namespace DALDETIA.Tests.Jobs
 
                 Assert.True(tcl3.PrepareCoupler());
                 var panel = Misc(tcl3).GetAntennaPanelConfiguration().Single();
+                Misc(tcl3).SelectLoadAntennaNfc(tcl3.CurrentConnectedAntenna.GetAvailableLoads().First());
 
                 Assert.Equal(ETcl3Antenna.Nfc_2489, tcl3.CurrentConnectedAntenna);
                 Assert.Equal(new object[] { 2, 50.5, -3.25, 13.56 }, new object[] { panel.NQ, panel.Real, panel.Imaginary, panel.Frequency });
                 Assert.Contains("EEER 1 8 1", standIn.Device.Transcript);
                 Assert.Contains("GCPA 1", standIn.Device.Transcript);
+                Assert.Contains("NF24 1 82", standIn.Device.Transcript);
                 // No coupler maps a configuration property to the 5x antenna panel.
                 Assert.Null(tcl3.GetConfigInterface(EConfigInterface.AntennaPanel5x));
             }

@@ -8,6 +8,7 @@ using DALDETIA.CyriRia;
 using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.Scope;
+using DALDETIA.Scope.Burst;
 using DALDETIA.Scope.MeasurementResult;
 using DALDETIA.SmartCard;
 using DALDETIA.Tools;
@@ -184,6 +185,28 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Contains("RFSM 1 1 20 0", standIn.Device.Transcript);
                 Assert.Throws<ArgumentOutOfRangeException>(() => burst.PerformAnalogueMeasurement(EAdvancedAnalogMeasurement.PcdWaveform,
                     EClCardType.TYPE_A, EClDataRateRx.RC_DATA_RATE_1695, false, null));
+            }
+        }
+
+        /// <summary>
+        /// Signal file: one sample a line in µV, at 135.6 MHz; turned into volts against time.
+        /// An empty file is refused.
+        /// </summary>
+        [Fact]
+        public void J46_SignalFileScaling()
+        {
+            using (var standIn = new StandIn())
+            {
+                var burst = Scope<TCL3BurstClMeasure>(standIn, EMPCoupler.TCL3, EScopeInterface.BurstClMeasure);
+                standIn.Device.Files["VMGF"] = System.Text.Encoding.ASCII.GetBytes("1000\n-2500\n");
+
+                var points = burst.DownloadSignalFile(2, null).Points;
+
+                Assert.Equal(new[] { 1 / 135.6e6, 2 / 135.6e6 }, points.Select(p => p.X).ToArray());
+                Assert.Equal(new[] { 0.001, -0.0025 }, points.Select(p => Math.Round(p.Y, 9)).ToArray());
+                Assert.Contains("VMGF 1 2", standIn.Device.Transcript);
+                standIn.Device.Files.Remove("VMGF");
+                Assert.Equal((int)EErrorCode.FileEmpty, Assert.Throws<CMPException>(() => burst.DownloadSignalFile(2, null)).ErrorCode);
             }
         }
 
