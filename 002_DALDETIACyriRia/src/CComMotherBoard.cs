@@ -1132,9 +1132,7 @@ namespace DALDETIA.CyriRia
                 }
             } while (maxTime > DateTime.Now);
 
-            // The timeout reports "WriteOnAuxiliaryPort" as its source even though this is the
-            // read path.
-            throw new CMPException(EErrorCode.CommunicationTimeOut, "CComMotherBoard", "WriteOnAuxiliaryPort");
+            throw new CMPException(EErrorCode.CommunicationTimeOut, "CComMotherBoard", "ReadOnAuxiliaryPort");
         }
 
         public Byte[] ReadOnAuxiliaryPort(int dataSize, int timeout)

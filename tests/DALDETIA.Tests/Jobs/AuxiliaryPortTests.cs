@@ -32,6 +32,21 @@ namespace DALDETIA.Tests.Jobs
         }
 
         [Fact]
+        public void ReadingBytesThatNeverArriveTimesOutOnTheReadPath()
+        {
+            using (var standIn = new StandIn())
+            {
+                var board = new CComMotherBoard(standIn.Connect().Communicator);
+
+                var error = Assert.Throws<MPModel.Exceptions.CMPException>(() => board.ReadOnAuxiliaryPort(2, 50));
+
+                Assert.Equal((int)MPModel.Enums.EErrorCode.CommunicationTimeOut, error.ErrorCode);
+                Assert.StartsWith("CComMotherBoard.ReadOnAuxiliaryPort", error.Message);
+                Assert.DoesNotContain(standIn.Device.Transcript, line => line.StartsWith("PORB"));
+            }
+        }
+
+        [Fact]
         public void WrongBaudRateAndEmptyDataAreRefusedBeforeAnythingIsSent()
         {
             using (var standIn = new StandIn())
