@@ -1138,9 +1138,7 @@ namespace DALDETIA.CyriRia
                     string strRep = params_[1];
 
                     response = new CFrame();
-                    // params_[0] is passed as the length argument of WriteData, while
-                    // TestFdtPiccPcd divides its bit count by 8 first.
-                    response.WriteData(0, CHexTools.ConvertHexStringToBytes(strRep), Int32.Parse(NbBitRecu));
+                    response.WriteData(0, CHexTools.ConvertHexStringToBytes(strRep), (Int32.Parse(NbBitRecu) + 7) / 8);
                 }
                 else if (params_.Length == 1)
                 {
@@ -1205,10 +1203,7 @@ namespace DALDETIA.CyriRia
                 string strRep = params_[1];
 
                 response = new CFrame();
-                // The bit count is turned into bytes with Math.Round, which uses banker's
-                // rounding. For example 12 bits gives 1.5, which rounds to 2, while 20 bits gives
-                // 2.5, which also rounds to 2. Partial bytes can therefore be dropped.
-                response.WriteData(0, CHexTools.ConvertHexStringToBytes(strRep), (int)Math.Round(((double)Int32.Parse(NbBitRecu) / 8))); // round(NbBit/8))
+                response.WriteData(0, CHexTools.ConvertHexStringToBytes(strRep), (Int32.Parse(NbBitRecu) + 7) / 8);
             }
 
             return response;

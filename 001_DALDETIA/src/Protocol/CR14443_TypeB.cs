@@ -296,9 +296,9 @@ namespace DALDETIA.Protocol
         /// <returns>The ATQB.</returns>
         public string WakeUpB(int nbSlot)
         {
-           // Unlike the other polling calls, this WakeUpB does not update the stored ATQB, so
-           // Attrib keeps using the earlier PUPI.
-           return ((CComIso14443_TypeB)m_comIsoCl).WakeUpB(nbSlot);
+           string info = ((CComIso14443_TypeB)m_comIsoCl).WakeUpB(nbSlot);
+           m_atqbB = new CAtqB(CHexTools.ConvertHexStringToBytes(info));
+           return info;
         }
 
         /// <summary>

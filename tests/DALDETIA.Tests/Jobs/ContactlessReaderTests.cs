@@ -49,11 +49,14 @@ namespace DALDETIA.Tests.Jobs
         }
 
         [Fact]
-        public void J23_TypeAActivationAndRfResetTest()
+        public void J23_TypeAActivationAndRfTests()
         {
             using (var standIn = new StandIn())
             {
+                standIn.Device.Replies["TEST * 1"] = "16 0400";
+                standIn.Device.Replies["TEST * 8"] = "4 0A";
                 var typeA = Reader<IR14443_TypeA>(standIn, EMPCoupler.CL2, EProtocolInterface.R14443_TypeA);
+                typeA.SetPowerOn();
                 typeA.SelectCardType();
                 Assert.Equal("0400", typeA.RequestA());
                 Assert.Equal(new[] { "01020304" }, typeA.AntiCollision());
@@ -61,25 +64,32 @@ namespace DALDETIA.Tests.Jobs
                 typeA.SelectDataRate(EClDataRateTx.TX_424KB, EClDataRateRx.RX_424KB);
                 CBitsFrame answer = typeA.TestRfResetCmd(10, 5, 20, new CBitsFrame(new byte[] { 0x26 }, 7));
 
+                Assert.Equal(new byte[] { 0x04, 0x00 }, ((CR14443_Common)typeA).TestReqAReqB(5).LimitedData);
+                Assert.Equal(new byte[] { 0x0A }, typeA.TestFdtPiccPcd(8, "30", "A2", 10).LimitedData);
+                typeA.SetPowerOff();
+
                 Assert.Equal(16, answer.BitsNumber);
                 Assert.Equal(new byte[] { 0x04, 0x00 }, answer.Data);
-                Assert.Equal(new[] { "CLTY 1 1", "REQA 1", "ATCA 1", "RATS 1", "CLDR 1 424 424", "TEST 1 18 10 5 20 7  26" }, standIn.Device.Transcript.Skip(15));
+                Assert.Equal(new[] { "CLFS 1 3 0", "CLTY 1 1", "REQA 1", "ATCA 1", "RATS 1", "CLDR 1 424 424", "TEST 1 18 10 5 20 7  26", "TEST 1 1 5", "TEST 1 8 8 30 8 A2 10", "CLFS 1 1 0" }, standIn.Device.Transcript.Skip(15));
             }
         }
 
         [Fact]
-        public void J23_TypeBRequestThenAttribWithThePupi()
+        public void J23_TypeBRequestOrWakeUpThenAttribWithThePupi()
         {
             using (var standIn = new StandIn())
             {
+                standIn.Device.Replies["WUPB"] = "12 50AABBCCDD00000000007181";
                 var typeB = Reader<IR14443_TypeB>(standIn, EMPCoupler.CL2, EProtocolInterface.R14443_TypeB);
                 typeB.SelectCardType();
                 CFrame atqb = typeB.RequestB(1, 0x00, false);
                 Assert.Equal(new byte[] { 1, 2, 3, 4 }, typeB.ATQB.GetPUPI());
                 Assert.Equal(12, atqb.NBBytes);
                 Assert.Equal("00", typeB.Attrib(0x00, 0x08, 0x01, 0x00, null));
+                typeB.WakeUpB(1);
+                typeB.Attrib(0x00, 0x08, 0x01, 0x00, null);
 
-                Assert.Equal(new[] { "CLTY 1 2", "RQBF 1 3 050000", "ATTR 1 9 1D0102030400080100" }, standIn.Device.Transcript.Skip(15));
+                Assert.Equal(new[] { "CLTY 1 2", "RQBF 1 3 050000", "ATTR 1 9 1D0102030400080100", "WUPB 1 1", "ATTR 1 9 1DAABBCCDD00080100" }, standIn.Device.Transcript.Skip(15));
             }
         }
 

@@ -1,12 +1,12 @@
 namespace DALDETIA.CyriRia.Enumeration.ContactLess
 {
     /// <summary>
-    /// Power codes of the field-strength command (CLFS): 0 and 1 are the field units
-    /// (<see cref="EClFieldUnit"/>), the next codes switch the field supply.
+    /// Power codes of the field-strength command (CLFS), each sent with 0: 3 switches the field
+    /// on at high power, 1 (the percent unit of <see cref="EClFieldUnit"/>) switches it off.
     /// </summary>
     public enum EClPowerCode
     {
-        POWER_CODE_ENABLE_HIGHPOWER = 2,
-        POWER_CODE_SWITCH_OFF = 3
+        POWER_CODE_ENABLE_HIGHPOWER = 3,
+        POWER_CODE_SWITCH_OFF = 1
     }
 }
