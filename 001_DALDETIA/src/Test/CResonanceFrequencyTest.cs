@@ -169,12 +169,9 @@ namespace DALDETIA.Test
 			return resonanceFrequency;
 		}
 
-		/// <summary>
-		/// Passes amplitude 0 rather than the stored amplitude.
-		/// </summary>
 		public void DoResonanceFrequencySetUp(int freqFrom, int freqTo, bool dualAntenna)
 		{
-			DoResonanceFrequencySetUp(0, freqFrom, freqTo, dualAntenna);
+			DoResonanceFrequencySetUp(_amplitude, freqFrom, freqTo, dualAntenna);
 		}
 
 		public void DoResonanceFrequencySetUp(int amplitude, int freqFrom, int freqTo, bool dualAntenna)

@@ -204,8 +204,8 @@ namespace DALDETIA.Tests.Jobs
         }
 
         /// <summary>
-        /// The thermometer answers only through a VELNEZA command class, which the coupler gets
-        /// only for the VELNEZA1U/2U resource ids; on a TCL3 (0xF6) it reads nothing.
+        /// The thermometer answers only through a VELNEZA command class: a TCL3 (0xF6) on a 300 board
+        /// has none and reads nothing.
         /// </summary>
         [Fact]
         public void J39_ThermometerOnTcl3ReadsNothing()
@@ -221,6 +221,27 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Null(probe);
                 Assert.Null(ambient);
                 Assert.DoesNotContain(standIn.Device.Transcript, l => l.StartsWith("TH"));
+            }
+        }
+
+        [Fact]
+        public void J39_ThermometerOnA500BoardReadsTemperaturesAndOffset()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["HELO"] = "MP 500 1.00 2.00";
+                standIn.Device.Slots[0] = (int)EMPCoupler.TCL3;
+                var thermometer = (IThermometer)standIn.Connect().GetCoupler(EMPCoupler.TCL3).GetProtocolInterface(EProtocolInterface.RThermometer);
+
+                thermometer.Open();
+                int? probe, ambient;
+                thermometer.GetTemperature(out probe, out ambient);
+                thermometer.TemperatureOffset = -3;
+                int offset = thermometer.TemperatureOffset;
+                thermometer.Close();
+
+                Assert.Equal(new int?[] { 31, 24, -3 }, new[] { probe, ambient, offset });
+                Assert.Equal(new[] { "THOP", "THGT", "THSO -3", "THGO", "THCL" }, standIn.Device.Transcript.Where(l => l.StartsWith("TH")));
             }
         }
     }

@@ -14,6 +14,7 @@ using DALDETIA.Test.OpenShort;
 using DALDETIA.Test.ResonanceFrequency;
 using DALDETIA.Test.RfFieldMeasurement;
 using DALDETIA.Test.Shmoo;
+using DALDETIA.Test.ViewMeter;
 using DALDETIA.Tools;
 using MPModel.Enums;
 using MPModel.Exceptions;
@@ -74,7 +75,7 @@ namespace DALDETIA.Tests.Jobs
 
                 Assert.Equal(new[] { 600, 600, 4000, 600, 600, 50, 600, 600 }, results.Select(r => r.measure));
                 Assert.Equal(EOpenShortPinState.open, results[2].state);
-                Assert.Equal(EOpenShortPinState.notConclusive, results[5].state);
+                Assert.Equal(EOpenShortPinState.SHORT, results[5].state);
                 Assert.Equal(6, results.Count(r => r.state == EOpenShortPinState.ok));
                 Assert.Equal(EPin.PIN_IO, results[6].pin);
                 string vdh = string.Concat(Enumerable.Repeat("05DC", 8)), vdl = string.Concat(Enumerable.Repeat("012C", 8));
@@ -133,8 +134,11 @@ namespace DALDETIA.Tests.Jobs
             {
                 var test = Test<IResonanceFrequencyTest>(standIn, CCL3, ETestInterface.ResonanceFrequency);
 
+                test.Amplitude = 5;
+                test.DoResonanceFrequencySetUp(11000, 24000, false);
+
                 Assert.Equal(new[] { 13560000, 14100000 }, test.DoResonanceFrequencyTest(11000, 24000));
-                Assert.Equal("REFS 3 0 1 50 0 11000 24000", standIn.Device.Transcript.Last());
+                Assert.Equal(new[] { "REFS 3 1 5 50 0 11000 24000", "REFS 3 0 5 50 0 11000 24000" }, After(standIn, "REFS"));
             }
         }
 
@@ -184,6 +188,25 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Equal(13560000u, test.GetRfFrequency(ERfFrequencyResolution.RESOLUTION_1HZ, 1000));
                 Assert.Equal(850u, test.GetVovMeasurement(100));
                 Assert.Equal(new[] { "CLGF 3 1", "RFFR 3 4 1000", "GVOV 3 100 0" }, After(standIn, "CLGF"));
+            }
+        }
+
+        /// <summary>No coupler builds the view meter: a caller builds it on the board's communicator.</summary>
+        [Fact]
+        public void J57_ViewMeterBuiltByTheCallerMeasuresAndReadsTheValues()
+        {
+            using (var standIn = new StandIn())
+            {
+                IMB mb = standIn.Connect();
+                var viewMeter = new CViewMeterTest(new CComTest(mb.Communicator, 1), 40);
+
+                viewMeter.SetSpyMode();
+                viewMeter.InitializeViewMeterTest(1, 4);
+
+                Assert.Equal(new[] { 120, 0, 95 }, viewMeter.DoViewMeterTest(3));
+                Assert.Equal("00230045", viewMeter.RetrievePiccPcdValues());
+                Assert.Equal("00000004", viewMeter.RetrieveGainValue());
+                Assert.Equal(new[] { "CHCL 1", "CHOP 1 1", "FTST 1 1 4", "FTGM 1 3", "MHGD F0050130", "MHGD F00500D0" }, After(standIn, "CHCL"));
             }
         }
 

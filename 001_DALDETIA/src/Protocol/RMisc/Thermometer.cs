@@ -35,8 +35,10 @@ namespace DALDETIA.Protocol.RMisc
     private static ComVELNEZA GetComVelneza(ICoupler coupler)
     {
       // Both casts use "as", so a coupler that is not internal, or a motherboard that is not a
-      // ComVELNEZA, gives null instead of throwing.
-      return ((coupler as ICouplerInternal)?.ComMotherboard) as ComVELNEZA;
+      // ComVELNEZA, gives null instead of throwing. A coupler on a 500 board reaches the
+      // board's VELNEZA commands over the board's communicator.
+      return ((coupler as ICouplerInternal)?.ComMotherboard) as ComVELNEZA
+        ?? (coupler?.DaughterBoard?.MotherBoard is CMP500 mb ? new ComVELNEZA(mb.Communicator) : null);
     }
 
     /// <summary>

@@ -146,8 +146,7 @@ namespace DALDETIA.Test.OpenShort
         }
 
         /// <summary>
-        /// Only "00" and "DE" are recognised; "DD" (SHORT) and any other code fall into
-        /// notConclusive.
+        /// Only "00", "DE" and "DD" are recognised; any other code falls into notConclusive.
         /// </summary>
         private EOpenShortPinState GetState(string sState)
         {
@@ -159,6 +158,10 @@ namespace DALDETIA.Test.OpenShort
             else if (sState == OPEN)
             {
                 v_state = EOpenShortPinState.open;
+            }
+            else if (sState == SHORT)
+            {
+                v_state = EOpenShortPinState.SHORT;
             }
             else
             {
