@@ -157,9 +157,8 @@ namespace DALDETIA
                 for (byte i = 1; i < NbHeadByMBMaxi; i++)
                 {
                     int couplerId = DetectCoupler(i, db1);
-                    // The flag is overwritten on every pass, so it only reflects the result for
-                    // the last scanned index.
-                    frontDongle = IsLaboratoryProduct(couplerId);
+                    // The flag holds if any scanned index is a laboratory product.
+                    frontDongle |= IsLaboratoryProduct(couplerId);
                 }
                 //if not front dongle, detecting mother board
                 //if front dongle detection mother board => moth board resource ID has priority
@@ -453,8 +452,8 @@ namespace DALDETIA
         }
 
         /// <summary>
-        /// Resource IDs of the listed laboratory products. When one of these is the last index
-        /// scanned, the motherboard entry is skipped.
+        /// Resource IDs of the listed laboratory products. When one of these is on any scanned
+        /// index, the motherboard entry is skipped.
         /// </summary>
         private bool IsLaboratoryProduct(int resource)
         {

@@ -159,8 +159,8 @@ namespace DALDETIA.Coupler
         /// <summary>
         /// These constants are passed to CPuResistor in the order max, min, step, default.
         /// </summary>
-        private const int PU_RES_C7_MAXI = 5000; //5kOhm
-        private const int PU_RES_C7_MINI = 50000; //50kOhm
+        private const int PU_RES_C7_MAXI = 50000; //50kOhm
+        private const int PU_RES_C7_MINI = 5000; //5kOhm
         private const int PU_RES_C7_STEP = 2000; //2kOhm
         private const bool PU_RES_C7_CUSTOM_VALUE = false;
         #endregion

@@ -357,10 +357,11 @@ namespace DALDETIA.MB
         /// <param name="connectionLost">If it is a gracefull closure.</param>
         public void Disconnect(bool connectionLost)
         {
-            // Skipped while not connected; _isConnected is left unchanged.
+            // Skipped while not connected.
             if (_isConnected && (Device != null))
             {
                 Device.Disconnect();
+                _isConnected = false;
             }
         }
         

@@ -467,9 +467,8 @@ namespace DALDETIA.Protocol
             //Assigning default values, and every time values are set,
             //the request is sent to the com line.
             m_actEnable = LLC_CP_ACT_ENABLE_DEFAULT;
-            // CltRXTimeout and RawRXTimeout are not assigned here, so they start at the int
-            // default of 0, not at their 10 ms constants, and 0 is what Activate sends unless they
-            // are set first.
+            m_cltRxTimeout = LLC_CP_CLT_RX_TIMEOUT_DEFAULT;
+            m_rawRxTimeout = LLC_CP_RAW_RX_TIMEOUT_DEFAULT;
             m_actTS2ResTimeout = LLC_CP_ACT_TS2_RES_TIMEOUT_DEFAULT;
             m_actTS2FrpTimeout = LLC_CP_ACT_TS2_FRP_TIMEOUT_DEFAULT;
             m_actPowerMode = LLC_CP_ACT_POWER_MODE_DEFAULT;

@@ -137,6 +137,7 @@ namespace DALDETIA.Tests.Jobs
                 Environment.SetEnvironmentVariable("MPMODEL_USB_LOOPBACK_PORT", standIn.Device.Port.ToString());
                 try
                 {
+                    int count = CManager.ConnectCount;
                     IMB mb = CManager.GetMBSpy(new CUsbConnection("M07.15.37.0001"), false);
 
                     Assert.Equal("MP007", mb.Name);
@@ -146,6 +147,10 @@ namespace DALDETIA.Tests.Jobs
                     Assert.Equal("MP007", mb.GetCoupler(EMPCoupler.MotherBoardMp007).Name);
                     Assert.Equal(new[] { "EEGS 1", "HEHM 0", "EEGS 5" }, standIn.Device.Transcript.Take(3));
                     CManager.Disconnect(mb);
+                    CManager.Disconnect(mb);
+
+                    Assert.False(mb.IsConnected);
+                    Assert.Equal(count, CManager.ConnectCount);
                 }
                 finally
                 {
@@ -370,11 +375,16 @@ namespace DALDETIA.Tests.Jobs
         {
             using (var standIn = new StandIn())
             {
+                standIn.Device.Slots[0] = (int)EMPCoupler.MP50;
+                standIn.Device.Slots[1] = (int)EMPCoupler.MP2X;
                 IMB mb = standIn.Connect();
 
                 Assert.Null(mb.GetCoupler(EMPCoupler.TC3));
                 mb.GetCoupler(EMPCoupler.C2).ResetHard();
 
+                // A laboratory product in slot 1: the motherboard (slot 0) is not listed.
+                Assert.Equal(new[] { (int)EMPCoupler.MP2X, (int)EMPCoupler.C2 }, mb.DBList.Select(db => db.ResourceID));
+                Assert.DoesNotContain("GTRI 0", standIn.Device.Transcript);
                 Assert.DoesNotContain(standIn.Device.Transcript, line => line.StartsWith("RSTH"));
             }
         }

@@ -140,6 +140,8 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Equal("818001", received.ToString());
                 string[] sent = Sent(standIn);
                 Assert.Equal("LLOP 2 0", sent[0]);
+                Assert.Contains("LLCP 2 14 10 2", sent);
+                Assert.Contains("LLCP 2 15 10 2", sent);
                 Assert.Equal(new[] { "LLON 2", "LLWS 2 0 1 000000028150", "LLRD 2 0 0000001E", "LLOF 2", "LLCL 2" }, sent.Skip(sent.Length - 5));
             }
         }

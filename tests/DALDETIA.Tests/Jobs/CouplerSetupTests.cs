@@ -165,18 +165,27 @@ namespace DALDETIA.Tests.Jobs
         {
             using (var standIn = new StandIn())
             {
+                standIn.Device.Slots[3] = Tc3;
+                standIn.Device.Slots[4] = (int)EMPCoupler.TC1;
                 IMB mb = standIn.Connect();
                 IPhysicalParameter ask = Parameter(mb.GetCoupler(EMPCoupler.CL2), EConfigInterface.TypeB, EPhysicalParameter.ASKModulationB);
                 IPhysicalParameter pullUpMode = Parameter(mb.GetCoupler(EMPCoupler.C2), EConfigInterface.PinC4, EPhysicalParameter.PullUpVoltageMode);
+                IPhysicalParameter measurementMode = Parameter(mb.GetCoupler(3), EConfigInterface.PinC7, EPhysicalParameter.MeasurementMode);
+                CParameterValue pullUpC7 = Parameter(mb.GetCoupler(4), EConfigInterface.PinC7, EPhysicalParameter.PullUpResistor).ParameterValues[0];
                 int mark = standIn.Device.Transcript.Length;
 
                 ask.ActualValue = 12;
                 pullUpMode.ActualValue = 1;
+                measurementMode.ActualValue = 0;
+                pullUpC7.ActualValue = 20000;
 
                 Assert.Equal(12, ask.ActualValue);
                 Assert.Equal(1, pullUpMode.ActualValue);
+                Assert.Equal(0, measurementMode.ActualValue);
+                Assert.Equal(new[] { 5000, 50000, 20000 }, new[] { pullUpC7.MiniValue, pullUpC7.MaxiValue, pullUpC7.ActualValue });
                 Assert.Contains("CLSD 1 2 3 0 12", Sent(standIn, mark));
                 Assert.Contains("CPCP 2 26 0 1", Sent(standIn, mark));
+                Assert.Contains("MSST 3 0", Sent(standIn, mark));
                 Assert.Equal("CPGP 2 26", standIn.Device.Transcript.Last());
                 Assert.Contains("CLGD 1 2 3", Sent(standIn, mark));
             }
@@ -256,6 +265,10 @@ namespace DALDETIA.Tests.Jobs
             var typeB = new CConfigInterface(EConfigInterface.TypeB);
             typeB.ElecParamCollection.Add(new CPhysicalProperty(EPhysicalParameter.ASKModulationB, EConfigInterface.TypeB, 12, "%"));
             profile.ConfigInterfaceCollection.Add(typeB);
+            profile.ActiveProtocols.Add(EProtocols.Iso7816);
+            var pinC7 = new CConfigInterface(EConfigInterface.PinC7);
+            pinC7.ElecParamCollection.Add(new CPhysicalProperty(EPhysicalParameter.MeasurementMode, EConfigInterface.PinC7, 0, null));
+            profile.ConfigInterfaceCollection.Add(pinC7);
             string file = Path.Combine(Path.GetTempPath(), "DALDETIA.Tests.profile.xml");
             using (XmlWriter writer = XmlWriter.Create(file))
             {
@@ -266,9 +279,13 @@ namespace DALDETIA.Tests.Jobs
             File.Delete(file);
             using (var standIn = new StandIn())
             {
-                ICoupler coupler = standIn.Connect().GetCoupler(EMPCoupler.CL2);
+                standIn.Device.Slots[3] = Tc3;
+                IMB mb = standIn.Connect();
+                loaded.Apply(mb.GetCoupler(3));
+                ICoupler coupler = mb.GetCoupler(EMPCoupler.CL2);
                 loaded.Apply(coupler);
 
+                Assert.Contains("MSST 3 0", standIn.Device.Transcript);
                 Assert.Contains("CLSD 1 2 3 0 12", standIn.Device.Transcript);
                 Assert.Equal(12, Parameter(coupler, EConfigInterface.TypeB, EPhysicalParameter.ASKModulationB).ActualValue);
                 Assert.Equal("CLGD 1 2 3", standIn.Device.Transcript.Last());

@@ -58,9 +58,9 @@ namespace DALDETIA.Config.PhysicalParameter
                 }
 
 
-                // Dependents are notified on every write, even when the value did not change, so
-                // listeners must tolerate repeated identical values.
-                m_dependencyManager.Notify(PhysicalType, value);
+                // Dependents, when a dependency manager is attached, are notified on every write,
+                // even when the value did not change, so listeners must tolerate repeated identical values.
+                m_dependencyManager?.Notify(PhysicalType, value);
             }
         }
 
