@@ -189,8 +189,8 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Equal(new[]
                 {
                     "NF01 1 1 2 106", "CHOP 1 2", "SCO2 1 0",
-                    "SCA2 1 1 22 1 1 1 1 1 26 2 0400 0",
-                    "SCA2 1 1 22 2 1 1 0 2 5000 0 0 0",
+                    "SCA2 1 1 22 1 1 1 1 7 26 2 0400 0",
+                    "SCA2 1 1 22 2 1 1 0 16 5000 0 0 0",
                     "SCE2 1 1 3000", "SCC2 1 1", "CHCL 1",
                 }, Sent(standIn, from));
             }
@@ -360,6 +360,11 @@ namespace DALDETIA.Tests.Jobs
                 // BCC = 88 ^ 01 ^ 02 ^ 03 = 88 on level 1, 04 ^ 05 ^ 06 ^ 07 = 00 on level 2.
                 Assert.Contains("CCCC93708801020388C", rules[4]);
                 Assert.Contains("CCCC95700405060700C", rules[6]);
+                // REQA answers the double-size ATQA as WUPA does; each ANTICOLLISION answers with the UID and its BCC.
+                Assert.EndsWith(" 4 4403", rules[0]);
+                Assert.EndsWith(" 4 4403", rules[1]);
+                Assert.EndsWith(" 10 8801020388", rules[3]);
+                Assert.EndsWith(" 10 0405060700", rules[5]);
                 // Rule data: mask half and data half of 516 hex characters each.
                 string data = rules[4].Split(' ')[11];
                 Assert.Equal(1032, data.Length);
@@ -409,6 +414,29 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Equal("SMS2 1 80000 FFFFFFFF", sent[1]); // every NFC event: the 32 bits of the event word
                 Assert.Equal("SMW2 1 1000 80000", sent[2]);
                 Assert.Equal("SMP2 1 80000", sent.Last());
+            }
+        }
+
+        [Fact]
+        public void J32_ManagerStartsTheIso14443SimulatorOnScl1()
+        {
+            using (var standIn = new StandIn())
+            {
+                ICoupler coupler = Coupler(standIn, 0xC8);
+                int from = standIn.Device.Transcript.Length;
+
+                IHLSimulatorsManager manager = coupler.GetSimulatorsManager();
+                manager.StartSimulators();
+                bool polled = SpinWait.SpinUntil(() => Sent(standIn, from).Contains("SMW2 1 1000 10000"), 5000);
+                manager.StopSimulators();
+                // The simulator's own worker stops it and closes the channel once it sees the cancel.
+                bool closed = SpinWait.SpinUntil(() => Sent(standIn, from).Last() == "CHCL 1", 10000);
+
+                Assert.True(polled);
+                Assert.True(closed);
+                Assert.IsType<CHL14443Simulator>(manager.GetSimulatorInterface(Iso14443));
+                Assert.Equal("SWAT 1 10000 402BC 0 5000", Sent(standIn, from)[0]);
+                Assert.Contains("SMP2 1 10000", Sent(standIn, from));
             }
         }
 

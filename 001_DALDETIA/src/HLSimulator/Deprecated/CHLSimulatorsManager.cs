@@ -73,14 +73,19 @@ namespace DALDETIA.HLSimulator.Deprecated
                 //create a simulator item per interface / protocol
                 switch (interfaceSimu.Value)
                 {
-                    // Only NFC and ISO 7816-3 build a simulator; any other protocol keeps the
-                    // previous value of sim, which may still be null.
+                    // Only NFC, ISO 14443 and ISO 7816-3 build a simulator; any other protocol
+                    // is left out.
                     case (long)EEmvSimulationProtocol.Nfc:
                         sim = new CHLNFCSimulator(_coupler);
                         break;
                     case (long)EEmvSimulationProtocol.Iso7816_3:
                         sim = new CHL7816_3Simulator(_coupler);
                         break;
+                    case (long)EEmvSimulationProtocol.Iso14443V34:
+                        sim = new CHL14443Simulator(_coupler);
+                        break;
+                    default:
+                        continue;
                 }
                 // Keyed by label, so two interfaces with the same label make Add throw.
                 _dicSimulators.Add(interfaceSimu.Label, sim);

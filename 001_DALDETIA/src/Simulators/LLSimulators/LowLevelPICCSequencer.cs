@@ -140,7 +140,7 @@ namespace DALDETIA.Simulators.LLSimulators
                 (long)piccCRC,
                 (long)request.PCDFrameType,
                 synchroFromPCD,         // Synchro before sending
-                request.Content.Length, // Number of bits of the exchange
+                request.NbBits,         // Number of bits of the exchange
                 sendExchangeData,       // Data to be sent
                 exchangeRXDataLength,   // Data length to be received
                 expectedExchangeData,   // Data to be received
