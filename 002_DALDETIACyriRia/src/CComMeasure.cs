@@ -720,9 +720,8 @@ namespace DALDETIA.CyriRia
             var pinInt = (byte)CConvertionTools.ConvertEPin(pin);
             var rangeInt = (byte)range;
             int periodNsInt = period_ns;
-            // The burst count is OR-ed into the trigger value and sent in decimal. Count bits that
-            // overlap trigger bits merge with them.
-            var triggerValue = ((uint)trigger | (uint)count).ToString(CultureInfo.InvariantCulture);
+            // The burst count occupies the upper 16 bits of the trigger, sent in decimal (as IMSB).
+            var triggerValue = ((uint)trigger | ((uint)count << 16)).ToString(CultureInfo.InvariantCulture);
             // The sample count is sent as a hexadecimal string without padding. For example, 256
             // is sent as "100".
             var samplints = ((int)sampleNb).ToString("X");

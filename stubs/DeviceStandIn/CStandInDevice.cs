@@ -248,7 +248,8 @@ namespace DeviceStandIn
                         case "FMDM":
                             Reply(client, word, ModuleNotFound, null);
                             break;
-                        case "LGBD" when args.Length > 2 && args[2].Contains(":"):
+                        // A USB target ("USB:102") is no back channel.
+                        case "LGBD" when args.Length > 2 && args[2].Contains(":") && !args[2].StartsWith("USB:"):
                             Reply(client, word, Ok, null);
                             PushSpyCapture(args[2]);
                             break;

@@ -588,8 +588,8 @@ namespace DALDETIA.Scope
             }
 
             // Conversion is needed only for the raw-log couplers, and only when the download
-            // succeeded and was not streamed.
-            if (IsContactLess && res && !IsStreamingAvailable && _coupler.Name != "TCL3" && _coupler.Name != "PT1NFC")
+            // succeeded and went to a file (a stream capture leaves _logFile null).
+            if (IsContactLess && res && !IsStreamingAvailable && _logFile != null && _coupler.Name != "TCL3" && _coupler.Name != "PT1NFC")
             {
                 FileInfo mylogFile = new FileInfo(_logFile);
                 long fileSize = mylogFile.Length;
@@ -928,6 +928,7 @@ namespace DALDETIA.Scope
                     _comMeasure.OpenLog(config.ClEvents, false);
             }
             // Every path, wired or contactless, streams into the given stream instead of a file.
+            _logFile = null;
             _comMeasure.StartDownloadIntoStream(stream);
             _isPendingStartDownloadTo = true;
             _isPending = true;
@@ -1029,6 +1030,7 @@ namespace DALDETIA.Scope
             }
             // The end of the measure is signalled through the given reset event instead of a file
             // or stream.
+            _logFile = null;
             _comMeasure.StartDownloadIntoStream(resetEvent);
             _isPendingStartDownloadTo = true;
             _isPending = true;

@@ -158,6 +158,9 @@ namespace DALDETIA.Tests.Jobs
                 burst.StartBurstMeasure(config);
 
                 Assert.Equal("IMSB 1 6 0 " + (int)ECurrentRange.CURRENT_RANGE_DEFAULT + " 262145 0 0", standIn.Device.Transcript.Last());
+                // The current-only burst puts the start-bit count in the same upper bits.
+                burst.StartCurrentBurstMeasure(config);
+                Assert.Equal("ICSB 1 0 262145 0 1 25000000 " + (int)ECurrentRange.CURRENT_RANGE_DEFAULT, standIn.Device.Transcript.Last());
                 Assert.Equal((int)EErrorCode.ARGUMENT_NULL, Assert.Throws<CMPException>(() => burst.StartBurstMeasure(null)).ErrorCode);
             }
         }
@@ -385,6 +388,54 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Throws<InvalidOperationException>(() => spy.StartSpy((Stream)null, spy.SpyConfig));
                 // The stream reader is the application's INetIoManager, handed in through ISpy.IoManager.
                 Assert.Throws<NullReferenceException>(() => tcl3.GetSpyStream());
+            }
+        }
+
+        /// <summary>
+        /// A stream capture on a coupler without streaming (TCL2) stops true with the whole capture
+        /// in the stream; "all events" selects every protocol and VHBR event (SPPR).
+        /// </summary>
+        [Fact]
+        public void J47_SpyStreamWithoutStreamingAndAllEvents()
+        {
+            using (var standIn = new StandIn())
+            {
+                var spy = Scope<CSpy>(standIn, EMPCoupler.TCL2, EScopeInterface.Spy);
+                var stream = new MemoryStream();
+                spy.SelectAllClProtocolEvents();
+                spy.SelectAllClVhbrEvents();
+
+                spy.StartSpy(stream, spy.SpyConfig);
+                SpinWait.SpinUntil(() => !stream.CanWrite, 5000);
+
+                Assert.True(spy.StopSpy(5000));
+                Assert.Equal(standIn.Device.SpyCapture, stream.ToArray());
+                Assert.Contains("SPPR 1 0FFFFFFF 0000FFFF", standIn.Device.Transcript);
+            }
+        }
+
+        /// <summary>The portable spy board starts and stops its spy over USB through its device library.</summary>
+        [Fact]
+        public void J47_PortableBoardSpyStartAndStop()
+        {
+            using (var standIn = new StandIn())
+            {
+                Environment.SetEnvironmentVariable("MPMODEL_USB_LOOPBACK_PORT", standIn.Device.Port.ToString());
+                try
+                {
+                    IMB mb = CManager.GetMBSpy(new CUsbConnection("M07.15.37.0001"), false);
+                    var spy = (ISpy)mb.GetCoupler(EMPCoupler.MotherBoardMp007).GetScopeInterface(EScopeInterface.Spy);
+
+                    spy.StartSpy();
+
+                    Assert.True(spy.StopSpy());
+                    Assert.Equal(new[] { "LGBD 0 00000001 USB:102", "LGED 0" }, standIn.Device.Transcript.Skip(standIn.Device.Transcript.Length - 2));
+                    CManager.Disconnect(mb);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("MPMODEL_USB_LOOPBACK_PORT", null);
+                }
             }
         }
 

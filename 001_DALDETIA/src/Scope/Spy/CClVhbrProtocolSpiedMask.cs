@@ -126,12 +126,12 @@ namespace DALDETIA.Scope.Spy
         }
 
         /// <summary>
-        /// Takes the twelve 1696 to 6800 events but not PCD_B_10200 to PCD_B_27200, giving
-        /// "00000FFF". It replaces the list and raises no PropertyChanged.
+        /// Takes all sixteen events above, giving "0000FFFF". It replaces the list and raises no
+        /// PropertyChanged.
         /// </summary>
         public void SelectAllEvents()
         {
-            m_mask = new List<CClProtocolSpiedEvents>() { PICC_A_1696, PICC_A_3400, PICC_A_6800, PCD_A_1696, PCD_A_3400, PCD_A_6800, PICC_B_1696, PICC_B_3400, PICC_B_6800, PCD_B_1696, PCD_B_3400, PCD_B_6800 };
+            m_mask = new List<CClProtocolSpiedEvents>() { PICC_A_1696, PICC_A_3400, PICC_A_6800, PCD_A_1696, PCD_A_3400, PCD_A_6800, PICC_B_1696, PICC_B_3400, PICC_B_6800, PCD_B_1696, PCD_B_3400, PCD_B_6800, PCD_B_10200, PCD_B_13600, PCD_B_20400, PCD_B_27200 };
         }
 
         #endregion
