@@ -134,11 +134,21 @@ namespace DALDETIA
             communicator.Open(connection.Settings);
 
             CComMotherBoard comMB = new CComMotherBoard(communicator);
-            string deviceReference = GetReference(comMB);
+            string deviceReference;
+            IMB mb;
+            try
+            {
+                deviceReference = GetReference(comMB);
 
-            var specificComMb = CMBFactory.CreateComMotherboard(deviceReference, communicator);
+                var specificComMb = CMBFactory.CreateComMotherboard(deviceReference, communicator);
 
-            IMB mb = CMBFactory.CreateMb(deviceReference, communicator, specificComMb);
+                mb = CMBFactory.CreateMb(deviceReference, communicator, specificComMb);
+            }
+            catch
+            {
+                communicator.Close();
+                throw;
+            }
             mb.IsConnected = true;
             _connectCount++;
 
@@ -275,9 +285,9 @@ namespace DALDETIA
                             if (internalErrorList.Contains(3902.ToString()) ||
                                 internalErrorList.Contains(3901.ToString()))
                             {
-                                // A second motherboard connection is made for the forced attempt,
-                                // which raises ConnectCount again without disconnecting the first
-                                // board.
+                                // The first board is disconnected before a second motherboard
+                                // connection is made for the forced attempt.
+                                Disconnect(mb);
                                 mb = ConnectMB(connection);
                                 if (mb != null)
                                 {
@@ -288,16 +298,22 @@ namespace DALDETIA
                                 if (coupler == null)
                                 {
                                     errorList.Add("override connect Coupler ERROR");
+                                    if (mb != null)
+                                    {
+                                        Disconnect(mb);
+                                    }
                                 }
                             }
                             else
                             {
                                 errorList.Add("connect Coupler ERROR");
+                                Disconnect(mb);
                             }
                         }
                         else
                         {
                             errorList.Add("connect Coupler ERROR");
+                            Disconnect(mb);
                         }
                     }
                 }
