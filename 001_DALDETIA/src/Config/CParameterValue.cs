@@ -204,7 +204,7 @@ namespace DALDETIA.Config
                         {
                             // The percent is kept in step only while the unit is millivolts, e.g.
                             // 2500 over reference 5000 rounds to 0.50, giving 50.
-                            m_percentValue = (int)(Math.Round((double)ActualValue / (double)ReferenceValueForPercent, 2) * 100);
+                            m_percentValue = (int)Math.Round(Math.Round((double)ActualValue / (double)ReferenceValueForPercent, 2) * 100);
                         }
                     }
                 }
