@@ -72,7 +72,7 @@ namespace DALDETIA.Config.PhysicalParameter {
 
         public string Name {
             get {
-                return CResources.EPP_RiseTime;
+                return CResources.EPP_FallTime;
             }
         }
 
