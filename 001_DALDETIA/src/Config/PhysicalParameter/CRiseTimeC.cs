@@ -30,7 +30,7 @@ namespace DALDETIA.Config.PhysicalParameter {
         private bool _commonConfiguration;
         public override int ActualValue {
             get {
-                return ComConfig.GetClDefaultParameters(EClCardType.Mifare, EClIdDefaultParameters.RiseTime);
+                return ComConfig.GetClDefaultParameters(EClCardType.Mifare, _commonConfiguration ? EClIdDefaultParameters.CommonRiseTime : EClIdDefaultParameters.RiseTime);
             }
             set {
                 // Without a common configuration, the same value is written to each of the four
