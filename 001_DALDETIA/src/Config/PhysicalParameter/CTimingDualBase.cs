@@ -28,6 +28,7 @@ namespace DALDETIA.Config.PhysicalParameter
             , EConfigInterface[] linkedPins)
             : base(coupler, maxi, mini, step, actualValue, linkedPins)
         {
+            m_actualValue = actualValue;
             // With several linked pins the shared pin C7 is the one addressed; otherwise the
             // single linked pin is used.
             if (linkedPins.Length > 1)
@@ -42,8 +43,7 @@ namespace DALDETIA.Config.PhysicalParameter
         }
 
         /// <summary>
-        /// This overload never sets m_pin, so it stays at the enum default, and m_actualValue stays
-        /// 0 until the first set.
+        /// This overload sets the pin and value as above and also takes the threshold bands.
         /// </summary>
         public CTimingDualBase(ICoupler coupler
                     , int maxi
@@ -52,7 +52,7 @@ namespace DALDETIA.Config.PhysicalParameter
                     , int actualValue
                     , EConfigInterface[] linkedPins
                     , int[] threshold)
-            : base(coupler, maxi, mini, step, actualValue, linkedPins)
+            : this(coupler, maxi, mini, step, actualValue, linkedPins)
         {
             m_thresholdRange = threshold;
             // Sorts the caller's array in place; the band search below needs ascending thresholds.
@@ -193,7 +193,7 @@ namespace DALDETIA.Config.PhysicalParameter
 
             // With no adjustment the dual's current value is sent again, because SetDualTiming
             // always writes both values.
-            if (!updateDual)
+            if (!updateDual && dualParam != null)
             {
                 dualValue = dualParam.ActualValue;
             }
