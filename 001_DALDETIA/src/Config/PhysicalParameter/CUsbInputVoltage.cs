@@ -75,14 +75,13 @@ namespace DALDETIA.Config.PhysicalParameter
             }
             set
             {
-                // A stored value of -1 marks a reset state: that write only updates the field and
+                // A value of -1 marks a reset state: that write only updates the field and
                 // sends nothing. The next write after it reaches the hardware.
-                if (m_ActualValue != -1) //Hack because we don't need to reset this one so we just set our variable at this level
+                if (value != -1) //Hack because we don't need to reset this one so we just set our variable at this level
                 {
                     ComConfig.SelectUsbInputVoltage(value);
                 }
-                // Stored even when the hardware was skipped, so a write of -1 suppresses the
-                // following write too.
+                // Stored even when the hardware was skipped.
                 m_ActualValue = value;
             }
         }
