@@ -145,7 +145,7 @@ namespace DALDETIA.Config.PhysicalParameter
                             // On les stocks dans la liste dual.
                             dualList.Add(new CDualElementAndValue(part1, part2, physicalParam2.LinkedPins[0]));
                         }
-                        else if (!ContainsIPhysicalElement(singleList, physicalParam1))
+                        else if (!ContainsIPhysicalElement(dualList, physicalParam1) && !ContainsIPhysicalElement(singleList, physicalParam1))
                         {
                             // On les ajouts à la liste single.
                             singleList.Add(part1);
