@@ -384,7 +384,7 @@ namespace DALDETIA.Coupler
             get
             {
                 return m_vohC6 ??
-                   (m_vohC6 = new CVoh(m_coupler, VohMaxi, VohMini, VohStep, VohDefault, m_C6) { Obsolete = true });
+                   (m_vohC6 = new CVoh(m_coupler, VohMaxi, VohMini, VohStep, VohC6Default, m_C6) { Obsolete = true });
             }
         }
 
