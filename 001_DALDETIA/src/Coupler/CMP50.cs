@@ -305,6 +305,13 @@ namespace DALDETIA.Coupler
                     pinStateAvailable.Add(EPin.C8, new List<EPinState>(valueForce));
 
                     m_pinStateAvailable = pinStateAvailable;
+
+                    Dictionary<SmartCard.EPin, EPinState[]> stateAvailable = new Dictionary<SmartCard.EPin, EPinState[]>();
+                    foreach (KeyValuePair<SmartCard.EPin, List<EPinState>> entry in pinStateAvailable)
+                    {
+                        stateAvailable.Add(entry.Key, entry.Value.ToArray());
+                    }
+                    m_stateAvailable = stateAvailable;
                 }
                 return m_stateAvailable;
             }
