@@ -135,15 +135,15 @@ namespace DALDETIA.Coupler
 
         public DALDETIA.Config.PhysicalParameter.CUsbIcSpyMode UsbIcSpyMode
         {
-            // The USB settings are not cached. A new instance is created on every read while the
-            // board qualifies, so state held by an earlier instance is not kept. When the board
-            // does not qualify, the last instance is returned, or null if none was ever built.
+            // The USB settings are built on the first read while the board qualifies and cached
+            // after that. When the board does not qualify, the last instance is returned, or null
+            // if none was ever built.
             get
             {
                 // if no daughter card data -> considered as new daughter card
                 if (m_coupler.DaughterBoard == null || (m_coupler.DaughterBoard.Version.ModuleID >= 234) && (m_coupler.DaughterBoard.Version.DriverVersion.CompareTo("1.07") >= 0))
                 {
-                    m_usbMode = new CUsbIcSpyMode(m_coupler, GetUsbModeValues(), USB_MODE_DEFAULT, m_C4C8);
+                    m_usbMode = m_usbMode ?? new CUsbIcSpyMode(m_coupler, GetUsbModeValues(), USB_MODE_DEFAULT, m_C4C8);
                 }
                 return m_usbMode;
             }
@@ -156,13 +156,13 @@ namespace DALDETIA.Coupler
                 // if no daughter card data -> considered as new daughter card
                 if (m_coupler.DaughterBoard == null || (m_coupler.DaughterBoard.Version.ModuleID >= 234) && (m_coupler.DaughterBoard.Version.DriverVersion.CompareTo("1.07") >= 0))
                 {
-                    m_usbActivate = new CUsbIcSpyActivate(m_coupler, GetUsbActivateValues(), USB_ACTIVATE_DEFAULT, m_C4C8);
+                    m_usbActivate = m_usbActivate ?? new CUsbIcSpyActivate(m_coupler, GetUsbActivateValues(), USB_ACTIVATE_DEFAULT, m_C4C8);
                 }
                 return m_usbActivate;
             }
         }
         /// <summary>
-        /// Recreated on every qualifying read, like the other USB settings.
+        /// Built on the first qualifying read and cached after that, like the other USB settings.
         /// </summary>
         public DALDETIA.Config.PhysicalParameter.CUsbInputVoltage UsbInputVoltage
         {
@@ -171,7 +171,7 @@ namespace DALDETIA.Coupler
                 // if no daughter card data -> considered as new daughter card
                 if (m_coupler.DaughterBoard == null || (m_coupler.DaughterBoard.Version.ModuleID >= 234) && (m_coupler.DaughterBoard.Version.DriverVersion.CompareTo("1.07") >= 0))
                 {
-                    m_usbInputVoltage = new CUsbInputVoltage(m_coupler, USB_VOLTAGE_MAXI, USB_VOLTAGE_MINI, USB_VOLTAGE_STEP, USB_VOLTAGE_DEFAULT, m_C4C8);
+                    m_usbInputVoltage = m_usbInputVoltage ?? new CUsbInputVoltage(m_coupler, USB_VOLTAGE_MAXI, USB_VOLTAGE_MINI, USB_VOLTAGE_STEP, USB_VOLTAGE_DEFAULT, m_C4C8);
                 }
                 return m_usbInputVoltage;
             }
