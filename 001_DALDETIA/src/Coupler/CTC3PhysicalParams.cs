@@ -285,10 +285,10 @@ namespace DALDETIA.Coupler
 			{
 				if (_volVohC6 == null)
 				{
-					// Unlike the other pins, C6 levels use millivolts rather than percent of Vcc.
+					// Unlike the other pins, the C6 high level is a lower percent of Vcc.
 					// The last argument is 36 where the others use 100, and the Voh default is
 					// VohC6Default instead of VohDefault.
-					var unit = new CUnitVoltage(EVoltageUnit.MilliVolt.ToString());
+					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 				    { 
 						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,(int) System.Math.Round(0.0)),
