@@ -304,9 +304,9 @@ namespace DALDETIA.Coupler.CouplerType
                         }
                         // This branch is reached with VHBR, or when the coupler is virtual.
                         // Anticollision events need no daughter board, or a driver from 1.10 up to
-                        // but not including 10.00. The check compares strings by culture, so for
-                        // example "9.00" sorts above "10.00" and gets the full set.
-                        if ((this._coupler.DaughterBoard == null) || ((this._coupler.DaughterBoard.Version.DriverVersion.CompareTo("1.10") >= 0) && (this._coupler.DaughterBoard.Version.DriverVersion.CompareTo("10.00") < 0)))
+                        // but not including 10.00. The check compares the versions part by part as
+                        // numbers, so for example "9.00" sorts below "10.00".
+                        if ((this._coupler.DaughterBoard == null) || ((Tools.CVersionComparer.CompareCouplerDriverVersion("1.10", this._coupler.DaughterBoard.Version.DriverVersion) >= 0) && (Tools.CVersionComparer.CompareCouplerDriverVersion("10.00", this._coupler.DaughterBoard.Version.DriverVersion) < 0)))
                         {
                             eventAvailable = new EClSpyEvent[] { EClSpyEvent.FRAME, EClSpyEvent.SOF_EGT, EClSpyEvent.PCD_ANTICOLLISION_ENABLED };
                         }
