@@ -317,6 +317,10 @@ namespace DALDETIA.HLSimulator.Deprecated
                 // instead of three.
                 pattern += "D501";
             }
+            else
+            {
+                throw new Exception("Sim Event not supported");
+            }
 
 
             // The pattern is counted in bytes, two hex digits each; at 106 the ACK pattern
@@ -325,8 +329,8 @@ namespace DALDETIA.HLSimulator.Deprecated
 
             result = new CClFilterTypeSuppTx(index, patternMaxLength, preamble, pattern);
 
-            // Preamble and pattern are never empty here, even for an event with no branch, so such
-            // an event is not rejected: a filter matching only the start of frame is added.
+            // Preamble and pattern are never empty here; an event with no branch has already been
+            // rejected above.
             if (preamble != "" && pattern != "" && pattern != null)
             {
                 m_comSimulatorContactLess.AddFilter(SimulatorProtocol, result, 1);
@@ -387,6 +391,10 @@ namespace DALDETIA.HLSimulator.Deprecated
                 // [CMD]
                 preamble += "FFFF";
                 pattern += "D501";
+            }
+            else
+            {
+                throw new Exception("Sim Event not supported");
             }
             patternMaxLength = pattern.Length / 2;
 
