@@ -92,7 +92,7 @@ namespace DALDETIA.HLSimulator.Deprecated
         }
 
         /// <summary>
-        /// Unlike the value lookup, this one does not skip null entries in Events.
+        /// Like the value lookup, this one skips null entries in Events.
         /// </summary>
         public CSimEvent[] GetSimEventListFromLabel(string[] eventValue)
         {
@@ -101,7 +101,7 @@ namespace DALDETIA.HLSimulator.Deprecated
             {
                 foreach (CSimEvent evt in Events)
                 {
-                    if (eventValue.Contains(evt.Label))
+                    if (evt != null && eventValue.Contains(evt.Label))
                     {
                         result.Add(evt);
                     }
