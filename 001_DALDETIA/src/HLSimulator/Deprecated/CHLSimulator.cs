@@ -88,6 +88,7 @@ namespace DALDETIA.HLSimulator.Deprecated
         /// </summary>
         public CHLSimulator()
         {
+            _stdDispatcher = new CHLSimEventDispatcher();
         }
 
         /// <summary>
