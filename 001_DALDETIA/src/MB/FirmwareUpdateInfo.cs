@@ -85,6 +85,7 @@ namespace DALDETIA.MB
                 case FirmwareTypes.MP500Kernel:
                 case FirmwareTypes.MP500Package:
                 case FirmwareTypes.MP500Firmware:
+                case FirmwareTypes.MP500Application:
                     SystemMd5 = md5;
                     SystemFile = filePath;
                     break;
