@@ -240,7 +240,7 @@ namespace DALDETIA.MB
                     var percentString = tokens[2].Split(new[] { "%" }, StringSplitOptions.RemoveEmptyEntries);
                     if (percentString.Length > 0)
                     {
-                        int percent = (int)Convert.ToDouble(percentString[0]);
+                        int percent = (int)Convert.ToDouble(percentString[0], System.Globalization.CultureInfo.InvariantCulture);
                         Messenger.Default.Send(new FirmwareProgressMessage { ResultArgs = new string[] { _UPLOAD_STEP_LABEL }, ProgressValue = percent * _UPLOAD_STEP_PERCENT / 100 });
                     }
                 }
