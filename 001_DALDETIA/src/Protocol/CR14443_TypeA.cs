@@ -38,8 +38,8 @@ namespace DALDETIA.Protocol
 
     public void SelectCardType()
     {
-      // Failures are written to the console and swallowed, so callers are never told that
-      // selection failed. The Mifare version does not do this.
+      // Failures are written to the console and then rethrown, so callers are told that
+      // selection failed.
       try
       {
         m_comIsoCl.SelectCardType(EClCardType.TYPE_A);
@@ -47,6 +47,7 @@ namespace DALDETIA.Protocol
       catch (Exception e)
       {
         Console.WriteLine(e.Message);
+        throw;
       }
     }
 
