@@ -85,9 +85,9 @@ namespace DALDETIA.Protocol
         /// </summary>
         public bool Is10bitAddress
         {
-            // True means 10-bit addressing, stored as 1; 0 means 7-bit.
-            get { return this.m_comI2c.GetParameters((int)EParamType.addressWidth) == 1; }
-            set { this.m_comI2c.ChangeParameter((int)EParamType.addressWidth, value ? 1 : 0, (int)ETimeUnit.None); }
+            // True means 10-bit addressing, stored as 10; false means 7-bit, stored as 7.
+            get { return this.m_comI2c.GetParameters((int)EParamType.addressWidth) == 10; }
+            set { this.m_comI2c.ChangeParameter((int)EParamType.addressWidth, value ? 10 : 7, (int)ETimeUnit.None); }
         }
 
         /// <summary>
