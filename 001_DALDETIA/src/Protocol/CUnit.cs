@@ -90,9 +90,8 @@ namespace DALDETIA.Protocol
         /// <returns>HashCode</returns>
         public override int GetHashCode()
         {
-            // This keeps the reference-based hash, so two units that are Equals can still hash
-            // differently and will not match as keys in hashed collections.
-            return base.GetHashCode();
+            // Combines the same fields that Equals compares, so equal units hash alike.
+            return m_dataCode ^ m_unit.GetHashCode() ^ (m_label != null ? m_label.GetHashCode() : 0);
         }
     }
 }
