@@ -178,10 +178,9 @@ namespace DALDETIA.Protocol.RQiMobileDevice
         /// </summary>
         public int ReceivedPowerOffset
         {
-            // Convert.ToInt32 on the unsigned value read back throws OverflowException above
-            // int.MaxValue, so a negative value stored as its 32-bit pattern cannot be read back
-            // through this getter.
-            get { return Convert.ToInt32(ComMobileDevice.GetParameters((uint)ParameterType.ReceivedPowerOffset)); }
+            // The unsigned value read back is reinterpreted bit for bit as an int, so a negative
+            // value stored as its 32-bit pattern reads back as negative.
+            get { return unchecked((int)ComMobileDevice.GetParameters((uint)ParameterType.ReceivedPowerOffset)); }
 
             // Written as 4 bytes; a negative int goes through the overload taking an int, whose
             // encoding is not shown here.
