@@ -8,7 +8,7 @@ namespace DALDETIA.Protocol.Sequencer
     /// <summary>
     /// Action class for warm activation of smartcard.
     /// </summary>
-    [CSeqAction(ESeqCategory.Parameter, ESeqAction.ParityIn)]
+    [CSeqAction(ESeqCategory.Activation, ESeqAction.ActivationWarm)]
     public class CActivationWarm : CSeqActionBase, ISequenceAction
     {
 
