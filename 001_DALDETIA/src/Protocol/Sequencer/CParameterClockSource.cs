@@ -9,7 +9,7 @@ namespace DALDETIA.Protocol.Sequencer
     /// <summary>
     /// Action class to set the clock source for the remote card.
     /// </summary>
-    [CSeqAction(ESeqCategory.Parameter, ESeqAction.ClockStop)]
+    [CSeqAction(ESeqCategory.Parameter, ESeqAction.ClockSource)]
     public class CParameterClockSource : CSeqActionBase, ISequenceAction
     {
 
