@@ -388,6 +388,26 @@ namespace DALDETIA.Protocol.Sequencer.Contactless.Action
                         isTriggerOutCompatible = false;
                     }
                 }
+                else if (TriggerConfig == ETriggerConfig.TRIG_CARRIER
+                      || TriggerConfig == ETriggerConfig.TRIG_RF_FIELD_OFF
+                      || TriggerConfig == ETriggerConfig.TRIG_RF_FIELD_ON)
+                {
+                    if (coupler.Name == "TCL3" || coupler.Name == "PT1NFC")
+                    {
+                        var driverversion111 = new CDBVersion(null, 0)
+                        {
+                            DriverVersion = "1.11"
+                        };
+                        if (coupler.DaughterBoard == null || CVersionComparer.CompareCouplerDriverVersion(driverversion111.DriverVersion, coupler.DaughterBoard.Version.DriverVersion) < 0)
+                        {
+                            isTriggerOutCompatible = false;
+                        }
+                    }
+                    else
+                    {
+                        isTriggerOutCompatible = false;
+                    }
+                }
             }
 
             return new RemoteCommandCompatibility()
