@@ -24,12 +24,12 @@ namespace DALDETIA.Protocol.Sequencer.Contactless.Action
             EXCHANGE_NO_WAIT_RX = 2
         }
 
-        private EWaitRx _waitRx;
+        private EWaitRx _waitRx = EWaitRx.EXCHANGE_WAIT_RX;
         private int _noAnswerDelay;
 
         /// <summary>
-        /// WaitRx stays at its default of 0 here, which matches no defined member, until it is set.
-        /// Command would then render "59 0".
+        /// WaitRx starts as EXCHANGE_WAIT_RX here until it is set.
+        /// Command would then render "59 1".
         /// </summary>
         public ClEofVicinity()
         {
