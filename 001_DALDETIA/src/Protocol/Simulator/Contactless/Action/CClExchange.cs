@@ -201,7 +201,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.Action
                 string str = this.m_PiccResponse;
                 // An empty response is sent as "0" and also forces the no-CRC value 1, whatever
                 // PiccCrc holds.
-                if (str == string.Empty)
+                if (string.IsNullOrEmpty(str))
                 {
                     str = "0";
                     num = 1;
@@ -209,7 +209,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.Action
                 int num2 = (int)this.m_PcdCrc;
                 string str2 = this.m_PcdFrameExpected;
                 // In the same way, an empty expected PCD frame forces the no-CRC value 1.
-                if (str2 == string.Empty)
+                if (string.IsNullOrEmpty(str2))
                 {
                     str2 = "0";
                     num2 = 1;
