@@ -256,7 +256,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
 
             // A timeout of 0 or less lands here at once. With an empty events array nothing can
             // match, so the loop runs until the timeout.
-            if (elapse >= timeout)
+            if (!tmp && elapse >= timeout)
             {
                 string str = string.Empty;
                 foreach (CSimEvent sim in events)
