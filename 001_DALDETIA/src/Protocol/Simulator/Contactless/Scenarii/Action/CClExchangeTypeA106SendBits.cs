@@ -148,20 +148,20 @@ namespace DALDETIA.Protocol.Simulator.Contactless.Scenarii.Action
             {
                 StringBuilder builder = new StringBuilder("43");
                 builder.Append(" ");
-                // An empty expected PCD frame forces no CRC check, whatever PcdCrc holds. Only
-                // string.Empty triggers this, not null.
-                builder.Append((int)((this._pcdFrameExpected == string.Empty) ? EPcdCrc.EXCHANGE_NOPCDCRC : this._pcdCrc));
+                // An empty expected PCD frame forces no CRC check, whatever PcdCrc holds. Both
+                // string.Empty and null trigger this.
+                builder.Append((int)(string.IsNullOrEmpty(this._pcdFrameExpected) ? EPcdCrc.EXCHANGE_NOPCDCRC : this._pcdCrc));
                 builder.Append(" ");
                 builder.Append(Convert.ToInt32(this._synchro));
                 builder.Append(" ");
                 builder.Append(this.GetPcdLength());
                 builder.Append(" ");
                 // An empty frame is sent as "0", so the command always keeps its seven fields.
-                builder.Append((this._pcdFrameExpected == string.Empty) ? "0" : this._pcdFrameExpected);
+                builder.Append(string.IsNullOrEmpty(this._pcdFrameExpected) ? "0" : this._pcdFrameExpected);
                 builder.Append(" ");
                 builder.Append(this._piccFrameLength);
                 builder.Append(" ");
-                builder.Append((this._piccResponse == string.Empty) ? "0" : this._piccResponse);
+                builder.Append(string.IsNullOrEmpty(this._piccResponse) ? "0" : this._piccResponse);
                 return builder.ToString();
             }
         }
