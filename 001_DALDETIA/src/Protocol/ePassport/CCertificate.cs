@@ -563,8 +563,8 @@ namespace DALDETIA.Protocol.ePassport
             }
             else if (ta_algo_id[9] == 2)
             {
-                // Hash Algorithm = SHA-224
-                this.m_taShaUsed = ESHAAlgorithm.SHA_224;
+                // Hash Algorithm = SHA-256 for RSA, SHA-224 for ECDSA
+                this.m_taShaUsed = (this.m_taAlgoUsed == ETAAlgorithm.RSA) ? ESHAAlgorithm.SHA_256 : ESHAAlgorithm.SHA_224;
             }
             else if (ta_algo_id[9] == 3)
             {
