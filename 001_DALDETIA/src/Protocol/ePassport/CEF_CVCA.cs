@@ -125,7 +125,7 @@ namespace DALDETIA.Protocol.ePassport
 			{
 				// If the select fails, P1 carries the short file identifier in place of a selected
 				// file, so the read still reaches EF.CVCA without a prior select.
-				p1 = (byte)FID[1];
+				p1 = (byte)(0x80 + FID[1]);
 			}
 			++actionNb;
 			RaiseEvent(new ActionOnApduEventArgs(actionNb));
