@@ -178,6 +178,10 @@ namespace DALDETIA.Protocol.ePassport
             {
                 _efSodData.AddRange(rApdu.DataOut);
             }
+            if (_efSodData.Count < efSodLength)
+            {
+                throw new Exception("Incomplete data got from the card in response to Read EF.SOD (" + _efSodData.Count + " of " + efSodLength + " bytes)");
+            }
             return _efSodData.ToArray();
         }
 
