@@ -757,7 +757,10 @@ namespace DALDETIA.Scope
                     _comMeasure.OpenLog(spyEvents, false);
                 // The wired log is written straight to the .mplog name, so no later conversion is
                 // needed.
-                _comMeasure.StartDownloadTo(_mplogFilename);
+                if (startDownload)
+                {
+                    _comMeasure.StartDownloadTo(_mplogFilename);
+                }
 
                 // With the external spy on, a clock already in contactless mode is set again after
                 // opening the log.
@@ -1081,6 +1084,7 @@ namespace DALDETIA.Scope
                 // The log is stopped before the download ends, so no events arrive after the file
                 // is closed.
                 _comMeasure.StopLog();
+                _isPending = false;
                 return StopDownloadTo(timeoutMs);
             }
             catch
