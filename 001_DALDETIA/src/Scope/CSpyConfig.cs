@@ -237,7 +237,9 @@ namespace DALDETIA.Scope
             {
                 if (m_clProtocolMask != value)
                 {
+                    if (m_clProtocolMask != null) m_clProtocolMask.PropertyChanged -= m_clProtocolMask_PropertyChanged;
                     m_clProtocolMask = value;
+                    if (m_clProtocolMask != null) m_clProtocolMask.PropertyChanged += m_clProtocolMask_PropertyChanged;
                     OnPropertyChanged(new CStringEventArgs("ClProtocolMask"));
                 }
             }
@@ -251,7 +253,9 @@ namespace DALDETIA.Scope
                 // the property name.
                 if (_clVhbrMask != value)
                 {
+                    if (_clVhbrMask != null) _clVhbrMask.PropertyChanged -= _clVhbrMask_PropertyChanged;
                     _clVhbrMask = value;
+                    if (_clVhbrMask != null) _clVhbrMask.PropertyChanged += _clVhbrMask_PropertyChanged;
                     OnPropertyChanged(new CStringEventArgs("CVhbrMask"));
                 }
             }
