@@ -153,7 +153,7 @@ namespace DALDETIA.SignalGeneration
 				coef0 = ((cWaveShapeParameters.HighValue - lowValue) * 0.6) / (samplingPeriod * (pointNumber - 1));
 				coef1 = cWaveShapeReturn.RisingEdge.Last().Y - coef0 * (pointTime - samplingPeriod);
 
-				i = 0;
+				i = 1;
 
 				do
 				{
@@ -296,7 +296,7 @@ namespace DALDETIA.SignalGeneration
 				coef0 = ((cWaveShapeParameters.HighValue - lowValue) * 0.6) / (samplingPeriod * (pointNumber - 1));
 				coef1 = cWaveShapeReturn.RisingEdge.Last().Y - coef0 * (pointTime - samplingPeriod);
 
-				i = 0;
+				i = 1;
 
 				do
 				{
