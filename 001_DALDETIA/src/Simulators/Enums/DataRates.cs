@@ -8,6 +8,6 @@ namespace DALDETIA.Simulators.Enums
         DataRate106 = 106,
         DataRate212 = 212,
         DataRate424 = 424,
-        DataRate828 = 828
+        DataRate828 = 848
     }
 }
