@@ -153,9 +153,8 @@ namespace DALDETIA.Test.Impedance
                 return false;
             }
 
-            // Throws NullReferenceException if this instance has no complex value; when the other
-            // has none, the result is false.
-            return ComplexValueTenth.Equals(other.ComplexValueTenth)
+            // A missing complex value equals only another missing complex value.
+            return object.Equals(ComplexValueTenth, other.ComplexValueTenth)
                 && ResistorOhmsTenth.Equals(other.ResistorOhmsTenth)
                 && CapacitancePicoFTenth.Equals(other.CapacitancePicoFTenth)
                 && VoltageMilliV.Equals(other.VoltageMilliV)
