@@ -363,10 +363,9 @@ namespace DALDETIA.CyriRia
 
             if (!NoLe)
             {
-                // This tests lcTemp after it may already carry bit 30 or bit 29, so any Lc that
-                // was marked makes the value exceed 255 and also marks Le. For example, lc = 5
-                // with NoLc gives lcTemp = 0x20000005, which forces bit 30 on Le.
-                if (lcTemp > 255 || leTemp > 256 || forceExtended)
+                // This tests the caller's lc, not lcTemp, so the bits set on Lc above do not by
+                // themselves mark Le, and both fields follow the same three-way test.
+                if (lc > 255 || leTemp > 256 || forceExtended)
                     leTemp = leTemp | 0x40000000;
 
                 paramList.Add(leTemp.ToString("X02"));

@@ -269,7 +269,7 @@ namespace DALDETIA.Tests.Jobs
         [InlineData("3F00", 0, false, "ISSA 2 00A40000 02 3F00")]
         [InlineData("3F00", 16, false, "ISSA 2 00A40000 02 3F00 10")]
         [InlineData("3F00", 300, false, "ISSA 2 00A40000 40000002 3F00 4000012C")]
-        [InlineData("3F00", 16, true, "ISSA 2 00A40000 20000002 3F00 40000010")]
+        [InlineData("3F00", 16, true, "ISSA 2 00A40000 20000002 3F00 10")]
         public void ApduCasesSetTheLengthFields(string data, int ne, bool noLc, string expected)
         {
             using (var standIn = new StandIn())
