@@ -2177,6 +2177,7 @@ namespace DALDETIA.CyriRia
             }
             catch (Exception)
             {
+                resetEvent.Set();
                 spyDownloader.FreeSpySocket();
                 if (_worker != null && _worker.IsBusy)
                 {
