@@ -158,7 +158,7 @@ namespace DALDETIA.CyriRia
             string[] resp = parseResult.GetArgs();   
 
             // Check length of received data
-            if ((resp.Length > 1) && (CHexTools.HexToInt(resp[1])) != (resp[2].Length/2))
+            if ((resp.Length > 2) && (CHexTools.HexToInt(resp[1])) != (resp[2].Length/2))
             {
                 // The check runs after ManageErrorCode, so this exception only appears for replies
                 // the device reported as successful.
