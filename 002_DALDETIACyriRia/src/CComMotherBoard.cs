@@ -380,16 +380,19 @@ namespace DALDETIA.CyriRia
             CParseResult result = CParser.Parse(mesg);
             // It falls back to field 1 when field 3 gives error 3 or a first argument that is not
             // a decimal long. If the arguments are null, the field 3 result is kept.
-            if ((result.ErrorCode == 3) || ((result.GetArgs() != null) && (!long.TryParse(result.GetArgs()[0], out value))))
+            if ((result.ErrorCode == 3) || ((result.GetArgs() != null) && (result.GetArgs().Length > 0) && (!long.TryParse(result.GetArgs()[0], out value))))
             {
                 // The command 'EECS 1 3' is not supported. 
                 // Then try with 'EECS 1 1'.
                 command = "EECS " + couplerNumber.ToString(CultureInfo.InvariantCulture) + " " + 1.ToString(CultureInfo.InvariantCulture) + EndLine;
                 mesg = _device.SendString(command);
                 result = CParser.Parse(mesg);
-                // A failed parse of the fallback leaves value at 0. The error check runs after
-                // this parse, so an error reply with no arguments can throw on index 0 before it.
-                long.TryParse(result.GetArgs()[0], out value);
+                // A failed parse of the fallback leaves value at 0. A reply with no arguments is
+                // not parsed, so the error check below still reports its error code.
+                if ((result.GetArgs() != null) && (result.GetArgs().Length > 0))
+                {
+                    long.TryParse(result.GetArgs()[0], out value);
+                }
             }
 
             CErrorManager.ManageErrorCode(result.ErrorCode, "ComMotherBoard", "GetCouplerSerialNumber");
