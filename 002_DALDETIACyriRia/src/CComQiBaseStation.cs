@@ -322,7 +322,7 @@ namespace DALDETIA.CyriRia
 
             var cmd = new List<String>();
             cmd.Add(Convert.ToString(CouplerNumber));
-            cmd.Add("56");
+            cmd.Add("62");
 
             cmd.Add(Convert.ToString(type2Code));
 
