@@ -392,9 +392,9 @@ namespace DALDETIA.CyriRia.Communicator
                         fullResponse += mpAnswer;
                         if (sendLineAction != null)
                         {
-                            lineResponse += mpAnswer;
-                            // ReadTo strips the terminator, so each pushed line only holds one if
-                            // the device sends terminators back to back.
+                            lineResponse += mpAnswer + _endOfLine;
+                            // ReadTo strips the terminator, so it is added back to mark the end of
+                            // each piece read.
                             if (lineResponse.Contains(_endOfLine))
                             {
                                 var mlines = lineResponse.Split(new[] { _endOfLine }, StringSplitOptions.RemoveEmptyEntries);
@@ -419,10 +419,11 @@ namespace DALDETIA.CyriRia.Communicator
 
                         // Reading stops only when the tail matches; unlike the other overloads, a
                         // finalTag appearing anywhere else in the response does not end the loop.
-                        if (fullResponse.Length >= nbOffsetCheck && fullResponse.EndsWith(_endOfLine))
+                        var checkedResponse = fullResponse + _endOfLine;
+                        if (checkedResponse.Length >= nbOffsetCheck)
                         {
                             //on cherche la fin pour eviter de checker a chaque ligne
-                            if (fullResponse.Substring(fullResponse.Length - nbOffsetCheck, finalTag.Length).Equals(finalTag))
+                            if (checkedResponse.Substring(checkedResponse.Length - nbOffsetCheck, finalTag.Length).Equals(finalTag))
                             {
                                 mShouldContinueRead = false;
                             }
