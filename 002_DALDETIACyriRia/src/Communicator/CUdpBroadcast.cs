@@ -195,8 +195,12 @@ namespace DALDETIA.CyriRia.Communicator
                     catch (Exception ex)
                     {
                         // A failure on one interface is dropped and the next interface is still
-                        // tried; the client is not closed on that path.
+                        // tried; the client is closed on that path too.
                         ex.ToString();
+                        if (udpClient != null)
+                        {
+                            udpClient.Close();
+                        }
                     }
                 }
 
