@@ -166,7 +166,8 @@ namespace DALDETIA.CyriRia.Enumeration
             // Adds code size and data size, both read as hex, and returns the sum as decimal text:
             // "1000" and "200" give 0x1200, returned as "4608". The setter discards its value; it
             // exists so XmlSerializer writes this computed property.
-            get { return (Convert.ToUInt32(_codeSize, 16)+ Convert.ToUInt32(_flashDataSize, 16)).ToString(CultureInfo.InvariantCulture); }
+            // If either size is empty, the result is an empty string.
+            get { if (String.IsNullOrEmpty(_codeSize) || String.IsNullOrEmpty(_flashDataSize)) return String.Empty; return (Convert.ToUInt32(_codeSize, 16)+ Convert.ToUInt32(_flashDataSize, 16)).ToString(CultureInfo.InvariantCulture); }
             set { }
         }
 
