@@ -55,7 +55,7 @@ namespace DALDETIA.CyriRia.Enumeration
         /// application command must follow it.
         /// </summary>
         private static CMmcCommand CMD55 = new CMmcCommand("CMD55", "APP_CMD", 0x37, false);
-        private static CMmcCommand CMD56 = new CMmcCommand("CMD56", "GEN_CMD", 0x37, false);
+        private static CMmcCommand CMD56 = new CMmcCommand("CMD56", "GEN_CMD", 0x38, false);
 
         #endregion
 
@@ -77,8 +77,8 @@ namespace DALDETIA.CyriRia.Enumeration
         private static CMmcCommand ACMD13 = new CMmcCommand("ACMD13", "SD_STATUS", 0x0D, true);
         private static CMmcCommand ACMD22 = new CMmcCommand("ACMD22", "SEND_NUM_WR_BLOCKS", 0x16, true);
         private static CMmcCommand ACMD23 = new CMmcCommand("ACMD23", "SET_WR_BLK_ERASE_COUNT", 0x17, true);
-        private static CMmcCommand ACMD41 = new CMmcCommand("ACMD41", "SD_SEND_OP_COND", 0x2A, true);
-        private static CMmcCommand ACMD42 = new CMmcCommand("ACMD42", "SET_CLR_CARD_DETECT", 0x2B, true);
+        private static CMmcCommand ACMD41 = new CMmcCommand("ACMD41", "SD_SEND_OP_COND", 0x29, true);
+        private static CMmcCommand ACMD42 = new CMmcCommand("ACMD42", "SET_CLR_CARD_DETECT", 0x2A, true);
         private static CMmcCommand ACMD51 = new CMmcCommand("ACMD51", "SEND_SCR", 0x33, true);
 
         #endregion
