@@ -103,7 +103,7 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess.Mifare
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.m_value;
         }
     }
 }
