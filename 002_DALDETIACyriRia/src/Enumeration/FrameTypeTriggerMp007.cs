@@ -91,11 +91,21 @@ namespace DALDETIA.CyriRia.Enumeration
         public override Object ConvertFrom(ITypeDescriptorContext context,
         CultureInfo culture, Object value)
         {
-            // Any string input gives PCD_A_106 whatever the text says; Name() has no reverse
-            // mapping here.
-            return value is String
-            ? EFrameTypeTriggerMp007.PCD_A_106
-            : base.ConvertFrom(context, culture, value);
+            // A string input is matched against the Name() labels; anything else goes to
+            // EnumConverter.
+            if (value is String)
+            {
+                foreach (EFrameTypeTriggerMp007 Trigger in Enum.GetValues(typeof(EFrameTypeTriggerMp007)))
+                {
+                    try
+                    {
+                        if (Trigger.Name() == (String)value)
+                            return Trigger;
+                    }
+                    catch (ArgumentOutOfRangeException) { }
+                }
+            }
+            return base.ConvertFrom(context, culture, value);
         }
     }
 }
