@@ -75,9 +75,9 @@ namespace DALDETIA.CyriRia.Enumeration
         public override Object ConvertFrom(ITypeDescriptorContext context,
         CultureInfo culture, Object value)
         {
-            // Any string input gives CARRIER_DETECTION without using GetType.
+            // String input is mapped back to the enum through GetType.
             return value is String
-            ? ESignalTriggerMp007.CARRIER_DETECTION
+            ? SignalTriggerMp007.GetType((String)value)
             : base.ConvertFrom(context, culture, value);
         }
     }
