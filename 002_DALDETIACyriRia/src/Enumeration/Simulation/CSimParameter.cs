@@ -164,6 +164,8 @@ namespace DALDETIA.CyriRia.Enumeration.Simulation
                                                       SIM_SET_SPECIAL_MODE_1,
                                                       SIM_SET_SPECIAL_MODE_2,
                                                       SIM_SET_SPECIAL_MODE_3,
+                                                      SIM_SET_ATR_RES_CRC_FORCED,
+                                                      SIM_SET_ATR_RES_CRC_AUTO,
                                                       SIM_IFSC,
                                                       SIM_IFSD,
                                                       SIM_ATR,
