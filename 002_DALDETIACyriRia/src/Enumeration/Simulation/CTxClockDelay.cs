@@ -46,9 +46,8 @@ namespace DALDETIA.CyriRia.Enumeration.Simulation
         public Byte[] TxBuffer
         {
             get { return _TxBuffer; }
-            // Copies into the existing buffer instead of replacing it. A longer value throws, and
-            // a shorter one leaves the remaining bytes unchanged. TxBufferLen is not updated.
-            set { value.CopyTo(_TxBuffer,0); }
+            // Replaces the buffer with a copy of the value and sets TxBufferLen to its length.
+            set { _TxBuffer = value.ToArray(); _TxBufferLen = (UInt32)value.Length; }
         }
 
         public UInt32 TxBufferLen
