@@ -230,7 +230,7 @@ namespace DALDETIA.CyriRia.MotherBoard
 			}
 
 			// FMPF <DataSize> <DataStart> <Protection> <PortNumber> <FpgaName>
-			firstFpgaOrder = string.Format("FMPF {0} 0 4 {1} {2}\r", fpgaSize.ToString("X"), _device.PortNumber, fpgaName);
+			firstFpgaOrder = string.Format("FMPF {0} 0 4 {1} {2}\r", fpgaSize.ToString("X"), _device.PortNumber.ToString("X"), fpgaName);
 			firstResponse = _device.SendString(firstFpgaOrder);
 			firstParseResult = CParser.Parse(firstResponse);
 			firstResultArgs = firstParseResult.GetArgs();
