@@ -30,7 +30,7 @@ namespace DALDETIA.Config.PhysicalParameter {
         private bool _commonConfiguration;
         public override int ActualValue {
             get {
-                return ComConfig.GetClDefaultParameters(EClCardType.Mifare, EClIdDefaultParameters.FallTime);
+                return ComConfig.GetClDefaultParameters(EClCardType.Mifare, _commonConfiguration ? EClIdDefaultParameters.CommonFallTime : EClIdDefaultParameters.FallTime);
             }
             set {
                 // Without a common configuration, the same value is written to each of the four
