@@ -825,9 +825,9 @@ namespace DALDETIA.Coupler
 
                         // Without a daughter board, or with a driver version from "1.10" up to but
                         // not including "10.00", RmwCmd is offered; other versions get only the
-                        // two Cl events. The bounds are ordinal string comparisons, so "9.00"
-                        // sorts above "10.00" and falls outside the range.
-                        if (m_coupler.DaughterBoard == null || (m_coupler.DaughterBoard.Version.DriverVersion.CompareTo("1.10") >= 0 && m_coupler.DaughterBoard.Version.DriverVersion.CompareTo("10.00") < 0))
+                        // two Cl events. The versions are compared part by part as numbers, so
+                        // "9.00" sorts below "10.00".
+                        if (m_coupler.DaughterBoard == null || (CVersionComparer.CompareCouplerDriverVersion("1.10", m_coupler.DaughterBoard.Version.DriverVersion) >= 0 && CVersionComparer.CompareCouplerDriverVersion("10.00", m_coupler.DaughterBoard.Version.DriverVersion) < 0))
                         {
                             events = new[] {EClSpyEvent.ClErrorCodeOnly, EClSpyEvent.ClAll, EClSpyEvent.RmwCmd};
                         }

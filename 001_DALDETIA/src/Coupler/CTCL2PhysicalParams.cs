@@ -377,10 +377,9 @@ namespace DALDETIA.Coupler
 
 
         /// <summary>
-        /// Returns null unless a daughter board is present and its driver version, compared as
-        /// text, is at least "1.11" and below "10.00". Once created, the object is returned even if
-        /// those conditions no longer hold. Because the comparison is textual, "1.2" counts as at
-        /// or above "1.11".
+        /// Returns null unless a daughter board is present and its driver version, compared part by
+        /// part as numbers, is at least "1.11" and below "10.00". Once created, the object is
+        /// returned even if those conditions no longer hold.
         /// </summary>
         public DALDETIA.Config.PhysicalParameter.CEmdHandling EmdHandling
         {
@@ -391,8 +390,8 @@ namespace DALDETIA.Coupler
                 // DaughterBoard again.
                 if (m_EmdHandling == null 
                     && m_coupler.DaughterBoard != null
-                    && m_coupler.DaughterBoard.Version.DriverVersion.CompareTo("1.11") >= 0
-                    && m_coupler.DaughterBoard.Version.DriverVersion.CompareTo("10.00") < 0)
+                    && CVersionComparer.CompareCouplerDriverVersion("1.11", m_coupler.DaughterBoard.Version.DriverVersion) >= 0
+                    && CVersionComparer.CompareCouplerDriverVersion("10.00", m_coupler.DaughterBoard.Version.DriverVersion) < 0)
                 {
                     m_EmdHandling = new DALDETIA.Config.PhysicalParameter.CEmdHandling(
                         m_coupler,
