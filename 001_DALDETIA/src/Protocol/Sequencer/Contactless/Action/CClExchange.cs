@@ -30,11 +30,12 @@ namespace DALDETIA.Protocol.Sequencer.Contactless.Action
         private EPcdCrc _pcdCrc;
         private int _nbBitsToSend;
         private string _frame;
-        private EWaitRx _waitRx;
+        private EWaitRx _waitRx = EWaitRx.EXCHANGE_WAIT_RX;
         private int _noAnswerDelay;
 
         /// <summary>
-        /// The enum fields start at 0, which matches no defined member, until they are set.
+        /// PcdCrc starts at 0, which matches no defined member, until it is set; WaitRx starts as
+        /// EXCHANGE_WAIT_RX.
         /// </summary>
         public CClExchange()
         {
