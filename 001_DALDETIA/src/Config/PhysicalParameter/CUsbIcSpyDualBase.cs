@@ -53,6 +53,7 @@ namespace DALDETIA.Config.PhysicalParameter
             :
             base(coupler, discreteValues, actualValue, linkedPins)
         {
+            m_actualValue = actualValue;
             // Several linked pins map to PinC4, which is the connector searched for the dual
             // parameter; with one pin that pin is used.
             if (linkedPins.Length > 1)
