@@ -96,7 +96,13 @@ namespace DALDETIA.CyriRia.Enumeration.ContactLess
         /// <filterpriority>2</filterpriority>
         public override int GetHashCode()
             {
-            return base.GetHashCode();
+            unchecked
+                {
+                int hash = DataCode;
+                hash = (hash * 397) ^ DataRate.GetHashCode();
+                hash = (hash * 397) ^ (Label != null ? Label.GetHashCode() : 0);
+                return hash;
+                }
             }
         #endregion
 
