@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using DALDETIA.CyriRia;
+using DALDETIA.CyriRia.Enumeration;
 using DALDETIA.CyriRia.Enumeration.ContactLess;
 using DALDETIA.CyriRia.Enumeration.Simulation;
 using DALDETIA.Protocol;
@@ -390,6 +391,29 @@ namespace DALDETIA.Tests.Jobs
                 Assert.Equal((int)expected, error.ErrorCode);
                 Assert.Equal(job == "J20" ? new[] { "MMRD 2 0 17 0 2" } : new string[0], Sent(standIn));
             }
+        }
+
+        /// <summary>The MMC and SD catalogues send each command as the number its label names.</summary>
+        [Fact]
+        public void MmcCatalogueCommandsCarryTheNumberOfTheirLabel()
+        {
+            var catalogue = CMmcCommand.MmcCommandTypeList.Concat(CMmcCommand.SdCommandTypeList).Concat(CMmcCommand.SdReadCommandTypeList).Concat(CMmcCommand.SdWriteCommandTypeList);
+
+            Assert.All(catalogue, command => Assert.Equal(command.Label.TrimStart('A', 'C', 'M', 'D'), command.Value.ToString()));
+        }
+
+        /// <summary>A host finds a sequencer action class by its category and action.</summary>
+        [Fact]
+        public void SequencerActionsAreFoundUnderTheirOwnCategoryAndAction()
+        {
+            var registered = typeof(CActivationWarm).Assembly.GetTypes()
+                .SelectMany(type => type.GetCustomAttributes(typeof(CSeqActionAttribute), false).Cast<CSeqActionAttribute>().Select(attribute => new { Key = attribute.Category + "/" + attribute.Action, type }))
+                .ToLookup(entry => entry.Key, entry => entry.type);
+
+            Assert.Equal(typeof(CActivationWarm), Assert.Single(registered["Activation/ActivationWarm"]));
+            Assert.Equal(typeof(CParameterClockSource), Assert.Single(registered["Parameter/ClockSource"]));
+            Assert.Single(registered["Parameter/ParityIn"]);
+            Assert.Single(registered["Parameter/ClockStop"]);
         }
 
         private static byte[] Hex(string hex)

@@ -244,6 +244,14 @@ namespace DALDETIA.Tests.Jobs
             Assert.Equal(expected, new CUnitVoltage(from).Convert(value, from, to, vcc));
         }
 
+        [Fact]
+        public void PercentFollowsAMillivoltValueToTheNearestPercent()
+        {
+            var voh = new CParameterValue(5000, 0, 1, 0, "Voh", new CUnitVoltage("MilliVolt"), 0) { ActualValue = 1450 };
+
+            Assert.Equal(29, voh.PercentValue);
+        }
+
         [Theory]
         [InlineData("MilliVolt", "Volt", 5000, EErrorCode.E_VALUE_UNEXPECTED)]
         [InlineData("MilliVolt", "PercentOfVcc", 5000L, EErrorCode.E_ARGUMENT_UNEXPECTED)]
