@@ -208,7 +208,7 @@ namespace DALDETIA.Tests.Jobs
 
         /// <summary>
         /// The contactless parameters send their card type and parameter id as the enum numbers
-        /// (values added this session included): CLSD coupler cardType id unit value.
+        /// (the values added to the enums included): CLSD coupler cardType id unit value.
         /// </summary>
         [Theory]
         [InlineData(EConfigInterface.TypeB, EPhysicalParameter.TypeBBit0_106, "CLSD 1 2 13 0 7")]
