@@ -93,7 +93,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.Action
                     }
                 }
 
-                // [BUGZILLA 24347] if (value is not already set and actual value is not null) or not
+                // if (value is not already set and actual value is not null) or not
                 if (!string.Equals(CHexTools.ConvertBytesToHexString(value), this.SEMessageAsString, StringComparison.OrdinalIgnoreCase))
                 {
                     _seMessage = value;
@@ -146,7 +146,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.Action
                     }
                 }
 
-                // [BUGZILLA 24347] if (value is not already set and actual value is not null) or not
+                // if (value is not already set and actual value is not null) or not
                 if (!string.Equals(CHexTools.ConvertBytesToHexString(value), this.CLFMessageAsString, StringComparison.OrdinalIgnoreCase))
                 {
                     _clfMessage = value;

@@ -109,7 +109,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.Action
                     }
                 }
 
-                // [BUGZILLA 24347] if (value is not already set and actual value is not null) or not
+                // if (value is not already set and actual value is not null) or not
                 if ((value == null && _seMessage != null)
                   || (value != null && (_seMessage == null || !value.SequenceEqual(_seMessage))))
                 {
