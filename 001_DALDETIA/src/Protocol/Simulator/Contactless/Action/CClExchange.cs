@@ -197,33 +197,33 @@ namespace DALDETIA.Protocol.Simulator.Contactless.Action
         {
             get
             {
-                int num = (int)this.m_PiccCrc;
-                string str = this.m_PiccResponse;
+                EPiccCrc piccCrc = this.m_PiccCrc;
+                string piccResponse = this.m_PiccResponse;
                 // An empty response is sent as "0" and also forces the no-CRC value 1, whatever
                 // PiccCrc holds.
-                if (string.IsNullOrEmpty(str))
+                if (string.IsNullOrEmpty(piccResponse))
                 {
-                    str = "0";
-                    num = 1;
+                    piccResponse = "0";
+                    piccCrc = EPiccCrc.EXCHANGE_NOPICCCRC;
                 }
-                int num2 = (int)this.m_PcdCrc;
-                string str2 = this.m_PcdFrameExpected;
+                EPcdCrc pcdCrc = this.m_PcdCrc;
+                string pcdFrameExpected = this.m_PcdFrameExpected;
                 // In the same way, an empty expected PCD frame forces the no-CRC value 1.
-                if (string.IsNullOrEmpty(str2))
+                if (string.IsNullOrEmpty(pcdFrameExpected))
                 {
-                    str2 = "0";
-                    num2 = 1;
+                    pcdFrameExpected = "0";
+                    pcdCrc = EPcdCrc.EXCHANGE_NOPCDCRC;
                 }
-                int num3 = this.m_PcdFrameLength;
+                int pcdFrameLength = this.m_PcdFrameLength;
                 // A wait trigger replaces the PCD frame length with a fixed value.
                 if (this.m_piccWaitTrigger)
                 {
-                    num3 = 0xf4241;
+                    pcdFrameLength = CContactlessSimulator.PICC_FRAME_SENT_ON_TRIGGER_IN;
                 }
                 // The field order is PCD CRC, PICC CRC, frame type code, synchro, PCD length, PCD
                 // frame, PICC length, PICC response. The frame type comes from PcdFrameTypeNew,
                 // not from PcdFrameType.
-                return string.Concat(new object[] { "22 ", num2, " ", num, " ", this.m_PcdFrameTypeNew.DataCode, " ", Convert.ToInt32(this.m_Synchro), " ", num3, " ", str2, " ", this.m_PiccFrameLength, " ", str });
+                return string.Concat(new object[] { "22 ", (int)pcdCrc, " ", (int)piccCrc, " ", this.m_PcdFrameTypeNew.DataCode, " ", Convert.ToInt32(this.m_Synchro), " ", pcdFrameLength, " ", pcdFrameExpected, " ", this.m_PiccFrameLength, " ", piccResponse });
             }
         }
 

@@ -173,7 +173,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.Scenarii.Action
         {
             if (this._piccWaitTrigger)
             {
-                return 0xf4241;
+                return CContactlessSimulator.PICC_FRAME_SENT_ON_TRIGGER_IN;
             }
             return this._pcdFrameLength;
         }
