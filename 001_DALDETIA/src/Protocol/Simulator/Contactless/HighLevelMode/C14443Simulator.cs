@@ -334,7 +334,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             }
 
             // A timeout of 0 or less throws here without calling Open().
-            if (elapsed >= timeout)
+            if (!tmp && elapsed >= timeout)
             {
                 throw new Exception(EErrorCode.ERR_TIMEOUT.ToString());
             }
