@@ -219,11 +219,11 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             CSimEvent ret = null;
             var start = DateTime.Now;
             double elapse = 0;
-            bool tmp = false;
+            bool eventFound = false;
 
             // The elapsed time is taken before each wait, so one WaitSimEvent call can run past
             // the timeout. With a timeout of 0 or less the loop never runs.
-            while (elapse < timeout && !tmp)
+            while (elapse < timeout && !eventFound)
             {
                 elapse = DateTime.Now.Subtract(start).TotalMilliseconds;
                 try
@@ -236,7 +236,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
                         {
                             if (sim.Equals(ret))
                             {
-                                tmp = true;
+                                eventFound = true;
                                 break;
                             }
                         }
@@ -256,7 +256,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
 
             // A timeout of 0 or less lands here at once. With an empty events array nothing can
             // match, so the loop runs until the timeout.
-            if (!tmp && elapse >= timeout)
+            if (!eventFound && elapse >= timeout)
             {
                 string str = string.Empty;
                 foreach (CSimEvent sim in events)
@@ -314,15 +314,15 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             // is thrown at once.
             var start = DateTime.Now;
             double elapsed = 0;
-            bool tmp = false;
+            bool poweredOn = false;
 
-            while (elapsed < timeout && !tmp)
+            while (elapsed < timeout && !poweredOn)
             {
                 elapsed = DateTime.Now.Subtract(start).TotalMilliseconds;
                 try
                 {
                     Open();
-                    tmp = true;
+                    poweredOn = true;
                 }
                 catch (CMPException e)
                 {
@@ -334,7 +334,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             }
 
             // A timeout of 0 or less throws here without calling Open().
-            if (!tmp && elapsed >= timeout)
+            if (!poweredOn && elapsed >= timeout)
             {
                 throw new Exception(EErrorCode.ERR_TIMEOUT.ToString());
             }
