@@ -332,8 +332,8 @@ namespace DALDETIA.Coupler
                     System.Collections.Generic.List<CParameterValue> l_list = new System.Collections.Generic.List<CParameterValue>();
                     CUnitVoltage l_unitType = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
                     // Math.Round of a constant gives a plain integer; for example, 0.0 becomes 0.
-                    l_list.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, l_unitType, (int)Math.Round(0.0)));
-                    l_list.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, l_unitType, (int)Math.Round(100.0)));
+                    l_list.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, l_unitType, 0));
+                    l_list.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, l_unitType, 100));
                     m_VolVohC2C3C4C6C7C8 = new CVolVoh(m_coupler, l_list, m_C2C3C4C6C7C8);
                 }
 
@@ -390,8 +390,8 @@ namespace DALDETIA.Coupler
                 {
                     System.Collections.Generic.List<CParameterValue> l_list = new System.Collections.Generic.List<CParameterValue>();
                     CUnitVoltage l_unitType = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    l_list.Add(new CParameterValue(VIL_MAXI, VIL_MINI, VIL_STEP, VIL_DEFAULT, CResources.EPP_Vil, l_unitType, (int)Math.Round(20.0)));
-                    l_list.Add(new CParameterValue(VIH_MAXI, VIH_MINI, VIH_STEP, VIH_DEFAULT, CResources.EPP_Vih, l_unitType, (int)Math.Round(70.0)));
+                    l_list.Add(new CParameterValue(VIL_MAXI, VIL_MINI, VIL_STEP, VIL_DEFAULT, CResources.EPP_Vil, l_unitType, 20));
+                    l_list.Add(new CParameterValue(VIH_MAXI, VIH_MINI, VIH_STEP, VIH_DEFAULT, CResources.EPP_Vih, l_unitType, 70));
                     m_VilVihC7 = new CVilVih(m_coupler, l_list, m_C7);
                 }
 
@@ -542,7 +542,7 @@ namespace DALDETIA.Coupler
                 {
                     System.Collections.Generic.List<CParameterValue> l_list = new System.Collections.Generic.List<CParameterValue>();
                     CUnitVoltage l_unitType = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    l_list.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, l_unitType, (int)Math.Round(100.0)));
+                    l_list.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, l_unitType, 100));
                     m_VohPu = new CVohPu(m_coupler, l_list, m_C4C6C7C8);
                 }
 

@@ -222,9 +222,9 @@ namespace DALDETIA.Coupler
                     // is the default percentage, 0 for Vol and 100 for Voh, while the mV limits
                     // come from the constants above.
                     parameterValues.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT,
-                        CResourcesWrapper.EPP_Vol, voltageUnit, (int)System.Math.Round(0.0)));
+                        CResourcesWrapper.EPP_Vol, voltageUnit, 0));
                     parameterValues.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT,
-                        CResources.EPP_Voh, voltageUnit, (int)System.Math.Round(100.0)));
+                        CResources.EPP_Voh, voltageUnit, 100));
 
 
                     m_VolVoh = new CVolVoh(m_coupler, parameterValues, m_C2C3C4C6C7C8);

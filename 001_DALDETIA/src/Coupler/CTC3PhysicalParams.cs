@@ -226,13 +226,12 @@ namespace DALDETIA.Coupler
 				if (_volVohC2 == null)
 				{
 					// The last argument of each CParameterValue is the level in the chosen unit.
-					// Here that is 0 for Vol and 100 for Voh, in percent of Vcc. Round of a whole
-					// literal just yields that integer.
+					// Here that is 0 for Vol and 100 for Voh, in percent of Vcc.
 					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 					{ 
-						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,(int) System.Math.Round(0.0)),
-						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,(int) System.Math.Round(100.0))
+						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,0),
+						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,100)
 					};
 					_volVohC2 = new CVolVoh(_coupler, voltages, _c2);
 				}
@@ -250,8 +249,8 @@ namespace DALDETIA.Coupler
 					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 				    { 
-						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,(int) System.Math.Round(0.0)),
-						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,(int) System.Math.Round(100.0))
+						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,0),
+						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,100)
 					};
 					_volVohC3 = new CVolVoh(_coupler,voltages , _c3);
 				}
@@ -269,8 +268,8 @@ namespace DALDETIA.Coupler
 					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 				    { 
-						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,(int) System.Math.Round(0.0)),
-						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,(int) System.Math.Round(100.0))
+						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,0),
+						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,100)
 					};
 					_volVohC4 = new CVolVoh(_coupler,voltages , _c4);
 				}
@@ -291,8 +290,8 @@ namespace DALDETIA.Coupler
 					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 				    { 
-						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,(int) System.Math.Round(0.0)),
-						new CParameterValue(VohMaxi, VohMini, VohStep , VohC6Default, CResources.EPP_Voh, unit,(int) System.Math.Round(36.0))
+						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,0),
+						new CParameterValue(VohMaxi, VohMini, VohStep , VohC6Default, CResources.EPP_Voh, unit,36)
 					};
 					_volVohC6 = new CVolVoh(_coupler,voltages , _c6);
 				}
@@ -310,8 +309,8 @@ namespace DALDETIA.Coupler
 					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 				    { 
-						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,(int) System.Math.Round(0.0)),
-						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,(int) System.Math.Round(100.0))
+						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,0),
+						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,100)
 					};
 					_volVohC7 = new CVolVoh(_coupler,voltages , _c7);
 				}
@@ -329,8 +328,8 @@ namespace DALDETIA.Coupler
 					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 				    { 
-						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,(int) System.Math.Round(0.0)),
-						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,(int) System.Math.Round(100.0))
+						new CParameterValue(VolMaxi, VolMini, VolStep , VolDefault, CResourcesWrapper.EPP_Vol, unit,0),
+						new CParameterValue(VohMaxi, VohMini, VohStep , VohDefault, CResources.EPP_Voh, unit,100)
 					};
 					_volVohC8 = new CVolVoh(_coupler,voltages , _c8);
 				}
@@ -614,7 +613,7 @@ namespace DALDETIA.Coupler
 					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 				    { 
-						new CParameterValue(PuVoltMaxi, PuVoltMini, PuVoltStep , PuVoltDefault , CResources.PullUpVoltage, unit,(int) System.Math.Round(100.0))
+						new CParameterValue(PuVoltMaxi, PuVoltMini, PuVoltStep , PuVoltDefault , CResources.PullUpVoltage, unit,100)
 					};
 					_vohPuC4 = new CVohPu(_coupler,voltages , _c4);
 				}
@@ -644,7 +643,7 @@ namespace DALDETIA.Coupler
 					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 				    { 
-						new CParameterValue(PuVoltMaxi, PuVoltMini, PuVoltStep , PuVoltDefault , CResources.PullUpVoltage, unit,(int) System.Math.Round(100.0))
+						new CParameterValue(PuVoltMaxi, PuVoltMini, PuVoltStep , PuVoltDefault , CResources.PullUpVoltage, unit,100)
 					};
 					_vohPuC7 = new CVohPu(_coupler,voltages , _c7);
 				}
@@ -674,7 +673,7 @@ namespace DALDETIA.Coupler
 					var unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					var voltages = new List<CParameterValue>
 				    { 
-						new CParameterValue(PuVoltMaxi, PuVoltMini, PuVoltStep , PuVoltDefault , CResources.PullUpVoltage, unit,(int) System.Math.Round(100.0))
+						new CParameterValue(PuVoltMaxi, PuVoltMini, PuVoltStep , PuVoltDefault , CResources.PullUpVoltage, unit,100)
 					};
 					_vohPuC8 = new CVohPu(_coupler,voltages , _c8);
 				}

@@ -170,9 +170,9 @@ namespace DALDETIA.Coupler.PhysicalParams
                     // the 5 V Vcc default these come to 1000 mV and 3500 mV, matching VIL_DEFAULT
                     // and VIH_DEFAULT.
                     parameterValues.Add(new CParameterValue(VIL_MAXI, VIL_MINI, VIL_STEP, VIL_DEFAULT,
-                        CResources.EPP_Vil, voltageUnit, (int)System.Math.Round(20.0)));
+                        CResources.EPP_Vil, voltageUnit, 20));
                     parameterValues.Add(new CParameterValue(VIH_MAXI, VIH_MINI, VIH_STEP, VIH_DEFAULT,
-                        CResources.EPP_Vih, voltageUnit, (int)System.Math.Round(70.0)));
+                        CResources.EPP_Vih, voltageUnit, 70));
 
 
                     // Vil/Vih applies only to C7 on this model, unlike Vol/Voh, which covers all
