@@ -208,7 +208,7 @@ namespace DALDETIA.Tests.Jobs
 
         /// <summary>
         /// The contactless parameters send their card type and parameter id as the enum numbers
-        /// (values added this session included): CLSD coupler cardType id unit value.
+        /// (the values added to the enums included): CLSD coupler cardType id unit value.
         /// </summary>
         [Theory]
         [InlineData(EConfigInterface.TypeB, EPhysicalParameter.TypeBBit0_106, "CLSD 1 2 13 0 7")]
@@ -242,6 +242,14 @@ namespace DALDETIA.Tests.Jobs
         public void VoltageUnitConvertsBetweenMillivoltsAndPercentOfVcc(int value, string from, string to, object vcc, int expected)
         {
             Assert.Equal(expected, new CUnitVoltage(from).Convert(value, from, to, vcc));
+        }
+
+        [Fact]
+        public void PercentFollowsAMillivoltValueToTheNearestPercent()
+        {
+            var voh = new CParameterValue(5000, 0, 1, 0, "Voh", new CUnitVoltage("MilliVolt"), 0) { ActualValue = 1450 };
+
+            Assert.Equal(29, voh.PercentValue);
         }
 
         [Theory]
