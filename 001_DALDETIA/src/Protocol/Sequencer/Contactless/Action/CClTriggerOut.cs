@@ -394,11 +394,7 @@ namespace DALDETIA.Protocol.Sequencer.Contactless.Action
                 {
                     if (coupler.Name == "TCL3" || coupler.Name == "PT1NFC")
                     {
-                        var driverversion111 = new CDBVersion(null, 0)
-                        {
-                            DriverVersion = "1.11"
-                        };
-                        if (coupler.DaughterBoard == null || CVersionComparer.CompareCouplerDriverVersion(driverversion111.DriverVersion, coupler.DaughterBoard.Version.DriverVersion) < 0)
+                        if (coupler.DaughterBoard == null || CVersionComparer.CompareCouplerDriverVersion("1.11", coupler.DaughterBoard.Version.DriverVersion) < 0)
                         {
                             isTriggerOutCompatible = false;
                         }
