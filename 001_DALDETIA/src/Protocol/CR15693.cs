@@ -130,9 +130,8 @@ namespace DALDETIA.Protocol
     public ExtendedReadMultipleBlockResponse ExtendedReadMultipleBlock(ushort blockNumber, ushort nbAdditionalBlocks, bool selectedMode = false, bool addressedMode = false, bool optionFlag = false)
     {
       string[] brutReturnCode = ((CComVicinity) m_comIsoCl).ExtendedReadMultipleBlock(selectedMode, addressedMode, optionFlag, blockNumber, nbAdditionalBlocks);
-      // Unlike ReadMultipleBlock, this passes the additional-block count itself, not 1 + count.
-      // Any change to block counting has to keep the two decoders consistent.
-      ExtendedReadMultipleBlockResponse resetToReadyResponse = new ExtendedReadMultipleBlockResponse(blockNumber, nbAdditionalBlocks);
+      // Like ReadMultipleBlock, this passes 1 + the additional-block count.
+      ExtendedReadMultipleBlockResponse resetToReadyResponse = new ExtendedReadMultipleBlockResponse(blockNumber, 1 + nbAdditionalBlocks);
       resetToReadyResponse.Decode(brutReturnCode);
 
       return resetToReadyResponse;

@@ -10,9 +10,9 @@ namespace DALDETIA.SmartCard.P14443_3.TypeVicinity
         /// Builds the answer for the blocks read.
         /// </summary>
         /// <param name="firstBlockNumber">Number of the first block read.</param>
-        /// <param name="nbAdditionalBlocks">Number of blocks read after the first one, as sent in the command.</param>
-        public ExtendedReadMultipleBlockResponse(ushort firstBlockNumber, ushort nbAdditionalBlocks)
-            : base((int)firstBlockNumber, nbAdditionalBlocks + 1)
+        /// <param name="nbBlocks">Number of blocks read.</param>
+        public ExtendedReadMultipleBlockResponse(ushort firstBlockNumber, int nbBlocks)
+            : base((int)firstBlockNumber, nbBlocks)
         {
         }
     }
