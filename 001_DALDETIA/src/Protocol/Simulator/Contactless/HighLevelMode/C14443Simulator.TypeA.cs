@@ -79,16 +79,16 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         {
             // The BCC check byte is the XOR of the four bytes sent in the same level, so 88, 01,
             // 02, 03 gives 88 ^ 01 ^ 02 ^ 03 = 88.
-            string s = "88";
-            int num = ((CHexTools.HexToInt(s) ^ CHexTools.HexToInt(uid0)) ^ CHexTools.HexToInt(uid1)) ^ CHexTools.HexToInt(uid2);
-            int num2 = ((CHexTools.HexToInt(uid3) ^ CHexTools.HexToInt(uid4)) ^ CHexTools.HexToInt(uid5)) ^ CHexTools.HexToInt(uid6);
+            string cascadeTag = "88";
+            int bccLevel1 = ((CHexTools.HexToInt(cascadeTag) ^ CHexTools.HexToInt(uid0)) ^ CHexTools.HexToInt(uid1)) ^ CHexTools.HexToInt(uid2);
+            int bccLevel2 = ((CHexTools.HexToInt(uid3) ^ CHexTools.HexToInt(uid4)) ^ CHexTools.HexToInt(uid5)) ^ CHexTools.HexToInt(uid6);
             ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_REQA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "26"), 4, "4403");
             ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_WUPA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "52"), 4, "4403");
             ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_HLTA_RECEIVED, 0, 4, -1, 1, 0x1000001, 1, 0x204, this.CreateRuleDataBuffer(4, "500057CD"), 0, "");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000201, 1, 0x204, this.CreateRuleDataBuffer(2, "9320"), 10, s + uid0 + uid1 + uid2 + num.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000302, 1, 0x204, this.CreateRuleDataBuffer(7, "9370" + s + uid0 + uid1 + uid2 + num.ToString("X02")), 2, "24");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + s + uid0 + uid1 + uid2 + num.ToString("X02")), 10, uid3 + uid4 + uid5 + uid6 + num2.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130705148, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + uid3 + uid4 + uid5 + uid6 + num2.ToString("X02")), 2, "20");
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000201, 1, 0x204, this.CreateRuleDataBuffer(2, "9320"), 10, cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02"));
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000302, 1, 0x204, this.CreateRuleDataBuffer(7, "9370" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 2, "24");
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 10, uid3 + uid4 + uid5 + uid6 + bccLevel2.ToString("X02"));
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130705148, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + uid3 + uid4 + uid5 + uid6 + bccLevel2.ToString("X02")), 2, "20");
         }
 
         /// <summary>
@@ -97,21 +97,21 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         /// </summary>
         public void SetAnticollisionCascadeLevel3(string uid0, string uid1, string uid2, string uid3, string uid4, string uid5, string uid6, string uid7, string uid8, string uid9)
         {
-            string s = "88";
+            string cascadeTag = "88";
             // Each check byte is the XOR of the four bytes answered at its level, including the 88
             // tag where one is present.
-            int num = ((CHexTools.HexToInt(s) ^ CHexTools.HexToInt(uid0)) ^ CHexTools.HexToInt(uid1)) ^ CHexTools.HexToInt(uid2);
-            int num2 = ((CHexTools.HexToInt(s) ^ CHexTools.HexToInt(uid3)) ^ CHexTools.HexToInt(uid4)) ^ CHexTools.HexToInt(uid5);
-            int num3 = ((CHexTools.HexToInt(uid6) ^ CHexTools.HexToInt(uid7)) ^ CHexTools.HexToInt(uid8)) ^ CHexTools.HexToInt(uid9);
+            int bccLevel1 = ((CHexTools.HexToInt(cascadeTag) ^ CHexTools.HexToInt(uid0)) ^ CHexTools.HexToInt(uid1)) ^ CHexTools.HexToInt(uid2);
+            int bccLevel2 = ((CHexTools.HexToInt(cascadeTag) ^ CHexTools.HexToInt(uid3)) ^ CHexTools.HexToInt(uid4)) ^ CHexTools.HexToInt(uid5);
+            int bccLevel3 = ((CHexTools.HexToInt(uid6) ^ CHexTools.HexToInt(uid7)) ^ CHexTools.HexToInt(uid8)) ^ CHexTools.HexToInt(uid9);
             ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_REQA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "26"), 4, "8403");
             ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_WUPA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "52"), 4, "8403");
             ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_HLTA_RECEIVED, 0, 4, -1, 1, 0x1000001, 1, 0x204, this.CreateRuleDataBuffer(4, "500057CD"), 0, "");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000201, 1, 0x204, this.CreateRuleDataBuffer(2, "9320"), 10, s + uid0 + uid1 + uid2 + num.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000302, 1, 0x204, this.CreateRuleDataBuffer(7, "9370" + s + uid0 + uid1 + uid2 + num.ToString("X02")), 2, "24");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + s + uid0 + uid1 + uid2 + num.ToString("X02")), 10, s + uid3 + uid4 + uid5 + num2.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000504, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + s + uid3 + uid4 + uid5 + num2.ToString("X02")), 2, "24");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000605, 1, 0x204, this.CreateRuleDataBuffer(2, "9720" + s + uid3 + uid4 + uid5 + num2.ToString("X02")), 10, uid6 + uid7 + uid8 + uid9 + num3.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130704634, 1, 0x204, this.CreateRuleDataBuffer(7, "9770" + uid6 + uid7 + uid8 + uid9 + num3.ToString("X02")), 2, "20");
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000201, 1, 0x204, this.CreateRuleDataBuffer(2, "9320"), 10, cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02"));
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000302, 1, 0x204, this.CreateRuleDataBuffer(7, "9370" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 2, "24");
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 10, cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02"));
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000504, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02")), 2, "24");
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000605, 1, 0x204, this.CreateRuleDataBuffer(2, "9720" + cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02")), 10, uid6 + uid7 + uid8 + uid9 + bccLevel3.ToString("X02"));
+            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130704634, 1, 0x204, this.CreateRuleDataBuffer(7, "9770" + uid6 + uid7 + uid8 + uid9 + bccLevel3.ToString("X02")), 2, "20");
         }
 
         /// <summary>
@@ -122,16 +122,16 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         private string CreateRuleDataBuffer(int param1, string buffer)
         {
             // The padding is 0x203 characters, which is 515.
-            string str = new string('C', 0x203);
-            string str2 = CHexTools.IntToHex(param1);
+            string spaces = new string('C', 0x203);
+            string paramSizeBuffer = CHexTools.IntToHex(param1);
             // The mask has one 'F' for each hex character of buffer.
-            string str3 = new string('F', buffer.Length);
+            string paramBuffer = new string('F', buffer.Length);
             // The Substring offset makes the prefix, mask and padding add up to 516 characters.
-            string s = str2 + str3 + str.Substring((str2.Length + str3.Length) - 1);
+            string header = paramSizeBuffer + paramBuffer + spaces.Substring((paramSizeBuffer.Length + paramBuffer.Length) - 1);
             // The Substring offset makes "CCCC", buffer and padding add up to 516 characters. A
             // buffer longer than 512 characters makes Substring throw.
-            string str5 = "CCCC" + buffer + str.Substring(buffer.Length + 3);
-            return (s + str5);
+            string data = "CCCC" + buffer + spaces.Substring(buffer.Length + 3);
+            return (header + data);
         }
     }
 }
