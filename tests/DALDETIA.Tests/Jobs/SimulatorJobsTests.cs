@@ -26,8 +26,8 @@ namespace DALDETIA.Tests.Jobs
     /// </summary>
     public class SimulatorJobsTests
     {
-        private static readonly CSimProtocol Iso14443 = CSimProtocol.GetSimProtocolFromValue(0x10000);
-        private static readonly CSimProtocol Nfc = CSimProtocol.GetSimProtocolFromValue(0x80000);
+        private static readonly CSimProtocol Iso14443 = CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL);
+        private static readonly CSimProtocol Nfc = CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_NFC_PROTOCOL);
 
         /// <summary>Connects with the given coupler on slot 1 and returns it.</summary>
         private static ICoupler Coupler(StandIn standIn, int resourceId)

@@ -22,7 +22,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         {
             Close();
             Set14443AInitParameters(ATQA, UID, SAK, ATS);
-            this.WaitNStart(CSimProtocol.GetSimProtocolFromValue(0x10000), events, true, timeout);
+            this.WaitNStart(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), events, true, timeout);
         }
 
         public void Set14443AInitParameters(string ATQA, string UID, string SAK, string ATS)
@@ -42,17 +42,17 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             // A null or empty PPS is passed on as null instead of being converted to bytes.
             if (!string.IsNullOrEmpty(PPS))
             {
-                ((CComSimulatorHighLevelMode)this.m_comSimulator).SendPPSResponse(CHexTools.ConvertHexStringToBytes(PPS));
+                this.m_comSimulator.SendPPSResponse(CHexTools.ConvertHexStringToBytes(PPS));
             }
             else
             {
-                ((CComSimulatorHighLevelMode)this.m_comSimulator).SendPPSResponse(null);
+                this.m_comSimulator.SendPPSResponse(null);
             }
         }
 
         public string GetPpsRequest()
         {
-            return CHexTools.ConvertBytesToHexString(((CComSimulatorHighLevelMode)this.m_comSimulator).GetPPSRequest());
+            return CHexTools.ConvertBytesToHexString(this.m_comSimulator.GetPPSRequest());
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         public override CSimEvent WaitSimEvent(int timeout)
         {
             CSimProtocol protocol;
-            int result = ((CComSimulatorHighLevelMode)this.m_comSimulator).WaitSimEvent(timeout, new CSimProtocol[] { CSimProtocol.GetSimProtocolFromValue(0x10000u) }, out protocol);
+            int result = this.m_comSimulator.WaitSimEvent(timeout, new CSimProtocol[] { CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL) }, out protocol);
             return CSimEvent.GetFromValue_TypeA(result);
         }
 
@@ -82,13 +82,13 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             string cascadeTag = "88";
             int bccLevel1 = ((CHexTools.HexToInt(cascadeTag) ^ CHexTools.HexToInt(uid0)) ^ CHexTools.HexToInt(uid1)) ^ CHexTools.HexToInt(uid2);
             int bccLevel2 = ((CHexTools.HexToInt(uid3) ^ CHexTools.HexToInt(uid4)) ^ CHexTools.HexToInt(uid5)) ^ CHexTools.HexToInt(uid6);
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_REQA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "26"), 4, "4403");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_WUPA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "52"), 4, "4403");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_HLTA_RECEIVED, 0, 4, -1, 1, 0x1000001, 1, 0x204, this.CreateRuleDataBuffer(4, "500057CD"), 0, "");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000201, 1, 0x204, this.CreateRuleDataBuffer(2, "9320"), 10, cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000302, 1, 0x204, this.CreateRuleDataBuffer(7, "9370" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 2, "24");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 10, uid3 + uid4 + uid5 + uid6 + bccLevel2.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130705148, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + uid3 + uid4 + uid5 + uid6 + bccLevel2.ToString("X02")), 2, "20");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_REQA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "26"), 4, "4403");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_WUPA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "52"), 4, "4403");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_HLTA_RECEIVED, 0, 4, -1, 1, 0x1000001, 1, 0x204, this.CreateRuleDataBuffer(4, "500057CD"), 0, "");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000201, 1, 0x204, this.CreateRuleDataBuffer(2, "9320"), 10, cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02"));
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000302, 1, 0x204, this.CreateRuleDataBuffer(7, "9370" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 2, "24");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 10, uid3 + uid4 + uid5 + uid6 + bccLevel2.ToString("X02"));
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130705148, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + uid3 + uid4 + uid5 + uid6 + bccLevel2.ToString("X02")), 2, "20");
         }
 
         /// <summary>
@@ -103,15 +103,15 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             int bccLevel1 = ((CHexTools.HexToInt(cascadeTag) ^ CHexTools.HexToInt(uid0)) ^ CHexTools.HexToInt(uid1)) ^ CHexTools.HexToInt(uid2);
             int bccLevel2 = ((CHexTools.HexToInt(cascadeTag) ^ CHexTools.HexToInt(uid3)) ^ CHexTools.HexToInt(uid4)) ^ CHexTools.HexToInt(uid5);
             int bccLevel3 = ((CHexTools.HexToInt(uid6) ^ CHexTools.HexToInt(uid7)) ^ CHexTools.HexToInt(uid8)) ^ CHexTools.HexToInt(uid9);
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_REQA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "26"), 4, "8403");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_WUPA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "52"), 4, "8403");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_HLTA_RECEIVED, 0, 4, -1, 1, 0x1000001, 1, 0x204, this.CreateRuleDataBuffer(4, "500057CD"), 0, "");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000201, 1, 0x204, this.CreateRuleDataBuffer(2, "9320"), 10, cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000302, 1, 0x204, this.CreateRuleDataBuffer(7, "9370" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 2, "24");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 10, cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000504, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02")), 2, "24");
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000605, 1, 0x204, this.CreateRuleDataBuffer(2, "9720" + cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02")), 10, uid6 + uid7 + uid8 + uid9 + bccLevel3.ToString("X02"));
-            ((CComSimulatorHighLevelMode)this.m_comSimulator).SimAddRule(CSimProtocol.GetSimProtocolFromValue(0x10000u), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130704634, 1, 0x204, this.CreateRuleDataBuffer(7, "9770" + uid6 + uid7 + uid8 + uid9 + bccLevel3.ToString("X02")), 2, "20");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_REQA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "26"), 4, "8403");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_WUPA_RECEIVED, 0, 4, -1, 1, 0x1000100, 1, 0x204, this.CreateRuleDataBuffer(1, "52"), 4, "8403");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_HLTA_RECEIVED, 0, 4, -1, 1, 0x1000001, 1, 0x204, this.CreateRuleDataBuffer(4, "500057CD"), 0, "");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000201, 1, 0x204, this.CreateRuleDataBuffer(2, "9320"), 10, cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02"));
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000302, 1, 0x204, this.CreateRuleDataBuffer(7, "9370" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 2, "24");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 10, cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02"));
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000504, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02")), 2, "24");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000605, 1, 0x204, this.CreateRuleDataBuffer(2, "9720" + cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02")), 10, uid6 + uid7 + uid8 + uid9 + bccLevel3.ToString("X02"));
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130704634, 1, 0x204, this.CreateRuleDataBuffer(7, "9770" + uid6 + uid7 + uid8 + uid9 + bccLevel3.ToString("X02")), 2, "20");
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         {
             Close();
             Set14443BInitParameters(ATQB);
-            this.WaitNStart(CSimProtocol.GetSimProtocolFromValue(0x10000), events, true, timeout);
+            this.WaitNStart(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), events, true, timeout);
         }
 
         public void Set14443BInitParameters(string ATQB)
@@ -43,7 +43,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         public override CSimEvent WaitSimEvent(int timeout)
         {
             CSimProtocol protocol;
-            int result = ((CComSimulatorHighLevelMode)this.m_comSimulator).WaitSimEvent(timeout, new CSimProtocol[] { CSimProtocol.GetSimProtocolFromValue(0x10000u) }, out protocol);
+            int result = this.m_comSimulator.WaitSimEvent(timeout, new CSimProtocol[] { CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL) }, out protocol);
             return CSimEvent.GetFromValue_TypeB(result);
         }
 

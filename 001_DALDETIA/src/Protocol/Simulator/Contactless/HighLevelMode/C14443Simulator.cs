@@ -100,7 +100,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         /// <param name="config"> The events to be taken into account. </param>
         public void Start(CSimEvent[] config)
         {
-            m_comSimulator.SimStart(CSimProtocol.GetSimProtocolFromValue(0x10000),
+            m_comSimulator.SimStart(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL),
                                     config);
             // Marked pending only after SimStart returns. If SimStart throws, the flag stays as it
             // was.
@@ -112,7 +112,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         /// </summary>
         public void Stop()
         {
-            m_comSimulator.SimStop(CSimProtocol.GetSimProtocolFromValue(0x10000));
+            m_comSimulator.SimStop(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL));
             m_IsSimuPending = false;
         }
 
@@ -301,7 +301,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         public void DefaultProtocolProc(CSimEvent simEvent)
         {
             m_comSimulator.DefaultProtocolProc(
-                CSimProtocol.GetSimProtocolFromValue(0x10000), simEvent);
+                CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), simEvent);
         }
 
         /// <summary>
@@ -429,7 +429,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
         /// <param name="filterElements">Value that we want to filter</param>
         public void AddFilter(CClFilterType filterType, int filterElements)
         {
-            m_comSimulator.AddFilter(CSimProtocol.GetSimProtocolFromValue(0x10000), filterType, filterElements);
+            m_comSimulator.AddFilter(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), filterType, filterElements);
         }
 
         #region Interface ISimulator member
