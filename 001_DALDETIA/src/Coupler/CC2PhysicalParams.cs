@@ -157,11 +157,11 @@ namespace DALDETIA.Coupler
 					// Both entries share one percent-of-Vcc unit object.
 					CUnitVoltage voltageUnit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					valueList.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT,
-						CResourcesWrapper.EPP_Vol, voltageUnit, (int)Math.Round(0d)));
+						CResourcesWrapper.EPP_Vol, voltageUnit, 0));
 					// The high-level entry reuses VOL_STEP rather than VOH_STEP; both are 5 today,
 					// so changing only VOH_STEP would not reach this list.
 					valueList.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOL_STEP, VOH_DEFAULT,
-						CResources.EPP_Voh, voltageUnit, (int)Math.Round(100d)));
+						CResources.EPP_Voh, voltageUnit, 100));
 					m_VolVohC3 = new CVolVoh(m_coupler, valueList, m_C3);
 				}
 				return m_VolVohC3;
@@ -180,9 +180,9 @@ namespace DALDETIA.Coupler
 					List<CParameterValue> valueList = new List<CParameterValue>();
 					CUnitVoltage voltageUnit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					valueList.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT,
-						CResourcesWrapper.EPP_Vol, voltageUnit, (int)Math.Round(0d)));
+						CResourcesWrapper.EPP_Vol, voltageUnit, 0));
 					valueList.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOL_STEP, VOH_DEFAULT,
-						CResources.EPP_Voh, voltageUnit, (int)Math.Round(100d)));
+						CResources.EPP_Voh, voltageUnit, 100));
 					m_VolVohC2C4C6C7C8 = new CVolVoh(m_coupler, valueList, m_C2C4C6C7C8);
 				}
 				return m_VolVohC2C4C6C7C8;
@@ -265,11 +265,11 @@ namespace DALDETIA.Coupler
 					List<CParameterValue> valueList = new List<CParameterValue>();
 					CUnitVoltage voltageUnit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					valueList.Add(new CParameterValue(VIL_MAXI, VIL_MINI, VIL_STEP, VIL_DEFAULT,
-						CResources.EPP_Vil, voltageUnit, (int)Math.Round(20d)));
+						CResources.EPP_Vil, voltageUnit, 20));
 					// The high-level entry reuses VIL_STEP rather than VIH_STEP; both are 5 today,
 					// so changing only VIH_STEP would not reach this list.
 					valueList.Add(new CParameterValue(VIH_MAXI, VIH_MINI, VIL_STEP, VIH_DEFAULT,
-						CResources.EPP_Vih, voltageUnit, (int)Math.Round(70d)));
+						CResources.EPP_Vih, voltageUnit, 70));
 					m_VilVihC6C7 = new CVilVih(m_coupler, valueList, m_C6C7);
 				}
 
@@ -398,7 +398,7 @@ namespace DALDETIA.Coupler
 					CUnitVoltage voltageUnit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 					// Expressed as 100% of Vcc, so the 5000 default lines up with VCC_DEFAULT.
 					valueList.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT,
-						CResources.PullUpVoltage, voltageUnit, (int)Math.Round(100d)));
+						CResources.PullUpVoltage, voltageUnit, 100));
 					m_VohPu = new CVohPu(m_coupler, valueList, m_C4C6C7C8);
 				}
 				return m_VohPu;

@@ -192,9 +192,9 @@ namespace DALDETIA.Coupler
                     CUnitVoltage lVolUnit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
                     lValues.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT,
-                                        CResourcesWrapper.EPP_Vol, lVolUnit, (int)Math.Round(0d)));
+                                        CResourcesWrapper.EPP_Vol, lVolUnit, 0));
                     lValues.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT,
-                                CResources.EPP_Voh, lVolUnit, (int)Math.Round(100d)));
+                                CResources.EPP_Voh, lVolUnit, 100));
 
                     m_VolVohC2C3C4C6C7C8 = new CVolVoh(m_coupler, lValues, m_C2C3C4C6C7C8);
                 }
@@ -251,10 +251,10 @@ namespace DALDETIA.Coupler
                     CUnitVoltage lVolUnit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
                     lValues.Add(new CParameterValue(VIL_MAXI, VIL_MINI, VIL_STEP, VIL_DEFAULT,
-                                CResources.EPP_Vil, lVolUnit, (int)Math.Round(20d)));
+                                CResources.EPP_Vil, lVolUnit, 20));
                     // The high entry uses the low step constant; both are 5, so the steps agree.
                     lValues.Add(new CParameterValue(VIH_MAXI, VIH_MINI, VIL_STEP, VIH_DEFAULT,
-                                CResources.EPP_Vih, lVolUnit, (int)Math.Round(70d)));
+                                CResources.EPP_Vih, lVolUnit, 70));
 
                     m_VilVihC7 = new CVilVih(m_coupler, lValues, m_C7);
                 }
@@ -370,7 +370,7 @@ namespace DALDETIA.Coupler
                     // Pull-up voltage given as 100 percent of Vcc for C4, C7 and C8; this replaces
                     // PullUpVoltage with a percentage-based entry.
                     lValues.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT,
-                                        CResources.PullUpVoltage, lVolUnit, (int)Math.Round(100d)));
+                                        CResources.PullUpVoltage, lVolUnit, 100));
                     
                     m_VohPu = new CVohPu(m_coupler, lValues, m_C4C7C8);
                 }

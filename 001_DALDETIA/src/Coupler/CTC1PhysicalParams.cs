@@ -248,8 +248,8 @@ namespace DALDETIA.Coupler
                     // and 100 percent of Vcc.
                     var vals = new List<CParameterValue>();
                     var unitPercenvcc = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, (int)Math.Round(0d)));
-                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, (int)Math.Round(100d)));
+                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, 0));
+                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, 100));
                     m_VolVohC2 = new CVolVoh(m_coupler, vals, m_C2);
                 }
                 return m_VolVohC2;
@@ -265,8 +265,8 @@ namespace DALDETIA.Coupler
                 {
                     var vals = new List<CParameterValue>();
                     var unitPercenvcc = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, (int)Math.Round(0d)));
-                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, (int)Math.Round(100d)));
+                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, 0));
+                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, 100));
                     m_VolVohC3 = new CVolVoh(m_coupler, vals, m_C3);
                 }
                 return m_VolVohC3;
@@ -282,8 +282,8 @@ namespace DALDETIA.Coupler
                 {
                     var vals = new List<CParameterValue>();
                     var unitPercenvcc = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, (int)Math.Round(0d)));
-                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, (int)Math.Round(100d)));
+                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, 0));
+                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, 100));
                     m_VolVohC4 = new CVolVoh(m_coupler, vals, m_C4);
                 }
                 return m_VolVohC4;
@@ -299,8 +299,8 @@ namespace DALDETIA.Coupler
                 {
                     var vals = new List<CParameterValue>();
                     var unitPercenvcc = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, (int)Math.Round(0d)));
-                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, (int)Math.Round(100d)));
+                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, 0));
+                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, 100));
                     m_VolVohC6 = new CVolVoh(m_coupler, vals, m_C6);
                 }
                 return m_VolVohC6;
@@ -316,8 +316,8 @@ namespace DALDETIA.Coupler
                 {
                     var vals = new List<CParameterValue>();
                     var unitPercenvcc = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, (int)Math.Round(0d)));
-                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, (int)Math.Round(100d)));
+                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, 0));
+                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, 100));
                     m_VolVohC7 = new CVolVoh(m_coupler, vals, m_C7);
                 }
                 return m_VolVohC7;
@@ -333,8 +333,8 @@ namespace DALDETIA.Coupler
                 {
                     var vals = new List<CParameterValue>();
                     var unitPercenvcc = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, (int)Math.Round(0d)));
-                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, (int)Math.Round(100d)));
+                    vals.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unitPercenvcc, 0));
+                    vals.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unitPercenvcc, 100));
                     m_VolVohC8 = new CVolVoh(m_coupler, vals, m_C8);
                 }
                 return m_VolVohC8;
@@ -540,8 +540,8 @@ namespace DALDETIA.Coupler
                     // The default here is written as the literal 1000, which equals VIL_DEFAULT
                     // (0x3e8). The minimum on the next line is the literal 0x3e8, which equals
                     // VIH_MINI. Editing those constants will not reach these two values.
-                    vals.Add(new CParameterValue(VIL_MAXI, VIL_MINI, VIL_STEP, 1000, CResources.EPP_Vil, unitPercenvcc, (int)Math.Round(20d)));
-                    vals.Add(new CParameterValue(VIH_MAXI, 0x3e8, VIH_STEP, VIH_DEFAULT, CResources.EPP_Vih, unitPercenvcc, (int)Math.Round(70d)));
+                    vals.Add(new CParameterValue(VIL_MAXI, VIL_MINI, VIL_STEP, 1000, CResources.EPP_Vil, unitPercenvcc, 20));
+                    vals.Add(new CParameterValue(VIH_MAXI, 0x3e8, VIH_STEP, VIH_DEFAULT, CResources.EPP_Vih, unitPercenvcc, 70));
                     // Both thresholds are bound to pin C7 only, unlike the Vol/Voh pairs, which
                     // exist once per pin.
                     m_VilVih = new CVilVih(m_coupler, vals, m_C7);
@@ -628,7 +628,7 @@ namespace DALDETIA.Coupler
                     var unitPercenvcc = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
                     // There is a single entry at 100 percent of Vcc, using the same range as
                     // PullUpVoltageC4.
-                    vals.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unitPercenvcc, (int)Math.Round(100d)));
+                    vals.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unitPercenvcc, 100));
                     m_VohPuC4 = new CVohPu(m_coupler, vals, m_C4);
                 }
                 return m_VohPuC4;
@@ -657,7 +657,7 @@ namespace DALDETIA.Coupler
                 {
                     var vals = new List<CParameterValue>();
                     var unitPercenvcc = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    vals.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unitPercenvcc, (int)Math.Round(100d)));
+                    vals.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unitPercenvcc, 100));
                     m_VohPuC7 = new CVohPu(m_coupler, vals, m_C7);
                 }
                 return m_VohPuC7;
@@ -686,7 +686,7 @@ namespace DALDETIA.Coupler
                 {
                     var vals = new List<CParameterValue>();
                     var unitPercenvcc = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
-                    vals.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unitPercenvcc, (int)Math.Round(100d)));
+                    vals.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unitPercenvcc, 100));
                     m_VohPuC8 = new CVohPu(m_coupler, vals, m_C8);
                 }
                 return m_VohPuC8;

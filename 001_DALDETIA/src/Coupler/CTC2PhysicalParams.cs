@@ -588,8 +588,8 @@ namespace DALDETIA.Coupler
 
                     // The last argument evaluates to the constant 0 for Vol and to 100 for Voh in
                     // the next line.
-                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, (int)(Math.Round(0D))));
-                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, 0));
+                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, 100));
 
                     // The limits are the same for every pin. Only the pin array passed here
                     // differs.
@@ -612,8 +612,8 @@ namespace DALDETIA.Coupler
 
                     CUnitVoltage unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
-                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, (int)(Math.Round(0D))));
-                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, 0));
+                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, 100));
 
                     m_VolVohC3 = new CVolVoh(m_coupler, volVoh, m_C3);
                 }
@@ -634,8 +634,8 @@ namespace DALDETIA.Coupler
 
                     CUnitVoltage unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
-                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, (int)(Math.Round(0D))));
-                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, 0));
+                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, 100));
 
                     m_VolVohC4 = new CVolVoh(m_coupler, volVoh, m_C4);
                 }
@@ -656,8 +656,8 @@ namespace DALDETIA.Coupler
 
                     CUnitVoltage unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
-                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, (int)(Math.Round(0D))));
-                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, 0));
+                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, 100));
 
                     m_VolVohC6 = new CVolVoh(m_coupler, volVoh, m_C6);
                 }
@@ -678,8 +678,8 @@ namespace DALDETIA.Coupler
 
                     CUnitVoltage unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
-                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, (int)(Math.Round(0D))));
-                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, 0));
+                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, 100));
 
                     m_VolVohC7 = new CVolVoh(m_coupler, volVoh, m_C7);
                 }
@@ -700,8 +700,8 @@ namespace DALDETIA.Coupler
 
                     CUnitVoltage unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
-                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, (int)(Math.Round(0D))));
-                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(VOL_MAXI, VOL_MINI, VOL_STEP, VOL_DEFAULT, CResourcesWrapper.EPP_Vol, unit, 0));
+                    volVoh.Add(new CParameterValue(VOH_MAXI, VOH_MINI, VOH_STEP, VOH_DEFAULT, CResources.EPP_Voh, unit, 100));
 
                     m_VolVohC8 = new CVolVoh(m_coupler, volVoh, m_C8);
                 }
@@ -991,8 +991,8 @@ namespace DALDETIA.Coupler
 
                     // The last argument evaluates to 20 for Vil and to 70 for Vih in the next
                     // line.
-                    values.Add(new CParameterValue(VIL_MAXI, VIL_MINI, VIL_STEP, VIL_DEFAULT, CResources.EPP_Vil, unit, (int)(Math.Round(20D))));
-                    values.Add(new CParameterValue(VIH_MAXI, VIL_MINI, VIH_STEP, VIH_DEFAULT, CResources.EPP_Vih, unit, (int)(Math.Round(70D))));
+                    values.Add(new CParameterValue(VIL_MAXI, VIL_MINI, VIL_STEP, VIL_DEFAULT, CResources.EPP_Vil, unit, 20));
+                    values.Add(new CParameterValue(VIH_MAXI, VIL_MINI, VIH_STEP, VIH_DEFAULT, CResources.EPP_Vih, unit, 70));
 
                     // The combined input levels are attached to C7 only.
                     m_VilVih = new CVilVih(m_coupler, values, m_C7);
@@ -1170,7 +1170,7 @@ namespace DALDETIA.Coupler
                     CUnitVoltage unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
                     // The last argument evaluates to the constant 100.
-                    volVoh.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unit, 100));
 
                     m_VohPuC4 = new CVohPu(m_coupler, volVoh, m_C4);
                 }
@@ -1211,7 +1211,7 @@ namespace DALDETIA.Coupler
 
                     CUnitVoltage unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
-                    volVoh.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unit, 100));
 
                     m_VohPuC6 = new CVohPu(m_coupler, volVoh, m_C6);
                 }
@@ -1252,7 +1252,7 @@ namespace DALDETIA.Coupler
 
                     CUnitVoltage unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
-                    volVoh.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unit, 100));
 
                     m_VohPuC7 = new CVohPu(m_coupler, volVoh, m_C7);
                 }
@@ -1293,7 +1293,7 @@ namespace DALDETIA.Coupler
 
                     CUnitVoltage unit = new CUnitVoltage(EVoltageUnit.PercentOfVcc.ToString());
 
-                    volVoh.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unit, (int)(Math.Round(100D))));
+                    volVoh.Add(new CParameterValue(PU_VOLT_MAXI, PU_VOLT_MINI, PU_VOLT_STEP, PU_VOLT_DEFAULT, CResources.PullUpVoltage, unit, 100));
 
                     m_VohPuC8 = new CVohPu(m_coupler, volVoh, m_C8);
                 }
