@@ -26,7 +26,7 @@ namespace DALDETIA.Protocol.Simulator
         {
             // Only an action of the exact same runtime type can be copied. A subclass or a base
             // class is rejected.
-            if (source.GetType() != base.GetType())
+            if (source.GetType() != GetType())
             {
                 throw new ArgumentException("source");
             }
@@ -37,8 +37,8 @@ namespace DALDETIA.Protocol.Simulator
             {
                 if (info.CanRead && info.CanWrite)
                 {
-                    object obj2 = info.GetValue(source, null);
-                    info.SetValue(this, obj2, null);
+                    object value = info.GetValue(source, null);
+                    info.SetValue(this, value, null);
                 }
             }
         }
