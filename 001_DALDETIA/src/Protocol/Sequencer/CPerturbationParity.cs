@@ -73,17 +73,17 @@ namespace DALDETIA.Protocol.Sequencer
             {
                 // Only the outgoing form carries a count; ErrorNumberOut is ignored when
                 // IsParityOut is false, giving just "PERTURBATION PARITYIN".
-                string str = "PERTURBATION";
+                string command = "PERTURBATION";
                 if (m_isParityOut)
                 {
-                    str += " PARITYOUT " + m_errorNumberOut;
+                    command += " PARITYOUT " + m_errorNumberOut;
                 }
                 else
                 {
-                    str = str + " PARITYIN";
+                    command = command + " PARITYIN";
                 }
 
-                return str;
+                return command;
             }
         }
     }

@@ -52,8 +52,7 @@ namespace DALDETIA.Protocol.Sequencer.Contactless.Action
             get
             {
                 // The flag is inverted: an EOF that is present sends 0 and an absent one sends 1.
-                string str = "66 " + (EofIsPresent ? "0" : "1");
-                return str;
+                return "66 " + (EofIsPresent ? "0" : "1");
             }
         }
 

@@ -258,21 +258,21 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             // match, so the loop runs until the timeout.
             if (!eventFound && elapse >= timeout)
             {
-                string str = string.Empty;
+                string expectedLabels = string.Empty;
                 foreach (CSimEvent sim in events)
                 {
                     // Labels are joined as "A -B -". The trailing dash is removed below, so the
                     // message reads "A -B ".
-                    str += sim.Label + " -";
+                    expectedLabels += sim.Label + " -";
                 }
 
-                if (str != string.Empty)
+                if (expectedLabels != string.Empty)
                 {
-                    str = str.Remove(str.Length - 1);
+                    expectedLabels = expectedLabels.Remove(expectedLabels.Length - 1);
                 }
 
                 m_WaitForSimEvent = false;
-                throw new Exception(EErrorCode.ERR_TIMEOUT_OR_CANCEL_OPERATION + "(expected event : " + str + ")");
+                throw new Exception(EErrorCode.ERR_TIMEOUT_OR_CANCEL_OPERATION + "(expected event : " + expectedLabels + ")");
             }
             else
             {
