@@ -223,7 +223,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.Action
                 // The field order is PCD CRC, PICC CRC, frame type code, synchro, PCD length, PCD
                 // frame, PICC length, PICC response. The frame type comes from PcdFrameTypeNew,
                 // not from PcdFrameType.
-                return string.Concat(new object[] { "22 ", (int)pcdCrc, " ", (int)piccCrc, " ", this.m_PcdFrameTypeNew.DataCode, " ", Convert.ToInt32(this.m_Synchro), " ", pcdFrameLength, " ", pcdFrameExpected, " ", this.m_PiccFrameLength, " ", piccResponse });
+                return "22 " + (int)pcdCrc + " " + (int)piccCrc + " " + this.m_PcdFrameTypeNew.DataCode + " " + Convert.ToInt32(this.m_Synchro) + " " + pcdFrameLength + " " + pcdFrameExpected + " " + this.m_PiccFrameLength + " " + piccResponse;
             }
         }
 
