@@ -88,7 +88,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000201, 1, 0x204, this.CreateRuleDataBuffer(2, "9320"), 10, cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02"));
             this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000302, 1, 0x204, this.CreateRuleDataBuffer(7, "9370" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 2, "24");
             this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 10, uid3 + uid4 + uid5 + uid6 + bccLevel2.ToString("X02"));
-            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130705148, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + uid3 + uid4 + uid5 + uid6 + bccLevel2.ToString("X02")), 2, "20");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, unchecked((int)0x81000504), 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + uid3 + uid4 + uid5 + uid6 + bccLevel2.ToString("X02")), 2, "20");
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace DALDETIA.Protocol.Simulator.Contactless.HighLevelMode
             this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000403, 1, 0x204, this.CreateRuleDataBuffer(2, "9520" + cascadeTag + uid0 + uid1 + uid2 + bccLevel1.ToString("X02")), 10, cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02"));
             this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, 0x1000504, 1, 0x204, this.CreateRuleDataBuffer(7, "9570" + cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02")), 2, "24");
             this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_ANTICOLLA_RECEIVED, 0, 4, -1, 1, 0x1000605, 1, 0x204, this.CreateRuleDataBuffer(2, "9720" + cascadeTag + uid3 + uid4 + uid5 + bccLevel2.ToString("X02")), 10, uid6 + uid7 + uid8 + uid9 + bccLevel3.ToString("X02"));
-            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, -2130704634, 1, 0x204, this.CreateRuleDataBuffer(7, "9770" + uid6 + uid7 + uid8 + uid9 + bccLevel3.ToString("X02")), 2, "20");
+            this.m_comSimulator.SimAddRule(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_14443_PROTOCOL), CSimEvent.SIM_EVT_CL_14443_SELECTA_RECEIVED, 0, 4, -1, 3, unchecked((int)0x81000706), 1, 0x204, this.CreateRuleDataBuffer(7, "9770" + uid6 + uid7 + uid8 + uid9 + bccLevel3.ToString("X02")), 2, "20");
         }
 
         /// <summary>
