@@ -191,6 +191,21 @@ namespace DALDETIA.Tests.Jobs
             }
         }
 
+        /// <summary>A parameter's Name is its own label, the one CNameTools gives its type.</summary>
+        [Theory]
+        [InlineData(EConfigInterface.TypeA, EPhysicalParameter.TypeAFwt)]
+        [InlineData(EConfigInterface.TypeB, EPhysicalParameter.TypeBFwt)]
+        [InlineData(EConfigInterface.TypeB, EPhysicalParameter.TypeBStopBit848)]
+        public void J10_ParametersAreNamedAfterThemselves(EConfigInterface configInterface, EPhysicalParameter parameter)
+        {
+            using (var standIn = new StandIn())
+            {
+                IPhysicalParameter element = Parameter(standIn.Connect().GetCoupler(EMPCoupler.CL2), configInterface, parameter);
+
+                Assert.Equal(CNameTools.GetPhysicalElementName(parameter), element.GetType().GetProperty("Name").GetValue(element));
+            }
+        }
+
         [Fact]
         public void J10_ClockSourceOutsideItsTwoValuesIsRejectedUnsent()
         {

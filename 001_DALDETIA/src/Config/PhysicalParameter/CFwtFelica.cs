@@ -56,7 +56,7 @@ namespace DALDETIA.Config.PhysicalParameter
 
         public string Name
         {
-            get { return CResources.EPP_AskModulation; }
+            get { return CResources.EPP_Fwt; }
         }
 
         public override List<EProtocols> GetProtocols

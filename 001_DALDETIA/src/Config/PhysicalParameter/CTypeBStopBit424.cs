@@ -64,7 +64,7 @@ namespace DALDETIA.Config.PhysicalParameter
         {
             get
             {
-                return CResources.EPP_RiseTime;
+                return CResources.StopBit;
             }
         }
         public override List<EProtocols> GetProtocols

@@ -63,7 +63,7 @@ namespace DALDETIA.Config.PhysicalParameter.ContactLess
 
         public string Name
         {
-            get { return CResources.EPP_AskModulation; }
+            get { return CResources.SensitivityThreshold; }
         }
 
         public override System.Collections.Generic.List<DALDETIA.Protocol.EProtocols> GetProtocols
