@@ -441,6 +441,26 @@ namespace DALDETIA.Tests.Jobs
         }
 
         [Fact]
+        public void J32_ManagerStopsAPausedLoop()
+        {
+            using (var standIn = new StandIn())
+            {
+                var manager = (CHLSimulatorsManager)Coupler(standIn, 0xC8).GetSimulatorsManager();
+                int from = standIn.Device.Transcript.Length;
+                manager.Timeout = 100;
+                manager.StartSimulators();
+                bool polled = SpinWait.SpinUntil(() => Sent(standIn, from).Contains("SMW2 1 100 10000"), 5000);
+                manager.PauseSimulatorLoop(true);
+                Thread.Sleep(500); // the current wait returns, then the loop waits in its pause
+
+                bool stopped = System.Threading.Tasks.Task.Run(() => manager.StopSimulators()).Wait(5000);
+
+                Assert.True(polled);
+                Assert.True(stopped);
+            }
+        }
+
+        [Fact]
         public void J32_ToggleOfAProtocolWithoutSimulatorIsRefused()
         {
             using (var standIn = new StandIn())

@@ -122,8 +122,8 @@ namespace DALDETIA.HLSimulator.Deprecated
                 {
                     if (_threadState == SimulationThreadState.Pause)
                     {
-                        // Blocks until PauseSimulatorLoop(false) signals; the next wait for events
-                        // starts only after that.
+                        // Blocks until PauseSimulatorLoop(false) or StopSimulators signals; the
+                        // next wait for events starts only after that.
                         _autoResetEvent.WaitOne();
                     }
                     CSimProtocol simProtocol; //Setted on out from WaitSimEvent
@@ -243,9 +243,11 @@ namespace DALDETIA.HLSimulator.Deprecated
         /// </summary>
         public void StopSimulators()
         {
-            // Join waits for the loop to see the stop request, which can take up to Timeout ms.
-            // Simulators are stopped only after the loop has exited.
+            // Join waits for the loop to see the stop request, which can take up to Timeout ms; a
+            // paused loop is woken first. Simulators are stopped only after the loop has exited.
             _threadState = SimulationThreadState.StopRequestPending;
+            if (_autoResetEvent != null)
+                _autoResetEvent.Set();
             if (_threadLoop != null)
                 _threadLoop.Join();
             _threadState = SimulationThreadState.Stopped;
