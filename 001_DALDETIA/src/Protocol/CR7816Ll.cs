@@ -418,9 +418,8 @@ namespace DALDETIA.Protocol
         /// </param>
         public void Lock(EChannelIdentifier protocolBlocked, ELockStatus status, int delay, EUnit unit)
         {
-            // The fields are updated for every status, but the coupler is only told on TEMPORARY;
-            // for any other status nothing is sent, yet Locked and Status still report the new
-            // values.
+            // The fields are updated for every status, and the coupler is told of each one; only
+            // TEMPORARY also synchronises the data.
             m_locked = protocolBlocked;
             m_status = status;
 
@@ -435,6 +434,8 @@ namespace DALDETIA.Protocol
                 m_comIso.SynchronizeData(delay, (int)unit);
             }
             // unlock doesn't need a synchro
+            else
+                m_comIso.LockChannel(protocolBlocked, status);
         }
 
         /// <summary>

@@ -1058,8 +1058,8 @@ namespace DALDETIA.Protocol
         /// </param>
         public void Lock(EChannelIdentifier protocolBlocked, ELockStatus status, int delay, EUnit unit)
         {
-            // As in CR7816Ll.Lock, the fields change for every status, but only TEMPORARY reaches
-            // the coupler.
+            // As in CR7816Ll.Lock, the fields change for every status and each one reaches the
+            // coupler; only TEMPORARY also synchronises the data.
             m_locked = protocolBlocked;
             m_status = status;
 
@@ -1069,6 +1069,8 @@ namespace DALDETIA.Protocol
                 m_comLlc.LockChannel(protocolBlocked, status);
                 m_comLlc.SynchronizeData(delay, (int)unit);
             }
+            else
+                m_comLlc.LockChannel(protocolBlocked, status);
         }
 
         /// <summary>

@@ -88,6 +88,8 @@ namespace DALDETIA.Protocol
                 // value.
                 m_comSwp.SynchronizeData(delay, (int)unit);
             }
+            else
+                m_comSwp.LockChannel(protocolBlocked, status);
         }
 
         /// <summary>

@@ -358,6 +358,27 @@ namespace DALDETIA.Tests.Jobs
             }
         }
 
+        /// <summary>Every lock status reaches the coupler; only the temporary lock also synchronises (IOSY).</summary>
+        [Theory]
+        [InlineData("J12", ELockStatus.Disabled, "IOCT 2 1 2")]
+        [InlineData("J14", ELockStatus.Disabled, "IOCT 2 1 2")]
+        [InlineData("J16", ELockStatus.Enabled, "IOCT 2 1 1")]
+        public void UnlockAndFinalLockReachTheCoupler(string job, ELockStatus status, string expected)
+        {
+            using (var standIn = new StandIn())
+            {
+                ICoupler coupler = Coupler(standIn, 0x43);
+                switch (job)
+                {
+                    case "J12": ((IR7816Ll)coupler.GetProtocolInterface(EProtocolInterface.R7816Ll)).Lock(EChannelIdentifier.Iso, status, 0, EUnit.clock); break;
+                    case "J14": ((IRSwp)coupler.GetProtocolInterface(EProtocolInterface.RSwp)).Lock(EChannelIdentifier.Iso, status, 0, EUnit.clock); break;
+                    default: ((IRLlc)coupler.GetProtocolInterface(EProtocolInterface.RLlc)).Lock(EChannelIdentifier.Iso, status, 0, EUnit.clock); break;
+                }
+
+                Assert.Equal(new[] { expected }, Sent(standIn));
+            }
+        }
+
         /// <summary>
         /// One harmless wrong input per job that the code checks: refused before anything is sent
         /// (J20: an MMC reply whose stated length does not match its data).
