@@ -101,7 +101,7 @@ namespace DALDETIA.Protocol
             SHDLC_DNR = 3,		//role: 1=Sending, 2=Receiving, 3=Both Sr/Re
             SHDLC_IOWRITE = 4,	//0=Idle, 1=Writing, 3=Shift_b
             SHDLC_IOREAD = 5,	//0=Idle, 1=Reading
-            SHDLC_ESTABLISHED = 5,
+            SHDLC_ESTABLISHED = 6,
             ACT_STATUS = 10,
             ACT_SYNCID = 11,
             ACT_EXTENDED_CAPABILITY = 12, // synchronous (slave device)

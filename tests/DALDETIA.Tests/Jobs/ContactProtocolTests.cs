@@ -147,6 +147,21 @@ namespace DALDETIA.Tests.Jobs
             }
         }
 
+        /// <summary>The established state has its own status id, after the IO read state (5).</summary>
+        [Fact]
+        public void J16_LinkEstablishedIsReadUnderItsOwnStatus()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["LLST"] = "1";
+                var llc = (CRLlc)Coupler(standIn, 0x43).GetProtocolInterface(EProtocolInterface.RLlc);
+                llc.Activate();
+
+                Assert.Equal(1, llc.LinkEstablished);
+                Assert.Equal("LLST 2 6", Sent(standIn).Last());
+            }
+        }
+
         [Theory]
         [InlineData(EProtocolInterface.RI2c, "EECL 2 8")]
         [InlineData(EProtocolInterface.RSpi, "EECL 2 14")]
