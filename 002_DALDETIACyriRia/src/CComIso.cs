@@ -1092,7 +1092,7 @@ namespace DALDETIA.CyriRia
         /// <param name="PinState"> Etat actif du PIN d’arrêt horloge (1 = niveau haut, 0 = niveau bas). </param>
         public void ClockStop(int tg, int th, int PinState)
         {
-            string command = "CPSC";
+            string command = "CPCS";
 
             string stringToSend = command + SEPARATOR + m_couplerNumber + SEPARATOR + tg + SEPARATOR + th + SEPARATOR + PinState + END_LINE;
             string data = m_device.SendString(stringToSend);

@@ -373,6 +373,18 @@ namespace DALDETIA.Tests.Jobs
             }
         }
 
+        /// <summary>The clock stop goes as the clock stop command (CPCS), not as the convention's (CPSC).</summary>
+        [Fact]
+        public void ClockStopIsSentAsAClockStop()
+        {
+            using (var standIn = new StandIn())
+            {
+                new CComIso(standIn.Connect().Communicator, 2).ClockStop(10, 20, 1);
+
+                Assert.Equal("CPCS 2 10 20 1", standIn.Device.Transcript.Last());
+            }
+        }
+
         /// <summary>Every lock status reaches the coupler; only the temporary lock also synchronises (IOSY).</summary>
         [Theory]
         [InlineData("J12", ELockStatus.Disabled, "IOCT 2 1 2")]
