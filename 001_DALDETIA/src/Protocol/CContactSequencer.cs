@@ -72,11 +72,12 @@ namespace DALDETIA.Protocol
         {
             int timeout = timeout_ms;
             // -1 and 0 are special values passed on unchanged; any other value goes from ms to
-            // whole seconds with rounding down, so 2500 ms becomes 2 and 999 ms becomes 0.
+            // whole seconds with rounding down, so 2500 ms becomes 2, but never below 1, so 999 ms
+            // becomes 1.
             if (timeout_ms != -1 && timeout_ms != 0)
             {
                 // convert in Coupler unit (s)
-                timeout = timeout_ms / 1000;
+                timeout = Math.Max(1, timeout_ms / 1000);
             }
 
             // The sequence is opened, filled with every action's command in order, then run.
@@ -107,7 +108,7 @@ namespace DALDETIA.Protocol
             if (timeout_ms != -1 && timeout_ms != 0)
             {
                 // convert in Coupler unit (s)
-                timeout = timeout_ms / 1000;
+                timeout = Math.Max(1, timeout_ms / 1000);
             }
 
             m_comSeq.ExecuteSequence(sequenceID, timeout);

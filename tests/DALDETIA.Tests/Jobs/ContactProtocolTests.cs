@@ -356,10 +356,10 @@ namespace DALDETIA.Tests.Jobs
             Assert.Equal(expected, action.Command);
         }
 
-        /// <summary>The timeout goes in whole seconds; -1 waits forever; 0 leaves the sequence open.</summary>
+        /// <summary>The timeout goes in whole seconds, at least one; -1 waits forever; 0 leaves the sequence open.</summary>
         [Theory]
         [InlineData(-1, "SEEX 2 1 4294967295", true)]
-        [InlineData(999, "SEEX 2 1 0", true)]
+        [InlineData(999, "SEEX 2 1 1", true)]
         [InlineData(0, "SEEX 2 1 0", false)]
         public void SequenceTimeoutIsSentInSecondsAndZeroKeepsItOpen(int timeoutMs, string execute, bool closed)
         {

@@ -123,6 +123,7 @@ namespace DALDETIA.Tests.Jobs
 
         [Theory]
         [InlineData(2500, "SCE2 1 1 2", true)]   // milliseconds become whole seconds
+        [InlineData(300, "SCE2 1 1 1", true)]    // but not 0, which has its own meaning
         [InlineData(-1, "SCE2 1 1 -1", true)]    // infinite passes unchanged
         [InlineData(0, "SCE2 1 1 0", false)]     // 0: the sequence stays open
         public void J29_SequenceRunConvertsTheTimeoutAndClosesUnlessZero(int timeoutMs, string execute, bool closed)

@@ -74,8 +74,8 @@ namespace DALDETIA.Protocol.Sequencer.Contactless
 
         /// <summary>
         /// A rfu of -1 or 0 is passed through unchanged. Any other value is divided by 1000 with
-        /// integer division, so 2500 gives 2 and 999 gives 0. With rfu 0 the opened sequence is
-        /// left open.
+        /// integer division, but never below 1, so 2500 gives 2 and 999 gives 1. With rfu 0 the
+        /// opened sequence is left open.
         /// </summary>
         public void ExecuteSequence(IEnumerable<ISequenceAction> sequence, int rfu)
         {
@@ -88,7 +88,7 @@ namespace DALDETIA.Protocol.Sequencer.Contactless
 
                 //else OpenSeqAll  > 0
                 //Use OpenSeqAll / 1000 for execute
-                tempRfu = rfu / 1000;
+                tempRfu = Math.Max(1, rfu / 1000);
             }
 
             int seqAdd = _comSeq.OpenSequence();

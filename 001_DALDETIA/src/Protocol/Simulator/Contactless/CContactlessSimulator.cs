@@ -325,11 +325,12 @@ namespace DALDETIA.Protocol.Simulator.Contactless
             int localTimeoutMs = timeoutMs;
 
             // Non-zero finite values are converted to seconds with integer division, so 1500 ms
-            // becomes 1 s and anything under 1000 ms becomes 0; Infinite and 0 pass unchanged.
+            // becomes 1 s, but never below 1 s, as 0 has its own meaning; Infinite and 0 pass
+            // unchanged.
             if (timeoutMs != Timeout.Infinite && timeoutMs != 0)
             {
                 // Convert per ms unit to second unit.
-                localTimeoutMs = timeoutMs / 1000;
+                localTimeoutMs = Math.Max(1, timeoutMs / 1000);
             }
 
             // Commands are added in enumeration order, which is the order they run in.
