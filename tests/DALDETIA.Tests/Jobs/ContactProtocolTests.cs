@@ -462,6 +462,7 @@ namespace DALDETIA.Tests.Jobs
             Assert.Equal(typeof(CParameterClockSource), Assert.Single(registered["Parameter/ClockSource"]));
             Assert.Single(registered["Parameter/ParityIn"]);
             Assert.Single(registered["Parameter/ClockStop"]);
+            Assert.Equal(typeof(CExchgSwpSend), Assert.Single(registered["DataExchange/SwpSend"]));
         }
 
         private static byte[] Hex(string hex)

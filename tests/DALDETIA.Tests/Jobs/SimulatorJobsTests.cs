@@ -144,6 +144,19 @@ namespace DALDETIA.Tests.Jobs
             }
         }
 
+        /// <summary>A host finds each simulator action class by the action the coupler lists.</summary>
+        [Fact]
+        public void J29_SimulatorActionsAreFoundUnderTheirOwnAction()
+        {
+            var registered = typeof(CClParityError).Assembly.GetTypes()
+                .SelectMany(type => type.GetCustomAttributes(typeof(CSimActionAttribute), false).Cast<CSimActionAttribute>().Select(attribute => new { attribute.Action, type }))
+                .ToLookup(entry => entry.Action, entry => entry.type);
+
+            Assert.Equal(typeof(CClParityError), Assert.Single(registered[ESimAction.ParityErrorCl]));
+            Assert.Equal(typeof(FeliCaBitCoding), Assert.Single(registered[ESimAction.FeliCaBitCoding]));
+            Assert.Equal(typeof(FeliCaDutyCycle), Assert.Single(registered[ESimAction.FeliCaDutyCycle]));
+        }
+
         [Fact]
         public void J29_SeMessageOfMoreThanOneByteIsRejected()
         {

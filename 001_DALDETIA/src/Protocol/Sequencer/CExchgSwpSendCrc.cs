@@ -9,7 +9,7 @@ namespace DALDETIA.Protocol.Sequencer
     /// <summary>
     /// Action class for sending data to SWP IO using a pre-set protocol and one preset additional progammable crc value
     /// </summary>
-    [CSeqAction(ESeqCategory.DataExchange, ESeqAction.SwpSend)]
+    [CSeqAction(ESeqCategory.DataExchange, ESeqAction.SwpSendCrc)]
     public class CExchgSwpSendCrc : CSeqActionBase, ISequenceAction
     {
         private string m_characters = string.Empty;

@@ -115,7 +115,8 @@ namespace DALDETIA.Protocol.Sequencer
         ModeNoEof,
         RfFieldClCommand,
         StartRfMeasureCl,
-        SelectVoltmeterRange
+        SelectVoltmeterRange,
+        SwpSendCrc
     }
 
     /// <summary>

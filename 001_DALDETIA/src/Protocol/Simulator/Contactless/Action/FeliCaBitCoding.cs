@@ -8,7 +8,7 @@ using DALDETIA.Coupler.CouplerType;
 namespace DALDETIA.Protocol.Simulator.Contactless.Action
 {
     // ReSharper disable once InconsistentNaming
-    [CSimAction(ESimCategory.ParityErrorCl, ESimAction.ParityErrorCl)]
+    [CSimAction(ESimCategory.ParityErrorCl, ESimAction.FeliCaBitCoding)]
     public class FeliCaBitCoding : CSimActionBase, ISimulatorAction
     {
         #region Fields
