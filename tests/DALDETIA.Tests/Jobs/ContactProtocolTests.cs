@@ -347,6 +347,7 @@ namespace DALDETIA.Tests.Jobs
             { new CWaitTime { NsValue = 100 }, "WAIT TIME 100 1" },
             { new CActivationCold(), "ACTIVATION COLD 400 0" },
             { new CExchgI2cSend { Address = 80, Characters = "01" }, "EXCHG I2C_SEND 80 01" },
+            { new CParameterBitSampling { AllBitsEnabled = false, BitsSampling = new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 } }, "PARAMETER BITSAMPLING 1 2 3 4 5 6 7 8 9 10" },
         };
 
         [Theory]

@@ -1321,9 +1321,14 @@ namespace DALDETIA.Protocol.Sequencer
 
         string ISequenceAction.Command
         {
-            // Only the shared value is sent, whatever AllBitsEnabled holds; the per-bit array is
-            // stored and serialized but never reaches this command.
-            get { return string.Format("PARAMETER BITSAMPLING {0}", m_allBitSampling); }
+            // The shared value is sent while AllBitsEnabled holds; otherwise the ten per-bit
+            // values are.
+            get
+            {
+                if (m_allBitsEnabled)
+                    return string.Format("PARAMETER BITSAMPLING {0}", m_allBitSampling);
+                return "PARAMETER BITSAMPLING " + string.Join(" ", m_bitsSampling);
+            }
         }
     }
 
