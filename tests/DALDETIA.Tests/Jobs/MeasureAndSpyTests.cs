@@ -318,6 +318,22 @@ namespace DALDETIA.Tests.Jobs
             }
         }
 
+        /// <summary>A contactless spy mask saved as XML comes back with each event's name and bit.</summary>
+        [Fact]
+        public void J47_ContactlessSpyMaskKeepsItsEventNames()
+        {
+            var mask = new DALDETIA.Scope.Spy.CClProtocolSpiedMask();
+            mask.AddEvent(DALDETIA.Scope.Spy.CClProtocolSpiedMask.PCD_A_106);
+            var serializer = new System.Xml.Serialization.XmlSerializer(mask.GetType());
+            var xml = new StringWriter();
+
+            serializer.Serialize(xml, mask);
+            var loaded = (DALDETIA.Scope.Spy.CClProtocolSpiedMask)serializer.Deserialize(new StringReader(xml.ToString()));
+
+            Assert.Equal("PCD A 106", Assert.Single(loaded.Mask).MaskName);
+            Assert.Equal(0x10u, loaded.Mask[0].MaskValue);
+        }
+
         /// <summary>
         /// The helper-program path (StartSpy with a reset event) needs a spy helper program and a
         /// non-loopback address; neither is here, so it throws before LGBD.

@@ -222,10 +222,10 @@ namespace DALDETIA.Scope.Spy
             set { m_maskValue = value; }
         }
 
-        public uint MaskName
+        public string MaskName
         {
-            get { return m_maskValue; }
-            set { m_maskValue = value; }
+            get { return m_maskName; }
+            set { m_maskName = value; }
         }
 
         /// <summary>
