@@ -262,15 +262,20 @@ namespace DALDETIA.Tests.Jobs
         }
 
         [Fact]
-        public void J30_SavedScenarioKeepsItsRequests()
+        public void J30_SavedScenarioKeepsItsRequestsSourceAndStatistics()
         {
             string path = Path.Combine(Path.GetTempPath(), "scenario-" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                Scenario.SaveScenario(TwoRequests(), new Alphaleonis.Win32.Filesystem.FileInfo(path));
+                Scenario scenario = TwoRequests();
+                scenario.SourceLogFileFullPath = Path.Combine(Path.GetTempPath(), "source.log");
+                scenario.Statistics.NbReplays = 3;
+                Scenario.SaveScenario(scenario, new Alphaleonis.Win32.Filesystem.FileInfo(path));
                 Scenario loaded = Scenario.LoadScenario(new Alphaleonis.Win32.Filesystem.FileInfo(path));
 
                 Assert.Equal(new[] { "REQA", "HLTA" }, loaded.Select(r => r.Name));
+                Assert.Equal(scenario.SourceLogFileFullPath, loaded.SourceLogFileFullPath);
+                Assert.Equal(3, loaded.Statistics.NbReplays);
                 Assert.Equal(new byte[] { 0x50, 0x00 }, loaded[1].Content);
                 Assert.Equal(new byte[] { 0x04, 0x00 }, loaded[0].ExpectedResponse.Content);
                 Assert.True(loaded[1].ExpectedResponse.IsEmpty);

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
+using System.Xml;
+using System.Xml.Schema;
 using System.Xml.Serialization;
 using Alphaleonis.Win32.Filesystem;
 using FileInfo = Alphaleonis.Win32.Filesystem.FileInfo;
@@ -10,12 +12,14 @@ using FileInfo = Alphaleonis.Win32.Filesystem.FileInfo;
 namespace DALDETIA.Simulators.LLSimulators
 {
     /// <summary>
-    /// Serialized two ways: XmlSerializer uses the public properties and attributes below, while
-    /// binary formatters go through GetObjectData and the protected constructor, which carry only
-    /// ScenarioId and the request list.
+    /// Serialized two ways: XmlSerializer goes through ReadXml and WriteXml, which keep the root and
+    /// Request elements of the files saved as a plain request list and add the source log file and
+    /// statistics, while binary formatters go through GetObjectData and the protected constructor,
+    /// which carry only ScenarioId and the request list.
     /// </summary>
     [Serializable]
-    public class Scenario : IList<Request>, ISerializable
+    [XmlRoot("ArrayOfRequest")]
+    public class Scenario : IList<Request>, ISerializable, IXmlSerializable
     {
         const string ScenarioIdSerializationName = "ScenarioId";
         const string RequestsSerializationName = "Requests";
@@ -327,6 +331,52 @@ namespace DALDETIA.Simulators.LLSimulators
             info.AddValue(ScenarioIdSerializationName, ScenarioId);
 
             info.AddValue(RequestsSerializationName, _requests);
+        }
+
+        static readonly XmlSerializer RequestSerializer = new XmlSerializer(typeof(Request));
+        static readonly XmlSerializer StatsSerializer = new XmlSerializer(typeof(ScenarioStatistics), new XmlRootAttribute("Stats"));
+
+        /// <summary>
+        /// <see cref="IXmlSerializable"/>
+        /// </summary>
+        public XmlSchema GetSchema()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// <see cref="IXmlSerializable"/>; a file without the attribute or Stats keeps the defaults.
+        /// </summary>
+        public void ReadXml(XmlReader reader)
+        {
+            SourceLogFileFullPath = reader.GetAttribute("SourceLogFile");
+            bool isEmpty = reader.IsEmptyElement;
+            reader.ReadStartElement();
+            if (isEmpty)
+                return;
+            while (reader.MoveToContent() == XmlNodeType.Element)
+            {
+                if (reader.LocalName == "Stats")
+                    _stats = (ScenarioStatistics)StatsSerializer.Deserialize(reader);
+                else
+                    _requests.Add((Request)RequestSerializer.Deserialize(reader));
+            }
+            reader.ReadEndElement();
+        }
+
+        /// <summary>
+        /// <see cref="IXmlSerializable"/>
+        /// </summary>
+        public void WriteXml(XmlWriter writer)
+        {
+            var noNamespaces = new XmlSerializerNamespaces();
+            noNamespaces.Add(string.Empty, string.Empty);
+            if (SourceLogFile != null)
+                writer.WriteAttributeString("SourceLogFile", SourceLogFileFullPath);
+            foreach (Request request in _requests)
+                RequestSerializer.Serialize(writer, request, noNamespaces);
+            if (_stats != null)
+                StatsSerializer.Serialize(writer, _stats, noNamespaces);
         }
     }
 }
