@@ -129,8 +129,7 @@ namespace DALDETIA.Simulators.LLSimulators
             // Returns a copy, so changing the returned array's elements in place does not alter
             // the scenario.
             get { return _requests.ToArray(); }
-            // XmlSerializer assigns the whole array here; a null value makes the List constructor
-            // throw.
+            // Replaces the whole list; a null value makes the List constructor throw.
             set { _requests = new List<Request>(value); }
         }
 
