@@ -220,9 +220,9 @@ namespace DALDETIA
         /// <returns>Returns the coupler specifying by his DALDETIA Enum CoupleEnum.</returns>
         public ICoupler GetCoupler(EMPCoupler mpCoupler)
         {
-            // DBList may build the list first, and it can be null when disconnected. The first
-            // matching coupler wins.
-            return (from db in DBList from coupler in db.CouplerList where coupler != null && coupler.ResourceID == (int)mpCoupler select coupler).FirstOrDefault();
+            // DBList may build the list first, and it can be null when disconnected: then no
+            // coupler is found. The first matching coupler wins.
+            return (from db in DBList ?? Enumerable.Empty<IDB>() from coupler in db.CouplerList where coupler != null && coupler.ResourceID == (int)mpCoupler select coupler).FirstOrDefault();
         }
 
         public DALDETIA.MB.IFirmwareManager GetFirmwareManager()
@@ -237,7 +237,7 @@ namespace DALDETIA
         /// <returns>Returns the coupler specifying by its number.</returns>
         public ICoupler GetCoupler(byte couplerNumber)
         {
-            return (from db in DBList from coupler in db.CouplerList where coupler != null && coupler.CouplerNumber == couplerNumber select coupler).FirstOrDefault();
+            return (from db in DBList ?? Enumerable.Empty<IDB>() from coupler in db.CouplerList where coupler != null && coupler.CouplerNumber == couplerNumber select coupler).FirstOrDefault();
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace DALDETIA
         /// <returns>Returns the dataset specifying by its DALDETIA Enum MBProtocol.</returns>
         public IDB GetDB(EMPCoupler mpDaughterBoard)
         {
-            return (from db in DBList where db.ResourceID == (int) mpDaughterBoard select db).FirstOrDefault();
+            return (from db in DBList ?? Enumerable.Empty<IDB>() where db.ResourceID == (int) mpDaughterBoard select db).FirstOrDefault();
         }
 
         /// <summary>

@@ -115,7 +115,7 @@ namespace DALDETIA
             {
                 if (_dbList == null) 
                     CreateDbList();
-                // Null when not connected at first read, so the lookups below then throw.
+                // Null when not connected at first read; the lookups below then find nothing.
                 return _dbList == null ? null : _dbList.AsReadOnly();
             }
         }
@@ -228,7 +228,7 @@ namespace DALDETIA
         /// <returns></returns>
         public ICoupler GetCoupler(EMPCoupler mpCoupler)
         {
-            return DBList.SelectMany(db => db.CouplerList.Where(coupler => coupler != null && coupler.ResourceID == (int)mpCoupler)).FirstOrDefault();
+            return (DBList ?? Enumerable.Empty<IDB>()).SelectMany(db => db.CouplerList.Where(coupler => coupler != null && coupler.ResourceID == (int)mpCoupler)).FirstOrDefault();
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace DALDETIA
         /// <returns></returns>
         public ICoupler GetCoupler(Byte couplerNumber)
         {
-            return DBList.SelectMany(db => db.CouplerList.Where(coupler => coupler != null && coupler.CouplerNumber == couplerNumber)).FirstOrDefault();
+            return (DBList ?? Enumerable.Empty<IDB>()).SelectMany(db => db.CouplerList.Where(coupler => coupler != null && coupler.CouplerNumber == couplerNumber)).FirstOrDefault();
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace DALDETIA
         /// <returns></returns>
         public IDB GetDB(EMPCoupler mpDaughterBoard)
         {
-            return DBList.FirstOrDefault(db => db.ResourceID == (int)mpDaughterBoard);
+            return (DBList ?? Enumerable.Empty<IDB>()).FirstOrDefault(db => db.ResourceID == (int)mpDaughterBoard);
         }
 
         /// <summary>

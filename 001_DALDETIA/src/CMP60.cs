@@ -83,8 +83,7 @@ namespace DALDETIA
                 // The list is built once, on first read; it is never rebuilt, so a read made while
                 // disconnected leaves it null and the next read tries again.
                 if (m_DBList == null) CreateDBList();
-                // Null when not connected at first read, so callers such as GetCoupler and GetDB
-                // fail if they run before connection.
+                // Null when not connected at first read; GetCoupler and GetDB then find nothing.
                 return m_DBList == null ? null : m_DBList.AsReadOnly();
             }
         }
@@ -233,8 +232,8 @@ namespace DALDETIA
         /// <returns></returns>
         public ICoupler GetCoupler(EMPCoupler mpCoupler)
         {
-            // Reading DBList may build the list; if it is still null, this loop throws.
-            foreach (IDB db in DBList)
+            // Reading DBList may build the list; if it is still null, nothing is found.
+            foreach (IDB db in DBList ?? Enumerable.Empty<IDB>())
             {
                 foreach (ICoupler coupler in db.CouplerList)
                 {
@@ -254,7 +253,7 @@ namespace DALDETIA
         /// <returns></returns>
         public ICoupler GetCoupler(Byte couplerNumber)
         {
-            foreach (IDB db in DBList)
+            foreach (IDB db in DBList ?? Enumerable.Empty<IDB>())
             {
                 foreach (ICoupler coupler in db.CouplerList)
                 {
@@ -274,7 +273,7 @@ namespace DALDETIA
         /// <returns></returns>
         public IDB GetDB(EMPCoupler mpDaughterBoard)
         {
-            foreach (IDB db in DBList)
+            foreach (IDB db in DBList ?? Enumerable.Empty<IDB>())
             {
                 if (db.ResourceID == (int)mpDaughterBoard)
                 {

@@ -110,7 +110,7 @@ namespace DALDETIA
                 if (_dbList == null)
                     CreateDbList();
 
-                // Null when not connected at first read, which makes the LINQ lookups below throw.
+                // Null when not connected at first read; the LINQ lookups below then find nothing.
                 return _dbList == null ? null : _dbList.AsReadOnly();
             }
         }
@@ -227,7 +227,7 @@ namespace DALDETIA
         public ICoupler GetCoupler(EMPCoupler mpCoupler)
         {
             // Returns the first match across all boards, in list order.
-            return DBList.SelectMany(db => db.CouplerList.Where(coupler => coupler != null && coupler.ResourceID == (int)mpCoupler)).FirstOrDefault();
+            return (DBList ?? Enumerable.Empty<IDB>()).SelectMany(db => db.CouplerList.Where(coupler => coupler != null && coupler.ResourceID == (int)mpCoupler)).FirstOrDefault();
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace DALDETIA
         /// <returns></returns>
         public ICoupler GetCoupler(Byte couplerNumber)
         {
-            return DBList.SelectMany(db => db.CouplerList.Where(coupler => coupler != null && coupler.CouplerNumber == couplerNumber)).FirstOrDefault();
+            return (DBList ?? Enumerable.Empty<IDB>()).SelectMany(db => db.CouplerList.Where(coupler => coupler != null && coupler.CouplerNumber == couplerNumber)).FirstOrDefault();
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace DALDETIA
         /// <returns></returns>
         public IDB GetDB(EMPCoupler mpDaughterBoard)
         {
-            return DBList.FirstOrDefault(db => db.ResourceID == (int)mpDaughterBoard);
+            return (DBList ?? Enumerable.Empty<IDB>()).FirstOrDefault(db => db.ResourceID == (int)mpDaughterBoard);
         }
 
         /// <summary>

@@ -292,8 +292,8 @@ namespace DALDETIA.MB
         /// <returns></returns>
         public ICoupler GetCoupler(EMPCoupler mpCoupler)
         {
-            // Throws if DBList is null, which happens while not connected.
-            return this.DBList.SelectMany(db => db.CouplerList.Where(coupler => coupler != null 
+            // DBList is null while not connected; then no coupler is found.
+            return (this.DBList ?? Enumerable.Empty<IDB>()).SelectMany(db => db.CouplerList.Where(coupler => coupler != null 
                 && coupler.ResourceID == (int) mpCoupler)).FirstOrDefault();
         }
         /// <summary>
@@ -303,7 +303,7 @@ namespace DALDETIA.MB
         /// <returns></returns>
         public ICoupler GetCoupler(byte couplerNumber)
         {
-            return this.DBList.SelectMany(db => db.CouplerList.Where(coupler => coupler != null 
+            return (this.DBList ?? Enumerable.Empty<IDB>()).SelectMany(db => db.CouplerList.Where(coupler => coupler != null 
                 && coupler.CouplerNumber == couplerNumber)).FirstOrDefault();
         }
         /// <summary>

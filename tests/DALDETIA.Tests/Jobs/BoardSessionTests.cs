@@ -344,6 +344,26 @@ namespace DALDETIA.Tests.Jobs
             }
         }
 
+        /// <summary>While disconnected a board has no list of daughter boards: the lookups find nothing.</summary>
+        [Theory]
+        [InlineData("MP 300 1.00 2.00")]
+        [InlineData("MP 500 1.00 2.00")]
+        [InlineData("MP 60 1.00 2.00")]
+        [InlineData("MP 65 1.00 2.00")]
+        public void ADisconnectedBoardFindsNoCoupler(string hello)
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["HELO"] = hello;
+                IMB mb = standIn.Connect();
+                CManager.Disconnect(mb);
+
+                Assert.Null(mb.GetCoupler(EMPCoupler.CL2));
+                Assert.Null(mb.GetCoupler((byte)1));
+                Assert.Null(mb.GetDB(EMPCoupler.CL2));
+            }
+        }
+
         #endregion
 
         #region J09 coupler session
