@@ -101,7 +101,7 @@ namespace DALDETIA.Protocol
             SHDLC_DNR = 3,		//role: 1=Sending, 2=Receiving, 3=Both Sr/Re
             SHDLC_IOWRITE = 4,	//0=Idle, 1=Writing, 3=Shift_b
             SHDLC_IOREAD = 5,	//0=Idle, 1=Reading
-            SHDLC_ESTABLISHED = 5,
+            SHDLC_ESTABLISHED = 6,
             ACT_STATUS = 10,
             ACT_SYNCID = 11,
             ACT_EXTENDED_CAPABILITY = 12, // synchronous (slave device)
@@ -1058,8 +1058,8 @@ namespace DALDETIA.Protocol
         /// </param>
         public void Lock(EChannelIdentifier protocolBlocked, ELockStatus status, int delay, EUnit unit)
         {
-            // As in CR7816Ll.Lock, the fields change for every status, but only TEMPORARY reaches
-            // the coupler.
+            // As in CR7816Ll.Lock, the fields change for every status and each one reaches the
+            // coupler; only TEMPORARY also synchronises the data.
             m_locked = protocolBlocked;
             m_status = status;
 
@@ -1069,6 +1069,8 @@ namespace DALDETIA.Protocol
                 m_comLlc.LockChannel(protocolBlocked, status);
                 m_comLlc.SynchronizeData(delay, (int)unit);
             }
+            else
+                m_comLlc.LockChannel(protocolBlocked, status);
         }
 
         /// <summary>

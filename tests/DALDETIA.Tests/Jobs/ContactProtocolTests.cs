@@ -147,6 +147,21 @@ namespace DALDETIA.Tests.Jobs
             }
         }
 
+        /// <summary>The established state has its own status id, after the IO read state (5).</summary>
+        [Fact]
+        public void J16_LinkEstablishedIsReadUnderItsOwnStatus()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Device.Replies["LLST"] = "1";
+                var llc = (CRLlc)Coupler(standIn, 0x43).GetProtocolInterface(EProtocolInterface.RLlc);
+                llc.Activate();
+
+                Assert.Equal(1, llc.LinkEstablished);
+                Assert.Equal("LLST 2 6", Sent(standIn).Last());
+            }
+        }
+
         [Theory]
         [InlineData(EProtocolInterface.RI2c, "EECL 2 8")]
         [InlineData(EProtocolInterface.RSpi, "EECL 2 14")]
@@ -332,6 +347,7 @@ namespace DALDETIA.Tests.Jobs
             { new CWaitTime { NsValue = 100 }, "WAIT TIME 100 1" },
             { new CActivationCold(), "ACTIVATION COLD 400 0" },
             { new CExchgI2cSend { Address = 80, Characters = "01" }, "EXCHG I2C_SEND 80 01" },
+            { new CParameterBitSampling { AllBitsEnabled = false, BitsSampling = new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 } }, "PARAMETER BITSAMPLING 1 2 3 4 5 6 7 8 9 10" },
         };
 
         [Theory]
@@ -341,10 +357,10 @@ namespace DALDETIA.Tests.Jobs
             Assert.Equal(expected, action.Command);
         }
 
-        /// <summary>The timeout goes in whole seconds; -1 waits forever; 0 leaves the sequence open.</summary>
+        /// <summary>The timeout goes in whole seconds, at least one; -1 waits forever; 0 leaves the sequence open.</summary>
         [Theory]
         [InlineData(-1, "SEEX 2 1 4294967295", true)]
-        [InlineData(999, "SEEX 2 1 0", true)]
+        [InlineData(999, "SEEX 2 1 1", true)]
         [InlineData(0, "SEEX 2 1 0", false)]
         public void SequenceTimeoutIsSentInSecondsAndZeroKeepsItOpen(int timeoutMs, string execute, bool closed)
         {
@@ -355,6 +371,39 @@ namespace DALDETIA.Tests.Jobs
                 sequencer.ExecuteSequence(new ISequenceAction[0], timeoutMs);
 
                 Assert.Equal(closed ? new[] { "SEOP 2", execute, "SECL 2 1" } : new[] { "SEOP 2", execute }, Sent(standIn));
+            }
+        }
+
+        /// <summary>The clock stop goes as the clock stop command (CPCS), not as the convention's (CPSC).</summary>
+        [Fact]
+        public void ClockStopIsSentAsAClockStop()
+        {
+            using (var standIn = new StandIn())
+            {
+                new CComIso(standIn.Connect().Communicator, 2).ClockStop(10, 20, 1);
+
+                Assert.Equal("CPCS 2 10 20 1", standIn.Device.Transcript.Last());
+            }
+        }
+
+        /// <summary>Every lock status reaches the coupler; only the temporary lock also synchronises (IOSY).</summary>
+        [Theory]
+        [InlineData("J12", ELockStatus.Disabled, "IOCT 2 1 2")]
+        [InlineData("J14", ELockStatus.Disabled, "IOCT 2 1 2")]
+        [InlineData("J16", ELockStatus.Enabled, "IOCT 2 1 1")]
+        public void UnlockAndFinalLockReachTheCoupler(string job, ELockStatus status, string expected)
+        {
+            using (var standIn = new StandIn())
+            {
+                ICoupler coupler = Coupler(standIn, 0x43);
+                switch (job)
+                {
+                    case "J12": ((IR7816Ll)coupler.GetProtocolInterface(EProtocolInterface.R7816Ll)).Lock(EChannelIdentifier.Iso, status, 0, EUnit.clock); break;
+                    case "J14": ((IRSwp)coupler.GetProtocolInterface(EProtocolInterface.RSwp)).Lock(EChannelIdentifier.Iso, status, 0, EUnit.clock); break;
+                    default: ((IRLlc)coupler.GetProtocolInterface(EProtocolInterface.RLlc)).Lock(EChannelIdentifier.Iso, status, 0, EUnit.clock); break;
+                }
+
+                Assert.Equal(new[] { expected }, Sent(standIn));
             }
         }
 
@@ -414,6 +463,7 @@ namespace DALDETIA.Tests.Jobs
             Assert.Equal(typeof(CParameterClockSource), Assert.Single(registered["Parameter/ClockSource"]));
             Assert.Single(registered["Parameter/ParityIn"]);
             Assert.Single(registered["Parameter/ClockStop"]);
+            Assert.Equal(typeof(CExchgSwpSend), Assert.Single(registered["DataExchange/SwpSend"]));
         }
 
         private static byte[] Hex(string hex)

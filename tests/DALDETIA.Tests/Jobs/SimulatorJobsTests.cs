@@ -123,6 +123,7 @@ namespace DALDETIA.Tests.Jobs
 
         [Theory]
         [InlineData(2500, "SCE2 1 1 2", true)]   // milliseconds become whole seconds
+        [InlineData(300, "SCE2 1 1 1", true)]    // but not 0, which has its own meaning
         [InlineData(-1, "SCE2 1 1 -1", true)]    // infinite passes unchanged
         [InlineData(0, "SCE2 1 1 0", false)]     // 0: the sequence stays open
         public void J29_SequenceRunConvertsTheTimeoutAndClosesUnlessZero(int timeoutMs, string execute, bool closed)
@@ -141,6 +142,19 @@ namespace DALDETIA.Tests.Jobs
                 }
                 Assert.Equal(expected, Sent(standIn, from));
             }
+        }
+
+        /// <summary>A host finds each simulator action class by the action the coupler lists.</summary>
+        [Fact]
+        public void J29_SimulatorActionsAreFoundUnderTheirOwnAction()
+        {
+            var registered = typeof(CClParityError).Assembly.GetTypes()
+                .SelectMany(type => type.GetCustomAttributes(typeof(CSimActionAttribute), false).Cast<CSimActionAttribute>().Select(attribute => new { attribute.Action, type }))
+                .ToLookup(entry => entry.Action, entry => entry.type);
+
+            Assert.Equal(typeof(CClParityError), Assert.Single(registered[ESimAction.ParityErrorCl]));
+            Assert.Equal(typeof(FeliCaBitCoding), Assert.Single(registered[ESimAction.FeliCaBitCoding]));
+            Assert.Equal(typeof(FeliCaDutyCycle), Assert.Single(registered[ESimAction.FeliCaDutyCycle]));
         }
 
         [Fact]
@@ -248,15 +262,20 @@ namespace DALDETIA.Tests.Jobs
         }
 
         [Fact]
-        public void J30_SavedScenarioKeepsItsRequests()
+        public void J30_SavedScenarioKeepsItsRequestsSourceAndStatistics()
         {
             string path = Path.Combine(Path.GetTempPath(), "scenario-" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                Scenario.SaveScenario(TwoRequests(), new Alphaleonis.Win32.Filesystem.FileInfo(path));
+                Scenario scenario = TwoRequests();
+                scenario.SourceLogFileFullPath = Path.Combine(Path.GetTempPath(), "source.log");
+                scenario.Statistics.NbReplays = 3;
+                Scenario.SaveScenario(scenario, new Alphaleonis.Win32.Filesystem.FileInfo(path));
                 Scenario loaded = Scenario.LoadScenario(new Alphaleonis.Win32.Filesystem.FileInfo(path));
 
                 Assert.Equal(new[] { "REQA", "HLTA" }, loaded.Select(r => r.Name));
+                Assert.Equal(scenario.SourceLogFileFullPath, loaded.SourceLogFileFullPath);
+                Assert.Equal(3, loaded.Statistics.NbReplays);
                 Assert.Equal(new byte[] { 0x50, 0x00 }, loaded[1].Content);
                 Assert.Equal(new byte[] { 0x04, 0x00 }, loaded[0].ExpectedResponse.Content);
                 Assert.True(loaded[1].ExpectedResponse.IsEmpty);
@@ -437,6 +456,26 @@ namespace DALDETIA.Tests.Jobs
                 Assert.IsType<CHL14443Simulator>(manager.GetSimulatorInterface(Iso14443));
                 Assert.Equal("SWAT 1 10000 402BC 0 5000", Sent(standIn, from)[0]);
                 Assert.Contains("SMP2 1 10000", Sent(standIn, from));
+            }
+        }
+
+        [Fact]
+        public void J32_ManagerStopsAPausedLoop()
+        {
+            using (var standIn = new StandIn())
+            {
+                var manager = (CHLSimulatorsManager)Coupler(standIn, 0xC8).GetSimulatorsManager();
+                int from = standIn.Device.Transcript.Length;
+                manager.Timeout = 100;
+                manager.StartSimulators();
+                bool polled = SpinWait.SpinUntil(() => Sent(standIn, from).Contains("SMW2 1 100 10000"), 5000);
+                manager.PauseSimulatorLoop(true);
+                Thread.Sleep(500); // the current wait returns, then the loop waits in its pause
+
+                bool stopped = System.Threading.Tasks.Task.Run(() => manager.StopSimulators()).Wait(5000);
+
+                Assert.True(polled);
+                Assert.True(stopped);
             }
         }
 
