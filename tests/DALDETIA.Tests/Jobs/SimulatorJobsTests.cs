@@ -464,11 +464,11 @@ namespace DALDETIA.Tests.Jobs
         {
             using (var standIn = new StandIn())
             {
-                var manager = (CHLSimulatorsManager)Coupler(standIn, 0xC8).GetSimulatorsManager();
+                var manager = (CHLSimulatorsManager)Coupler(standIn, 0x7A).GetSimulatorsManager();
                 int from = standIn.Device.Transcript.Length;
                 manager.Timeout = 100;
                 manager.StartSimulators();
-                bool polled = SpinWait.SpinUntil(() => Sent(standIn, from).Contains("SMW2 1 100 10000"), 5000);
+                bool polled = SpinWait.SpinUntil(() => Sent(standIn, from).Contains("SMW2 1 100 80000"), 5000);
                 manager.PauseSimulatorLoop(true);
                 Thread.Sleep(500); // the current wait returns, then the loop waits in its pause
 
@@ -476,6 +476,7 @@ namespace DALDETIA.Tests.Jobs
 
                 Assert.True(polled);
                 Assert.True(stopped);
+                Assert.Equal("SMP2 1 80000", Sent(standIn, from).Last());
             }
         }
 
