@@ -423,19 +423,18 @@ namespace DALDETIA.Protocol
             m_locked = protocolBlocked;
             m_status = status;
 
+            // The channel lock has to be in place before the synchronisation, so the guard
+            // delay is counted from a locked link.
+            m_comIso.LockChannel(protocolBlocked, status);
+
             // The synchro is done only on a lock operation
             if (status == ELockStatus.TEMPORARY)
             {
-                // The channel lock has to be in place before the synchronisation, so the guard
-                // delay is counted from a locked link.
-                m_comIso.LockChannel(protocolBlocked, status);
                 // The unit is passed as its enum number and delay is passed unchanged, so both
                 // must match what the coupler expects for that unit.
                 m_comIso.SynchronizeData(delay, (int)unit);
             }
             // unlock doesn't need a synchro
-            else
-                m_comIso.LockChannel(protocolBlocked, status);
         }
 
         /// <summary>

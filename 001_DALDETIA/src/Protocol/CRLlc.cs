@@ -1062,15 +1062,13 @@ namespace DALDETIA.Protocol
             // coupler; only TEMPORARY also synchronises the data.
             m_locked = protocolBlocked;
             m_status = status;
+            m_comLlc.LockChannel(protocolBlocked, status);
 
             // The synchro is done only on a lock operation
             if (status == ELockStatus.TEMPORARY)
             {
-                m_comLlc.LockChannel(protocolBlocked, status);
                 m_comLlc.SynchronizeData(delay, (int)unit);
             }
-            else
-                m_comLlc.LockChannel(protocolBlocked, status);
         }
 
         /// <summary>

@@ -81,15 +81,13 @@ namespace DALDETIA.Protocol
         {
             m_locked = protocolBlocked;
             m_status = status;
+            m_comSwp.LockChannel(protocolBlocked, status);
             if (status == ELockStatus.Locked)
             {
-                m_comSwp.LockChannel(protocolBlocked, status);
                 // Runs only after the lock is set. The unit is passed through as its integer
                 // value.
                 m_comSwp.SynchronizeData(delay, (int)unit);
             }
-            else
-                m_comSwp.LockChannel(protocolBlocked, status);
         }
 
         /// <summary>
