@@ -481,6 +481,36 @@ namespace DALDETIA.Tests.Jobs
         }
 
         [Fact]
+        public void J32_LoopOfAManagerWithoutSimulatorEnds()
+        {
+            using (var standIn = new StandIn())
+            {
+                ICoupler coupler = Coupler(standIn, 207);
+                coupler.SimulatorInfo.AddSimulationInterface(CSimProtocol.GetSimProtocolFromValue(CSimProtocol.CL_FELICA_PROTOCOL)); // listed, but builds no simulator
+                var manager = (CHLSimulatorsManager)coupler.GetSimulatorsManager();
+
+                manager.SimulatorLoop(); // what StartSimulators runs on its thread, where a throw ends the process
+                manager.StopSimulators();
+
+                Assert.Null(manager.GetSimulatorInterface(Nfc));
+            }
+        }
+
+        [Fact]
+        public void J32_ProtocolListedTwiceGivesOneSimulator()
+        {
+            using (var standIn = new StandIn())
+            {
+                ICoupler coupler = Coupler(standIn, 0x7A);
+                coupler.SimulatorInfo.AddSimulationInterface(Nfc);
+
+                IHLSimulatorsManager manager = coupler.GetSimulatorsManager();
+
+                Assert.IsType<CHLNFCSimulator>(manager.GetSimulatorInterface(Nfc));
+            }
+        }
+
+        [Fact]
         public void J32_ToggleOfAProtocolWithoutSimulatorIsRefused()
         {
             using (var standIn = new StandIn())

@@ -87,8 +87,8 @@ namespace DALDETIA.HLSimulator.Deprecated
                     default:
                         continue;
                 }
-                // Keyed by label, so two interfaces with the same label make Add throw.
-                _dicSimulators.Add(interfaceSimu.Label, sim);
+                // Keyed by label, so an interface listed twice keeps one simulator.
+                _dicSimulators[interfaceSimu.Label] = sim;
             }
             //This means that at least a simulator is present
             if (_coupler.SimulatorInfo.InterfaceList.Count > 0)
@@ -101,8 +101,10 @@ namespace DALDETIA.HLSimulator.Deprecated
         public void SimulatorLoop()
         {
             int count = 0;
-            // Throws if no simulator was discovered; all simulators share the first one's
-            // communication object.
+            // With no simulator discovered there is nothing to wait on, so the loop ends at once;
+            // otherwise all simulators share the first one's communication object.
+            if (_dicSimulators.Count == 0)
+                return;
             CComSimulatorHighLevelMode comSimulator = _dicSimulators.First().Value.ComSimulator;
             CSimProtocol[] listInterface = new CSimProtocol[_dicSimulators.Count];
             
@@ -172,10 +174,10 @@ namespace DALDETIA.HLSimulator.Deprecated
         /// </summary>
         public void Init()
         {
-            // Must run before DiscoverSimulators, which increments these counters. Duplicate
-            // protocol values make Add throw, so Init can be called only once.
+            // Must run before DiscoverSimulators, which increments these counters. A protocol
+            // listed twice gets one counter.
             foreach (CSimProtocol interfaceSimu in _coupler.SimulatorInfo.InterfaceList)            
-                _simulatorsCount.Add((int)interfaceSimu.Value, 0); 
+                _simulatorsCount[(int)interfaceSimu.Value] = 0; 
             DiscoverSimulators();
         }
 
