@@ -120,6 +120,18 @@ namespace DALDETIA.Config
 										}
 									}
 								}
+								// Vih, Voh, Vil and Vol that this coupler takes are kept in mV, with their interface,
+								// for the checks below.
+								if (interfaceSupportsProtocol)
+								{
+									switch (configParam.EnumType)
+									{
+										case EPhysicalParameter.Vih: vih = ToMilliVolt(configParam); vihName = CNameTools.GetConfigInterfaceName(configParam.ParentType); break;
+										case EPhysicalParameter.Voh: voh = ToMilliVolt(configParam); vohName = CNameTools.GetConfigInterfaceName(configParam.ParentType); break;
+										case EPhysicalParameter.Vil: vil = ToMilliVolt(configParam); vilName = CNameTools.GetConfigInterfaceName(configParam.ParentType); break;
+										case EPhysicalParameter.Vol: vol = ToMilliVolt(configParam); volName = CNameTools.GetConfigInterfaceName(configParam.ParentType); break;
+									}
+								}
 								
 								
 								
@@ -511,6 +523,11 @@ namespace DALDETIA.Config
                     alreadyApplied.Add(deviceParam1);
                 }
 			}
+		}
+
+		private int ToMilliVolt(CPhysicalProperty configParam)
+		{
+			return new CUnitVoltage(configParam.ActiveUnit).Convert(configParam.Value, configParam.ActiveUnit, EVoltageUnit.MilliVolt.ToString(), GetVccValue());
 		}
 
 		private int GetVccValue()
