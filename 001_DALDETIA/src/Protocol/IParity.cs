@@ -7,22 +7,6 @@ namespace DALDETIA.Protocol
     /// File containing all definition needed to configure contact protocol (naming, value...)
     /// </summary>
 
-    /// <summary>
-    /// Time unit	
-    /// </summary>
-    public enum EUnit
-    {
-        s, ms, us, ns, percent, clock
-    }
-
-    /// <summary>
-    /// parity enum
-    /// </summary>
-    public enum EParity
-    {
-        NoParity, Even, Odd, Mark, Space
-    }
-
     public class CContactEFactory
     {
         /// <summary>
