@@ -68,7 +68,7 @@ namespace DALDETIA.HLSimulator.Deprecated
             CHLSimulator sim = null;
             foreach (CSimProtocol interfaceSimu in _coupler.SimulatorInfo.InterfaceList)
             {
-                //Increments a counter per interface : problem if several daughter boards allow the same interface
+                //Increments a counter per interface : several daughter boards can allow the same interface
                 _simulatorsCount[(int) interfaceSimu.Value]++;
                 //create a simulator item per interface / protocol
                 switch (interfaceSimu.Value)
